@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Tutorial
+{
+    internal class TutorialSlotOne
+    {
+    }
+
+    internal class TutorialSlotTwo
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class BlackPagePanel : MonoBehaviour {
+    public Clickable_Ui clickable_Ui;
+    public GameObject obj;
+
+
+    private void OnEnable()
+    {
+        clickable_Ui.a_onClick += OnCick;
+    }
+
+    private void OnDisable()
+    {
+        clickable_Ui.a_onClick -= OnCick;
+    }
+
+    public void OnCick()
+    {
+        obj.SetActive(false);
+    }
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(menuName = "Currency/Data")]
+public class DataCurrency : ScriptableObject
+{
+    public CurrencyManager.Currency[] Currencyies;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+[CreateAssetMenu(menuName = "Dataset/Objectives/Dog")]
+public class Dataset_DogObjective : Dataset_Objective
+{
+    
+}

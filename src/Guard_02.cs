@@ -1,0 +1,7 @@
+using UnityEngine;
+public class Guard_02 : PersonGuard
+{
+    
+
+    
+}

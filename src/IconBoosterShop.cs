@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class IconBoosterShop : IconInShop
+{
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class IconSpecialPackageShop : IconInShop
+{
+
+    void Start()
+    {
+
+    }
+    void Update()
+    {
+
+    }
+}

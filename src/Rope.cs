@@ -1,0 +1,7 @@
+using UnityEngine;
+public class Rope : MonoBehaviour
+{
+    public void DeActive() {
+        gameObject.SetActive(false);
+    }
+}

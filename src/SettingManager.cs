@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class SettingManager : MonoBehaviour
+{
+    
+    
+    void Start()
+    {
+        
+    }
+
+    
+
+    
+    void Update()
+    {
+        
+    }
+}

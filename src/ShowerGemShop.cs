@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ShowerGemShop : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ShowerSpecialPackageShop : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,30 @@
+using Dalsaza.Client.Sound;
+using LantaLin.SpecialData.Sound;
+using UnityEngine;
+
+
+public class Soldier_WithDog : Solider
+{
+
+    public Dialogs dialog_Accept;
+    public Dialogs dialog_Reject;
+    public override void CallEndTask(bool _isCorrupted, bool _playAcceptDialog)
+    {
+        if (_isCorrupted)
+        {
+            PlayDialogs(dialog_Reject);
+        }
+        else
+        {
+            if (_playAcceptDialog)
+            {
+                PlayDialogs(dialog_Accept);
+            }
+
+        }
+    }
+    public void PlayDialogs(Dialogs _police)
+    {
+        SoundController.Instance.PlayDialog((int)_police);
+    }
+}

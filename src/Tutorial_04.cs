@@ -1,0 +1,85 @@
+using UnityEngine;
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+
+public class Tutorial_04 : Tutorial
+{
+    public CurrencyManager.CurrencyNeeded coin;
+
+    public override void Active(ManagerTutorialController _managerTutorialController, List<TutorialController> _tutorialControllers, bool _changeMoodGame = true)
+    {
+        base.Active(_managerTutorialController, _tutorialControllers, _changeMoodGame);
+
+        CurrencyManager.Instance.AddCurrency(coin);
+
+    }
+
+
+    public override void Show(TutorialController _tutorialController, TutorialController.Dialog _dialog, System.Action _a_OnClickOk)
+    {
+        base.Show(_tutorialController, _dialog, _a_OnClickOk);
+    }
+
+    public override void ShowTutorialController()
+    {
+        base.ShowTutorialController();
+    }
+
+    public override void ActiveDefultUnit(Unit _defultUbit)
+    {
+        if (isActiveTutorial)
+        {
+            base.ActiveDefultUnit(_defultUbit);
+            defaultUnit.SetStopPatience(true);
+        }
+    }
+
+    public override void EndAllUnitPools()
+    {
+        if (isActiveTutorial)
+        {
+            base.EndAllUnitPools();
+        }
+    }
+
+    public override void OnClick()
+    {
+        base.OnClick();
+
+       ExaminingSpecialSituations();
+
+        if (!endedTutorial)
+        {
+            if (dialogs.Count > 0)
+            {
+                Show(tutorialControllers[indexTutorialController], dialogs[indexDialog], OnClick);
+            }
+            else
+            {
+                Show(tutorialControllers[indexTutorialController], null, OnClick);
+            }
+        }
+    }
+
+
+    public void ExaminingSpecialSituations()
+    {
+    }
+
+
+
+    public override void RecivePoliceTarget()
+    {
+        if (isActiveTutorial)
+        {
+            base.RecivePoliceTarget();
+
+            OnClick();
+        }
+    }
+
+    public override void OnClickItemHand()
+    {
+        base.OnClickItemHand();
+    }
+}
