@@ -5,12 +5,11 @@
  */
 using Coffee.UIExtensions;
 using Dalsaza.Client.Sound;
-using LantaLin.SpecialData;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData;
+using static LantaLin.SpecialData.Sound;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using static LantaLin.SpecialData.DataBooster;
 
 public class BoosterShopManager : MonoBehaviour
 {

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Dalsaza.Client.Sound;
-using static NativeCall;
 
 public class Clickable_Ui : MonoBehaviour
 {

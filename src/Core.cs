@@ -7,7 +7,7 @@ using Dalsaza.Client;
 using Dalsaza.Client.Sound;
 using Spine.Unity;
 using UnityEngine.Rendering.Universal;
-using LantaLin.SpecialData;
+using static LantaLin.SpecialData;
 
 public class Core : SceneController
 {

@@ -1,5 +1,5 @@
 using System;
-using MetaLevels;
+using static MetaLevels;
 using UnityEngine;
 
 public class Core_Ui : MonoBehaviour

@@ -1,4 +1,3 @@
-using LantaLin.SpecialData.Ui;
 using System.Collections.Generic;
 using UnityEngine;
 using static CurrencyManager;

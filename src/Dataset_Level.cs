@@ -52,7 +52,9 @@ public class Dataset_Level : ScriptableObject
     public enum WinType
     {
         Time                 = 0,
-        UnitPass             = 1
+        Timer                = Time,
+        UnitPass             = 1,
+        AtLeast              = 2
     }
 
     public enum GoalType
@@ -61,11 +63,14 @@ public class Dataset_Level : ScriptableObject
         RecordTrubledUnits   = 1,
         ConsentUnit          = 2,
         UnitPass             = 3,
+        Coins_Get            = 4,
+        Exit                 = 5,
     }
 
     public enum ConditionType
     {
         Empty                ,
+        None                 = Empty,
         EndPatienceUnit      ,
         DoNotWrong           ,
         FindSpecialUnit      ,

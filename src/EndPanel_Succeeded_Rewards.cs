@@ -2,7 +2,7 @@
  * Shows the win panel's reward rows. The coin row always gets the amount passed in, while the gem
  * and key rows appear only when the section's current level lists those currencies.
  */
-using LantaLin.SpecialData;
+using static LantaLin.SpecialData;
 using UnityEngine;
 
 public class EndPanel_Succeeded_Rewards : MonoBehaviour

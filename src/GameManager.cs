@@ -10,7 +10,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using LantaLin.SpecialData;
+using static LantaLin.SpecialData;
 using Dalsaza.Client.Sound;
 
 public class GameManager : SceneController

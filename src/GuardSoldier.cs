@@ -1,6 +1,6 @@
 using System;
 using Dalsaza.Client.Sound;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 using UnityEngine;
 
 public class GuardSoldier : MonoBehaviour

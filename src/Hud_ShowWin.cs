@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using UnityEngine.Events;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 using Dalsaza.Client.Sound;
 
 public class Hud_ShowWin : MonoBehaviour

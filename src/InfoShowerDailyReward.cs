@@ -1,8 +1,8 @@
 using System;
 using UnityEngine;
 using LantaLin;
-using LantaLin.SpecialData;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData;
+using static LantaLin.SpecialData.Sound;
 using Dalsaza.Client.Sound;
 using UnityEngine.UI;
 

@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using LantaLin.SpecialData;
+using static LantaLin.SpecialData;
 using UnityEngine;
 
 public class InformationPoliceManager : MonoBehaviour

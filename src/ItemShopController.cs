@@ -1,4 +1,4 @@
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
@@ -142,6 +142,7 @@ public class ItemShopController : MonoBehaviour
 
     public void SuccessFulBuy()
     {
+        indexBuy++;
         CheckOneTimeBuy();
     }
 

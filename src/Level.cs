@@ -6,7 +6,6 @@
  */
 using UnityEngine;
 using System;
-using MetaLevels.SectionLevels;
 using UnityEngine.UI;
 
 public class Level : MonoBehaviour

@@ -160,7 +160,7 @@ public class LevelInfo : MonoBehaviour
 
     #region method for do the role of goal
 
-    public void GetGoal(Unit _unit, Dataset_Level.GoalType _goalType, int _valueGoal)
+    public void GetGoal(Unit _unit, Dataset_Level.GoalType _goalType, int _valueGoal = 1)
     {
         if (_goalType == Dataset_Level.GoalType.UnitPass)
         {

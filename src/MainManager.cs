@@ -42,6 +42,7 @@ public class MainManager : MonoBehaviour
     public enum MoodGame
     {
         normalGame,
-        Tutorial
+        Tutorial,
+        GameMenu
     }
 }

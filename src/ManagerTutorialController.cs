@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Dalsaza.Client.Sound;
-using LantaLin.SpecialData.Sound;
-using LantaLin.SpecialData;
+using static LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData;
 
 public class ManagerTutorialController : MonoBehaviour
 {

@@ -1,7 +1,5 @@
-using Dalsaza.Client.Manager;
 using Dalsaza.Client.Sound;
-using LantaLin.Extensions;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

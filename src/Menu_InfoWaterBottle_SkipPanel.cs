@@ -5,11 +5,9 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Base_SpawnItemGame;
 using TMPro;
 using RTLTMPro;
 using System;
-using Fields.Data;
 
 
 

@@ -8,9 +8,7 @@
 using UnityEngine.UI;
 using UnityEngine;
 using RTLTMPro;
-using Base_SpawnItemGame;
 using System;
-using Fields.Data;
 public class Menu_PowerUp_ShowInfoWaterBottle : MonoBehaviour
 {
     public Menu_WaterBottle_UpgradeButton upgradeButton;

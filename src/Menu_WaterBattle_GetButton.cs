@@ -3,7 +3,6 @@
  * re-raises its Clickable_Ui clicks as a_OnClick, and it can also toggle its own GameObject.
  */
 using UnityEngine;
-using Base_SpawnItemGame;
 using System;
 public class Menu_WaterBattle_GetButton : MonoBehaviour
 {

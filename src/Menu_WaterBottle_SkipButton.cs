@@ -4,7 +4,6 @@
  */
 using UnityEngine; 
 using UnityEngine.UI;
-using Base_SpawnItemGame;
 using System;
 
 public class Menu_WaterBottle_SkipButton : MonoBehaviour

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 public class PanelChanceCountinueWhenRunCondition : MonoBehaviour
 {
     [SerializeField] private Clickable_Ui buttonCoin;

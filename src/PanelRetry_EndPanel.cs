@@ -8,8 +8,8 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using LantaLin.SpecialData;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData;
+using static LantaLin.SpecialData.Sound;
 using Dalsaza.Client.Sound;
 
 public class PanelRetry_EndPanel : MonoBehaviour

@@ -3,8 +3,8 @@
  * SetInfoReward writes the "section - level" label and fills in the rewards, and showing the panel
  * plays the win sound.
  */
-using LantaLin.SpecialData;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData;
+using static LantaLin.SpecialData.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 using Dalsaza.Client.Sound;

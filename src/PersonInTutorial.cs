@@ -1,8 +1,7 @@
 using UnityEngine;
 using Dalsaza.Client.Sound;
-using LantaLin.SpecialData.Sound;
-using LantaLin.SpecialData;
-using Dalsaza.Client.MainGame;
+using static LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData;
 using UnityEngine.UI;
 using LantaLin;
 

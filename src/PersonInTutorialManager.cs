@@ -1,8 +1,7 @@
 using UnityEngine;
 using Dalsaza.Client.Sound;
-using LantaLin.SpecialData.Sound;
-using LantaLin.SpecialData;
-using PDalsaza.Datasets;
+using static LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData;
 
 public class PersonInTutorialManager : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 using Dalsaza.Client.Sound;
-using LantaLin.SpecialData;
+using static LantaLin.SpecialData;
 using Pathfinding;
 using System.Collections;
 using UnityEngine;

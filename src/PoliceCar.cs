@@ -1,5 +1,5 @@
 using System;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 using UnityEngine;
 
 public class PoliceCar : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using LantaLin.SpecialData;
+using static LantaLin.SpecialData;
 using Dalsaza.Client.Sound;
 using Pathfinding;
 

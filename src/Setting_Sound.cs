@@ -1,4 +1,4 @@
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 using Dalsaza.Client.Sound;

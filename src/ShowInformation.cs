@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 using Dalsaza.Client.Sound;
 
 public class ShowInformation : MonoBehaviour

@@ -1,5 +1,5 @@
 using UnityEngine;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 public class ShowInformationPerson_Person : MonoBehaviour
 {
     [SerializeField]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using RTLTMPro;
 using System;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 public class ShowInformtionComputer : MonoBehaviour
 {
 

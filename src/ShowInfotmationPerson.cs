@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 
 public class ShowInfotmationPerson : ShowInformation
 {

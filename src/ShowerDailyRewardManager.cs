@@ -84,7 +84,7 @@ public class ShowerDailyRewardManager : MonoBehaviour
     }
     public void RunEndTime(int _countRun)
     {
-        if (dailyAwardManager.ReturnMoodGame() == DailyAwardManager.MoodGame.GameMenu && _countRun >= 1)
+        if (dailyAwardManager.ReturnMoodGame() == MainManager.MoodGame.GameMenu && _countRun >= 1)
         {
             ActiveAutoInfoPage();
         }

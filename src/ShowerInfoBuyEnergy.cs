@@ -8,7 +8,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Dalsaza.Client.Sound;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 
 public class ShowerInfoBuyEnergy : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 using Dalsaza.Client.Sound;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 using UnityEngine;
 
 

@@ -1,4 +1,4 @@
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 
 public class Solider_CheckTrunk : Solider
 {

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using LantaLin.SpecialData;
+using static LantaLin.SpecialData;
 using Dalsaza.Client.Sound;
 public class SpecialGuardManager : MonoBehaviour
 {

@@ -37,7 +37,7 @@ public class Timer : MonoBehaviour
     {
         periodSecond = _timePeriod;
     }
-    public void InitHour(System.Action<int> _a_EndTime,System.Action<string> _a_showTimeByHour, System.Action<string> _a_showTimeWhitHour, System.Action<int> _a_timeCache)
+    public void InitHour(System.Action<int> _a_EndTime,System.Action<string> _a_showTimeByHour, System.Action<string> _a_showTimeWhitHour = null, System.Action<int> _a_timeCache = null)
     {
         a_EndTimer = _a_EndTime;
         a_showTimerByHour = _a_showTimeByHour;
@@ -65,7 +65,7 @@ public class Timer : MonoBehaviour
     public void Calculate()
     {
     
-        timeCash -= Time.fixedDeltaTime; // Time.DeltaTime >= 0.02f 
+        timeCash -= UnityEngine.Time.fixedDeltaTime; // Time.DeltaTime >= 0.02f 
       
         ShowTimerTotal(Mathf.FloorToInt(timeCash));
         ShowTimerMinuteAndSecond(Mathf.FloorToInt(timeCash));

@@ -1,13 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using LantaLin.SpecialData;
+using static LantaLin.SpecialData;
 using System;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using PDalsaza.Datasets;
-using Dalsaza.Client.MainGame;
 
 public class TutorialController : MonoBehaviour
 {

@@ -436,7 +436,7 @@ public class Ui : MonoBehaviour
 
     public void ActiveBoosters(List<Booster> _boosters)
     {
-        
+        boosterManager.ActiveBoosters(_boosters);
     }
 
     public void UseBooster(DataDailyTasks.TypedailyTask _typeDailyTask, int _int)

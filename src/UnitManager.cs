@@ -1480,12 +1480,12 @@ public class UnitManager : MonoBehaviour
     {
         _unit.IsNotProblemed();
     }
-    public void RobatReportIsProblemed(Unit _unit, Point _pointIsCruppted, bool _playDialog)
+    public void RobatReportIsProblemed(Unit _unit, Point _pointIsCruppted, bool _playDialog = false)
     {
         LevelInfo.Instance.GetGoal(_unit, Dataset_Level.GoalType.RecordTrubledUnits);
         _unit.IsProblemed(_pointIsCruppted, _playDialog);
     }
-    public void RobatReportIsRedSituation(Unit _unit, Point _pointIsRedSituation, bool _playDialog)
+    public void RobatReportIsRedSituation(Unit _unit, Point _pointIsRedSituation, bool _playDialog = false)
     {
         _unit.IsRedSituation(_pointIsRedSituation, _playDialog);
     }

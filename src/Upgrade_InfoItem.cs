@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 using Dalsaza.Client.Sound;
 
 public class Upgrade_InfoItem : MonoBehaviour

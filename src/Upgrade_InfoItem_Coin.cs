@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using LantaLin.SpecialData.Sound;
+using static LantaLin.SpecialData.Sound;
 using Dalsaza.Client.Sound;
 
 public class UpGrade_InfoItem_Coin : MonoBehaviour

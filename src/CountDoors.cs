@@ -1,0 +1,5 @@
+public enum CountDoors
+{
+    TwoDoors,
+    FourDoors
+}

@@ -1,0 +1,7 @@
+public enum SceneEnum
+{
+    Core,
+    Menu,
+    GamePlay,
+    EditorFace
+}

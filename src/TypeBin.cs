@@ -1,0 +1,6 @@
+public enum TypeBin
+{
+    Wooden,
+    Silver,
+    Golden
+}

@@ -1,0 +1,7 @@
+public enum TypeBooster
+{
+    KeepingGateSoldierAwake,
+    MoreCoin,
+    ClosedRoad,
+    SpecialInspection
+}

@@ -1,0 +1,11 @@
+public enum TypeComponentFace
+{
+    Face,
+    Hair,
+    Eyes,
+    ClosedEyes,
+    Eyebrows,
+    Nose,
+    Mouth,
+    Beard
+}

@@ -1,0 +1,11 @@
+public enum TypeItemUpgrade
+{
+    Gates,
+    CheckTrunkSoldier,
+    InquirySoldier,
+    GateSoldier,
+    PoliceCar,
+    Penalty,
+    Dog,
+    PoliceStation
+}

@@ -1,0 +1,11 @@
+public enum TypePowerUp
+{
+    Seller,
+    Musician,
+    ObvirexRobot,
+    IdentityCard,
+    CarCard,
+    ExtraTime,
+    ExtraUnit,
+    Again
+}

@@ -1,0 +1,6 @@
+public enum TypeSoldiers
+{
+    inquiry,
+    checkTrunk,
+    Dog
+}
