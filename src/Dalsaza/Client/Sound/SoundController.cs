@@ -11,7 +11,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Audio;
-using LantaLin.SpecialData;
+using static LantaLin.SpecialData;
 using Dalsaza;
 
 namespace Dalsaza.Client.Sound
