@@ -12,6 +12,7 @@ namespace AdiveryUnity
         public static readonly List<AdiveryListener> Listeners = new List<AdiveryListener>();
         public static void Configure(string appId) { }
         public static void PrepareRewardedAd(string placementId) { }
+        public static void PrepareInterstitialAd(string placementId) { }
         public static void AddListener(AdiveryListener listener) { Listeners.Add(listener); }
         public static bool IsLoaded(string placementId) => false;
         public static void Show(string placementId) { }
