@@ -43,6 +43,6 @@ public class MainManager : MonoBehaviour
     {
         normalGame,
         Tutorial,
-        GameMenu
+        GameMenu = normalGame // read by ShowerDailyRewardManager.RunEndTime; nothing sets another value outside a tutorial
     }
 }
