@@ -717,7 +717,7 @@ public class UnitManager : MonoBehaviour
         Unit.InfoOriginAndTarget _dataOriginAndTarget = new Unit.InfoOriginAndTarget();
 
         Vector3 _posTargetTemp = new Vector3(posTargetEndCar.x, placeManager.ReturnPlace(_unit.ReturnIndexPlace()).ReturnPos().y, posTargetEndCar.z);
-        _dataOriginAndTarget._startPos = _unit.transform.localScale;
+        _dataOriginAndTarget._startPos = _unit.transform.localPosition;
         _dataOriginAndTarget._targetPos = _posTargetTemp;
 
         if (a_escapeUnit != null)
