@@ -1,0 +1,105 @@
+// The start of the game: does the engine's part and no more. It builds the scenes (SceneBuilder), loads "Core",
+// runs the player loop and reads typed lines from stdin:
+//   click PATH     taps the Clickable_Ui, Clickable or Button at that object path as a finger would
+//   wait SECONDS   runs the loop
+//   show [PREFIX]  prints the active objects that carry a text or can be tapped, with their texts
+// End of input quits. PlayerPrefs live in prefs.json beside the program, so a second start continues the first.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+    const float Frame = 1f / 30f;
+
+    public static void Main(string[] args)
+    {
+        Debug.Writer = Console.Out;
+        PlayerPrefs.FilePath = Path.Combine(AppContext.BaseDirectory, "prefs.json");
+        new SceneBuilder().Install();
+        SceneManager.sceneLoaded += (s, mode) => Console.WriteLine("== scene " + s.name + " loaded" + (mode == LoadSceneMode.Additive ? " (additive)" : ""));
+        SceneManager.LoadScene("Core");
+        Engine.RunFor(2f, Frame);
+
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            int sp = line.IndexOf(' ');
+            string cmd = sp < 0 ? line : line.Substring(0, sp), arg = sp < 0 ? "" : line.Substring(sp + 1).Trim();
+            switch (cmd)
+            {
+                case "click": Click(arg); break;
+                case "wait":
+                    if (float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var s)) Engine.RunFor(s, Frame);
+                    else Console.WriteLine("wait SECONDS");
+                    break;
+                case "show": Show(arg); break;
+                default: Console.WriteLine("commands: click PATH, wait SECONDS, show [PREFIX]"); break;
+            }
+        }
+    }
+
+    /// <summary>Down, one frame, up and click, one frame: what a finger does. The touch goes to that object (as the
+    /// EventSystem or ClickManager would deliver it; the world has no layout, so objects overlap) and the pointer is
+    /// down and up over it for code that watches the touch itself (a page that closes on any tap).</summary>
+    public static bool Click(string path)
+    {
+        var go = SceneBuilder.Find(path);
+        if (go == null) { Console.WriteLine("no active object at " + path); return false; }
+        var ui = go.GetComponent<Clickable_Ui>();
+        var world = go.GetComponent<Clickable>();
+        var button = go.GetComponent<Button>();
+        if (ui == null && world == null && button == null) { Console.WriteLine("nothing to tap at " + path); return false; }
+        var cam = Camera.main;
+        Input.mousePosition = cam != null ? cam.WorldToScreenPoint(go.transform.position) : Vector3.zero;
+        UnityEngine.EventSystems.EventSystem.PointerOverUI = true;
+        Input.PressMouse(0);
+        Deliver(() => ui?.OnClickDown());
+        Deliver(() => world?.OnClickDown());
+        Engine.Step(Frame);
+        Input.ReleaseMouse(0);
+        Deliver(() => ui?.OnClickUp());
+        Deliver(() => ui?.OnClick());
+        Deliver(() => world?.OnClickUp());
+        Deliver(() => button?.onClick.Invoke());
+        Engine.Step(Frame);
+        UnityEngine.EventSystems.EventSystem.PointerOverUI = false;
+        return true;
+    }
+
+    // The engine logs an exception thrown by an event handler and goes on.
+    static void Deliver(Action a)
+    {
+        try { a(); } catch (Exception e) { Debug.LogException(e); }
+    }
+
+    public static void Show(string prefix)
+    {
+        foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
+        {
+            var go = t.gameObject;
+            bool tap = go.GetComponent<Clickable_Ui>() != null || go.GetComponent<Clickable>() != null || go.GetComponent<Button>() != null;
+            string text = Text(go);
+            if (!tap && string.IsNullOrEmpty(text)) continue;
+            string path = SceneBuilder.PathOf(go);
+            if (prefix.Length > 0 && !path.StartsWith(prefix)) continue;
+            Console.WriteLine("  " + path + (tap ? " [tap]" : "") + (string.IsNullOrEmpty(text) ? "" : " \"" + text.Replace("\n", "\\n") + "\""));
+        }
+    }
+
+    /// <summary>The text the object shows (a UI Text, an RTL text, or a TextMesh).</summary>
+    static string Text(GameObject go)
+    {
+        var text = go.GetComponent<Text>();
+        if (text != null) return text.text;
+        var mesh = go.GetComponent<TextMesh>();
+        if (mesh != null) return mesh.text;
+        return null;
+    }
+}

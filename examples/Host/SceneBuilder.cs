@@ -1,0 +1,465 @@
+// The engine's part of the start: there are no scene files, so each scene is built from its root class as a
+// fully wired scene would hold it (design.md, "The start"). Every serialized field (public or [SerializeField],
+// of the class and its bases) gets a value by a few generic rules; scenes.json says more where the rules can't
+// (list sizes, values, prefab contents, which data file a field holds). Tests use this class as the host does.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Object = UnityEngine.Object;
+
+public class SceneBuilder
+{
+    /// <summary>Scene name -> root class.</summary>
+    public static readonly Dictionary<string, string> RootClass = new Dictionary<string, string>
+    {
+        ["Core"] = "Core", ["Menu"] = "Menu", ["GamePlay"] = "GameManager",
+    };
+
+    readonly JObject data;
+    readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+    readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+    readonly JsonSerializer json;
+
+    class Scope
+    {
+        public string scene;
+        public GameObject root;
+        public bool prefab;
+        public readonly Dictionary<Type, Component> shared = new Dictionary<Type, Component>();
+    }
+
+    /// <param name="sceneDataFile">scenes.json; default: the one beside the host.</param>
+    public SceneBuilder(string sceneDataFile = null)
+    {
+        data = JObject.Parse(File.ReadAllText(sceneDataFile ?? Path.Combine(AppContext.BaseDirectory, "scenes.json")));
+        var all = new[] { typeof(Core).Assembly, typeof(GameObject).Assembly }.SelectMany(a => a.GetTypes()).ToList();
+        foreach (var t in all.Where(t => !t.IsNested).Concat(all.Where(t => t.IsNested)))
+        {
+            types.TryAdd(t.Name, t);
+            types[(t.FullName ?? t.Name).Replace('+', '.')] = t;
+        }
+        json = JsonSerializer.Create(new JsonSerializerSettings { Converters = { new AssetConverter(this) } });
+        foreach (var c in Enum.GetNames(typeof(CityType))) RootClass[c] = "City";
+    }
+
+    /// <summary>A game or engine type by its name ("Core", "MidaLia.Time", "UnityEngine.Camera").</summary>
+    public Type FindType(string name) => types.TryGetValue(name, out var t) ? t : null;
+
+    /// <summary>Everything the engine does once before the first scene: data preload, animation events,
+    /// prefab resolution for data files, the scene builders.</summary>
+    public void Install()
+    {
+        Preload();
+        foreach (var p in (JObject)data["events"]) Animator.Events[p.Key] = (string)p.Value;
+        Resources.ResolveObject = (name, type) => Prefab(name, type);
+        foreach (var scene in RootClass.Keys.ToList()) SceneManager.Register(scene, s => Build(s.name));
+    }
+
+    /// <summary>Loads every data file that names its class in "m_Script" with that class, so a later load through
+    /// an abstract field type (Dataset_Objective) finds it in the cache.</summary>
+    public void Preload()
+    {
+        string folder = Resources.DataFolder;
+        if (!Directory.Exists(folder)) return;
+        var load = typeof(Resources).GetMethod("Load", new[] { typeof(string) });
+        foreach (var file in Directory.GetFiles(folder, "*.json", SearchOption.AllDirectories))
+        {
+            string text = File.ReadAllText(file);
+            if (!text.Contains("\"m_Script\"")) continue;
+            var type = FindType((string)JObject.Parse(text)["m_Script"]);
+            string path = Path.ChangeExtension(Path.GetRelativePath(folder, file), null).Replace('\\', '/');
+            if (type != null) load.MakeGenericMethod(type).Invoke(null, new object[] { path });
+        }
+    }
+
+    /// <summary>Builds the named scene's objects (called by SceneManager inside a load).</summary>
+    public GameObject Build(string sceneName)
+    {
+        var scope = new Scope { scene = sceneName };
+        var root = scope.root = new GameObject(sceneName);
+        var rootType = FindType(RootClass[sceneName]);
+        var main = root.AddComponent(rootType);
+        scope.shared[rootType] = main;
+        JObject sceneData = SceneData(sceneName);
+        Wire(main, root, scope, "", 0);
+        if (sceneData?["extras"] is JArray extras)
+            foreach (var e in extras)
+            {
+                if (e is JObject o) { Obj(o, typeof(GameObject), (string)o["name"], root, scope, 0, true); continue; }
+                var t = FindType((string)e) ?? throw new Exception("scenes.json: no type " + e);
+                if (!Live(t, scope)) Shared(t, scope);
+            }
+        return root;
+    }
+
+    JObject SceneData(string scene) => data["scenes"]?[scene] as JObject;
+
+    // ---------------------------------------------------------------------------------------------- fields
+
+    static bool IsSerialized(FieldInfo f) =>
+        !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized
+        && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && SerializableType(f.FieldType);
+
+    static bool SerializableType(Type t)
+    {
+        if (t.IsArray) return t.GetArrayRank() == 1 && Element(t.GetElementType());
+        if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Element(t.GetGenericArguments()[0]);
+        return Element(t);
+    }
+
+    static bool Element(Type t) => t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+        || t.IsValueType && t.Namespace == "UnityEngine"
+        || t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !(t.Namespace ?? "").StartsWith("System")
+           && !t.IsGenericType && (t.IsValueType || t.IsClass && !t.IsAbstract);
+
+    static IEnumerable<FieldInfo> Fields(Type type)
+    {
+        var chain = new List<Type>();
+        for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object) && t != typeof(Behaviour); t = t.BaseType) chain.Add(t);
+        chain.Reverse();
+        foreach (var t in chain)
+            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (IsSerialized(f)) yield return f;
+    }
+
+    static string Key(Type t) => t.DeclaringType != null ? Key(t.DeclaringType) + "." + t.Name : t.Name;
+
+    JToken Spec(Type type, string field, Scope scope, out bool found)
+    {
+        var sceneFields = SceneData(scope.scene)?["fields"] as JObject;
+        var fields = data["fields"] as JObject ?? new JObject();
+        for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+        {
+            string key = Key(t) + "." + field;
+            if (sceneFields != null && sceneFields.TryGetValue(key, out var s)) { found = true; return s; }
+            if (fields.TryGetValue(key, out var g)) { found = true; return g; }
+        }
+        found = false;
+        return null;
+    }
+
+    void Wire(object target, GameObject owner, Scope scope, string prefix, int depth)
+    {
+        if (depth > 30) return;
+        foreach (var f in Fields(target.GetType()))
+        {
+            var spec = Spec(target.GetType(), f.Name, scope, out bool found);
+            object value = f.GetValue(target);
+            if (found && spec is JObject so && so["sameAs"] != null)
+                value = SameObject(target, (string)so["sameAs"], f.FieldType, scope, depth);
+            else if (found) value = FromSpec(spec, f.FieldType, prefix + f.Name, owner, scope, depth);
+            else value = Default(value, f.FieldType, prefix + f.Name, owner, scope, depth);
+            f.SetValue(target, value);
+        }
+    }
+
+    /// <summary>{"sameAs": "field"}: the object another field of the same target already holds (one object,
+    /// several components: an Image that is also the face part's ComponentOfFace).</summary>
+    object SameObject(object target, string sibling, Type type, Scope scope, int depth)
+    {
+        var other = Fields(target.GetType()).First(x => x.Name == sibling).GetValue(target);
+        var go = other as GameObject ?? (other as Component)?.gameObject;
+        if (go == null) return null;
+        if (type == typeof(GameObject)) return go;
+        if (typeof(Transform).IsAssignableFrom(type)) return go.AddComponent(type);
+        return go.GetComponent(type) ?? AddWired(go, type, scope, depth);
+    }
+
+    object Default(object value, Type type, string name, GameObject owner, Scope scope, int depth)
+    {
+        if (type == typeof(string)) return value ?? "";
+        if (type == typeof(GameObject)) return value ?? Child(owner, name);
+        if (typeof(Transform).IsAssignableFrom(type)) return value ?? Child(owner, name).AddComponent(type);
+        if (typeof(Component).IsAssignableFrom(type)) return value ?? Resolve(type, name, owner, scope, depth);
+        if (typeof(ScriptableObject).IsAssignableFrom(type)) return value ?? Asset(DefaultAsset(type), type);
+        if (typeof(Object).IsAssignableFrom(type)) return value ?? Placeholder(type, name);
+        if (type.IsArray)
+        {
+            var a = (Array)value ?? Array.CreateInstance(type.GetElementType(), 0);
+            for (int i = 0; i < a.Length; i++) a.SetValue(Default(a.GetValue(i), type.GetElementType(), name + "_" + i, owner, scope, depth + 1), i);
+            return a;
+        }
+        if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+        {
+            var l = (IList)value ?? (IList)Activator.CreateInstance(type);
+            var et = type.GetGenericArguments()[0];
+            for (int i = 0; i < l.Count; i++) l[i] = Default(l[i], et, name + "_" + i, owner, scope, depth + 1);
+            return l;
+        }
+        if (type.IsPrimitive || type.IsEnum || type.Namespace == "UnityEngine") return value;
+        // a [Serializable] class or struct: created as the engine does, its own fields wired in turn
+        if (depth > 7) return value;
+        value ??= type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+            ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+        Wire(value, owner, scope, name + ".", depth + 1);
+        return value;
+    }
+
+    object FromSpec(JToken spec, Type type, string name, GameObject owner, Scope scope, int depth)
+    {
+        if (spec == null || spec.Type == JTokenType.Null) return null;
+        bool list = type.IsArray || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
+        var et = type.IsArray ? type.GetElementType() : list ? type.GetGenericArguments()[0] : null;
+        if (list && (typeof(Object).IsAssignableFrom(et)) && !typeof(ScriptableObject).IsAssignableFrom(et))
+        {
+            // a number: that many new objects; an array: one spec per element
+            var specs = spec.Type == JTokenType.Integer ? Enumerable.Repeat<JToken>(new JObject(), (int)spec).ToList() : ((JArray)spec).ToList();
+            var items = specs.Select((s, i) => Obj(s, et, name + "_" + i, owner, scope, depth, true)).ToList();
+            return MakeList(type, et, items);
+        }
+        if (!list && (et == null) && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            return Obj(spec, type, name, owner, scope, depth, false);
+        if (list && !typeof(Object).IsAssignableFrom(et) && et.IsClass && et != typeof(string))
+        {
+            var items = ((JArray)spec).Select((s, i) =>
+            {
+                var v = s.ToObject(et, json);
+                return Default(v, et, name + i, owner, scope, depth + 1);
+            }).ToList();
+            return MakeList(type, et, items);
+        }
+        var value = spec.ToObject(type, json);
+        return Default(value, type, name, owner, scope, depth);
+    }
+
+    static object MakeList(Type type, Type et, List<object> items)
+    {
+        if (type.IsArray)
+        {
+            var a = Array.CreateInstance(et, items.Count);
+            for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
+            return a;
+        }
+        var l = (IList)Activator.CreateInstance(type);
+        foreach (var x in items) l.Add(x);
+        return l;
+    }
+
+    /// <summary>An object spec: {} (the rule's default), "self" (the owner object), a prefab name, or
+    /// {"name", "prefab", "add": [types], "pos": [x,y,z], "active": false, "shared": bool}.</summary>
+    object Obj(JToken spec, Type type, string name, GameObject owner, Scope scope, int depth, bool element)
+    {
+        if (spec.Type == JTokenType.String)
+        {
+            string s = (string)spec;
+            if (s == "self") return type == typeof(GameObject) ? owner : owner.GetComponent(type) ?? AddWired(owner, type, scope, depth);
+            return Prefab(s, type);
+        }
+        var o = (JObject)spec;
+        if (o["prefab"] != null) return Prefab((string)o["prefab"], type);
+        if (!element && o["name"] == null && o["add"] == null && o["pos"] == null && o["active"] == null && o["shared"] == null && o["fields"] == null)
+            return Default(null, type, name, owner, scope, depth);
+        object result;
+        GameObject go;
+        if (!element && (o["shared"]?.Value<bool>() ?? false) && typeof(Component).IsAssignableFrom(type))
+        {
+            result = Shared(type, scope);
+            go = ((Component)result).gameObject;
+        }
+        else
+        {
+            go = Child(owner, (string)o["name"] ?? name);
+            result = type == typeof(GameObject) ? go
+                : typeof(Transform).IsAssignableFrom(type) ? go.AddComponent(type)
+                : AddWired(go, type, scope, depth);
+        }
+        Decorate(go, o, scope, depth);
+        // per-object values: {"fields": {"name": ..}} on the object's component
+        var comp = result as Component ?? (o["add"] is JArray first ? go.GetComponent(FindType((string)first[0])) : null);
+        if (o["fields"] is JObject values && comp != null)
+            foreach (var v in values)
+            {
+                var f = Fields(comp.GetType()).FirstOrDefault(x => x.Name == v.Key) ?? throw new Exception("scenes.json: no field " + v.Key);
+                f.SetValue(comp, FromSpec(v.Value, f.FieldType, f.Name, go, scope, depth));
+            }
+        return result;
+    }
+
+    void Decorate(GameObject go, JObject o, Scope scope, int depth)
+    {
+        if (o["add"] is JArray add)
+            foreach (var a in add)
+            {
+                var t = FindType((string)a) ?? throw new Exception("scenes.json: no type " + a);
+                if (go.GetComponent(t) == null) AddWired(go, t, scope, depth);
+            }
+        if (o["pos"] is JArray p) go.transform.localPosition = new Vector3((float)p[0], (float)p[1], p.Count > 2 ? (float)p[2] : 0);
+        if (o["active"] != null && !(bool)o["active"]) go.SetActive(false);
+    }
+
+    GameObject Child(GameObject owner, string name)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(owner.transform, false);
+        return go;
+    }
+
+    Component AddWired(GameObject go, Type type, Scope scope, int depth)
+    {
+        if (type.IsAbstract) return null;
+        var c = go.AddComponent(type);
+        if (IsShared(type) && !scope.shared.ContainsKey(type)) scope.shared[type] = c;
+        // engine components keep their own defaults; the game's own ones are wired
+        if (type.Assembly == typeof(Core).Assembly) Wire(c, go, scope, "", depth + 1);
+        return c;
+    }
+
+    // -------------------------------------------------------------------------------------- components
+
+    /// <summary>One object per scene: a class that keeps a static instance of itself, a "...Manager", or a
+    /// type scenes.json lists as shared.</summary>
+    bool IsShared(Type t)
+    {
+        if (((JArray)data["unshared"]).Any(x => (string)x == t.Name)) return false;
+        if (((JArray)data["shared"]).Any(x => (string)x == t.Name)) return true;
+        if (t.Name.EndsWith("Manager")) return true;
+        const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        return t.GetFields(all).Any(f => f.FieldType == t) || t.GetProperties(all).Any(p => p.PropertyType == t);
+    }
+
+    Component Resolve(Type type, string name, GameObject owner, Scope scope, int depth)
+    {
+        if (type.IsAbstract || type == typeof(MonoBehaviour)) return null;
+        bool runtime = ((JArray)data["runtime"]).Any(x => (string)x == type.Name);
+        // a part that points back to the object it belongs to (PointsManager.unit -> its Unit)
+        if (type.Assembly == typeof(Core).Assembly)
+            for (var t = owner.transform; t != null; t = t.parent)
+            {
+                var c = t.gameObject.GetComponent(type);
+                if (c != null) return c;
+            }
+        // a part that only prefabs hold (a Unit): a scene field of its type is filled at run time
+        if (runtime) return null;
+        if (IsShared(type))
+        {
+            if (scope.shared.TryGetValue(type, out var s)) return s;
+            if (scope.prefab) return type.Name.EndsWith("Manager") ? AddWired(Child(owner, name), type, scope, depth) : null;
+            return Shared(type, scope);
+        }
+        return AddWired(Child(owner, name), type, scope, depth);
+    }
+
+    bool Live(Type type, Scope scope)
+    {
+        if (scope.shared.ContainsKey(type)) return true;
+        var found = Object.FindObjectsOfType<Component>().FirstOrDefault(c => c.GetType() == type);
+        if (found == null) return false;
+        scope.shared[type] = found;
+        return true;
+    }
+
+    Component Shared(Type type, Scope scope)
+    {
+        if (scope.shared.TryGetValue(type, out var s) || Live(type, scope) && scope.shared.TryGetValue(type, out s)) return s;
+        bool root = ((JArray)data["roots"]).Any(x => (string)x == type.Name);
+        var go = root ? new GameObject(type.Name) : Child(scope.root, type.Name);
+        return AddWired(go, type, scope, 0);
+    }
+
+    /// <summary>A prefab by name (a GameObject outside the scene, copied by Instantiate): scenes.json "prefabs"
+    /// says what it holds; otherwise it holds one component of the asked type.</summary>
+    public Object Prefab(string name, Type type)
+    {
+        if (!prefabs.TryGetValue(name, out var go) || !go)
+        {
+            go = Engine.NewPrefab(name);
+            prefabs[name] = go;
+            var scope = new Scope { scene = name, root = go, prefab = true };
+            var spec = data["prefabs"]?[name] as JObject;
+            if (spec != null) Decorate(go, spec, scope, 0);
+            if (type != typeof(GameObject) && go.GetComponent(type) == null) AddWired(go, type, scope, 0);
+        }
+        return type == typeof(GameObject) ? go : (Object)go.GetComponent(type);
+    }
+
+    // -------------------------------------------------------------------------------------- data and art
+
+    string DefaultAsset(Type type) => (string)data["assets"]?[type.Name];
+
+    static Object Asset(string path, Type type)
+    {
+        if (path == null) return null;
+        var load = typeof(Resources).GetMethod("Load", new[] { typeof(string) }).MakeGenericMethod(type);
+        var asset = (Object)load.Invoke(null, new object[] { path });
+        if (asset != null) CompleteArt(asset, 0);
+        return asset;
+    }
+
+    /// <summary>A mixer group in a data file is a placeholder by name; the engine's group always belongs to a mixer.</summary>
+    static void CompleteArt(object o, int depth)
+    {
+        if (o == null || depth > 6) return;
+        if (o is UnityEngine.Audio.AudioMixerGroup g) { g.audioMixer ??= new UnityEngine.Audio.AudioMixer { name = g.name }; return; }
+        if (o is IList l) { foreach (var x in l) CompleteArt(x, depth + 1); return; }
+        if (o is Object && depth > 0 || o is string || o.GetType().IsValueType) return;
+        foreach (var f in Fields(o.GetType())) CompleteArt(f.GetValue(o), depth + 1);
+    }
+
+    static Object Placeholder(Type type, string name)
+    {
+        if (type.IsAbstract) return null;
+        var art = (Object)Activator.CreateInstance(type, true);
+        art.name = name;
+        if (art is UnityEngine.Audio.AudioMixerGroup g) g.audioMixer = new UnityEngine.Audio.AudioMixer { name = name };
+        return art;
+    }
+
+    /// <summary>Values in scenes.json: a data asset is its Resources path, art any name; component and
+    /// GameObject references inside values are left to the wiring rules.</summary>
+    class AssetConverter : JsonConverter
+    {
+        readonly SceneBuilder b;
+        public AssetConverter(SceneBuilder b) { this.b = b; }
+        public override bool CanConvert(Type t) => typeof(Object).IsAssignableFrom(t);
+        public override bool CanWrite => false;
+        public override void WriteJson(JsonWriter w, object v, JsonSerializer s) => throw new NotSupportedException();
+        public override object ReadJson(JsonReader reader, Type type, object existing, JsonSerializer s)
+        {
+            var token = JToken.Load(reader);
+            if (token.Type != JTokenType.String) return null;
+            string name = (string)token;
+            if (typeof(ScriptableObject).IsAssignableFrom(type)) return Asset(name, type);
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) return b.Prefab(name, type);
+            return Placeholder(type, name);
+        }
+    }
+
+    // -------------------------------------------------------------------------------------- paths
+
+    /// <summary>"Root/child/child[1]": [k] picks the k-th active child of that name (0-based).</summary>
+    public static GameObject Find(string path)
+    {
+        var parts = path.Trim('/').Split('/');
+        IEnumerable<Transform> level = Object.FindObjectsOfType<Transform>().Where(t => t.parent == null);
+        Transform found = null;
+        foreach (var part in parts)
+        {
+            string name = part;
+            int index = 0, b = part.LastIndexOf('[');
+            if (b > 0 && part.EndsWith("]") && int.TryParse(part.Substring(b + 1, part.Length - b - 2), out index)) name = part.Substring(0, b);
+            found = level.Where(t => t.name == name && t.gameObject.activeInHierarchy).Skip(index).FirstOrDefault();
+            if (found == null) return null;
+            level = Enumerable.Range(0, found.childCount).Select(found.GetChild);
+        }
+        return found?.gameObject;
+    }
+
+    /// <summary>The path Find takes back to this object.</summary>
+    public static string PathOf(GameObject go)
+    {
+        var t = go.transform;
+        var siblings = t.parent == null
+            ? Object.FindObjectsOfType<Transform>().Where(x => x.parent == null)
+            : Enumerable.Range(0, t.parent.childCount).Select(t.parent.GetChild);
+        var same = siblings.Where(x => x.name == t.name && x.gameObject.activeInHierarchy).ToList();
+        string part = same.Count > 1 ? t.name + "[" + same.IndexOf(t) + "]" : t.name;
+        return t.parent == null ? part : PathOf(t.parent.gameObject) + "/" + part;
+    }
+}
