@@ -82,6 +82,7 @@ public class SceneBuilder
     /// <summary>Builds the named scene's objects (called by SceneManager inside a load).</summary>
     public GameObject Build(string sceneName)
     {
+        Preload(); // again after an Engine.Reset, which empties the asset cache
         var scope = new Scope { scene = sceneName };
         var root = scope.root = new GameObject(sceneName);
         var rootType = FindType(RootClass[sceneName]);
@@ -221,6 +222,11 @@ public class SceneBuilder
             var items = ((JArray)spec).Select((s, i) =>
             {
                 var v = s.ToObject(et, json);
+                // an object spec inside an element: {"item": {"fields": {..}}}
+                if (s is JObject so)
+                    foreach (var f in Fields(et))
+                        if (so[f.Name] is JObject os && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)))
+                            f.SetValue(v, Obj(os, f.FieldType, name + i + "." + f.Name, owner, scope, depth + 1, true));
                 return Default(v, et, name + i, owner, scope, depth + 1);
             }).ToList();
             return MakeList(type, et, items);
@@ -243,7 +249,7 @@ public class SceneBuilder
     }
 
     /// <summary>An object spec: {} (the rule's default), "self" (the owner object), a prefab name, or
-    /// {"name", "prefab", "add": [types], "pos": [x,y,z], "active": false, "shared": bool}.</summary>
+    /// {"name", "prefab", "add": [types], "pos": [x,y,z], "active": false, "atRoot": bool, "fields": {..}}.</summary>
     object Obj(JToken spec, Type type, string name, GameObject owner, Scope scope, int depth, bool element)
     {
         if (spec.Type == JTokenType.String)
@@ -254,22 +260,13 @@ public class SceneBuilder
         }
         var o = (JObject)spec;
         if (o["prefab"] != null) return Prefab((string)o["prefab"], type);
-        if (!element && o["name"] == null && o["add"] == null && o["pos"] == null && o["active"] == null && o["shared"] == null && o["fields"] == null)
+        if (!element && o["name"] == null && o["add"] == null && o["pos"] == null && o["active"] == null && o["fields"] == null && o["atRoot"] == null)
             return Default(null, type, name, owner, scope, depth);
-        object result;
-        GameObject go;
-        if (!element && (o["shared"]?.Value<bool>() ?? false) && typeof(Component).IsAssignableFrom(type))
-        {
-            result = Shared(type, scope);
-            go = ((Component)result).gameObject;
-        }
-        else
-        {
-            go = Child(owner, (string)o["name"] ?? name);
-            result = type == typeof(GameObject) ? go
-                : typeof(Transform).IsAssignableFrom(type) ? go.AddComponent(type)
-                : AddWired(go, type, scope, depth);
-        }
+        // "atRoot": under the scene's root, not the owner (a walker's target must not move with the walker)
+        var go = Child((o["atRoot"]?.Value<bool>() ?? false) ? scope.root : owner, (string)o["name"] ?? name);
+        object result = type == typeof(GameObject) ? go
+            : typeof(Transform).IsAssignableFrom(type) ? go.AddComponent(type)
+            : AddWired(go, type, scope, depth);
         Decorate(go, o, scope, depth);
         // per-object values: {"fields": {"name": ..}} on the object's component
         var comp = result as Component ?? (o["add"] is JArray first ? go.GetComponent(FindType((string)first[0])) : null);
@@ -317,8 +314,8 @@ public class SceneBuilder
     /// type scenes.json lists as shared.</summary>
     bool IsShared(Type t)
     {
-        if (((JArray)data["unshared"]).Any(x => (string)x == t.Name)) return false;
-        if (((JArray)data["shared"]).Any(x => (string)x == t.Name)) return true;
+        if (Listed("unshared", t)) return false;
+        if (Listed("shared", t)) return true;
         if (t.Name.EndsWith("Manager")) return true;
         const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         return t.GetFields(all).Any(f => f.FieldType == t) || t.GetProperties(all).Any(p => p.PropertyType == t);
@@ -327,7 +324,7 @@ public class SceneBuilder
     Component Resolve(Type type, string name, GameObject owner, Scope scope, int depth)
     {
         if (type.IsAbstract || type == typeof(MonoBehaviour)) return null;
-        bool runtime = ((JArray)data["runtime"]).Any(x => (string)x == type.Name);
+        bool runtime = Listed("runtime", type);
         // a part that points back to the object it belongs to (PointsManager.unit -> its Unit)
         if (type.Assembly == typeof(Core).Assembly)
             for (var t = owner.transform; t != null; t = t.parent)
@@ -346,6 +343,8 @@ public class SceneBuilder
         return AddWired(Child(owner, name), type, scope, depth);
     }
 
+    bool Listed(string list, Type t) => data[list] is JArray a && a.Any(x => (string)x == t.Name);
+
     bool Live(Type type, Scope scope)
     {
         if (scope.shared.ContainsKey(type)) return true;
@@ -358,7 +357,7 @@ public class SceneBuilder
     Component Shared(Type type, Scope scope)
     {
         if (scope.shared.TryGetValue(type, out var s) || Live(type, scope) && scope.shared.TryGetValue(type, out s)) return s;
-        bool root = ((JArray)data["roots"]).Any(x => (string)x == type.Name);
+        bool root = Listed("roots", type);
         var go = root ? new GameObject(type.Name) : Child(scope.root, type.Name);
         return AddWired(go, type, scope, 0);
     }
