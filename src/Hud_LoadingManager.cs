@@ -92,7 +92,7 @@ public class Hud_LoadingManager : MonoBehaviour
             if(pooledScripts[i].ReturnIsActive())
             {
 
-                if(pooledScripts[i].ReturnPoint().ReturnUnit() == _vehicle)
+                if(pooledScripts[i].ReturnPoint() != null && pooledScripts[i].ReturnPoint().ReturnUnit() == _vehicle) // the drone's bar has no point
                 {
                     pooledScripts[i].SetActive(false);
                 }

@@ -89,7 +89,7 @@ public class PoliceManager : MonoBehaviour
     {
         if (unitEscape != null)
         {
-            if (unitEscape.ReturnResidualPatience() > 0 && policeCar.CheckResult())
+            if (unitEscape.ReturnResidualPatience() > 0 && PoliceCarFollowUnit() && policeCar.CheckResult())//a catch is settled only while the car chases
             {
                 if (isCrruptedInUnitEscape)
                 {

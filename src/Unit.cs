@@ -318,13 +318,20 @@ public class Unit : MonoBehaviour
             vehicle.DonotSelect();
         }
     }
+    //the robot's verdict is applied here, not through the point's report: UnitManager already counted the goal
     public void IsProblemed(Point _point, bool _playDialog)
     {
-        _point.ReportIsProblem(_playDialog);
+        pointsManager.DeActiveAllPoints();
+        if (_playDialog)
+            PlayDialog(ReturnDialog(_point)?.reject);
+        Diagnosis(true, true, false);
     }
     public void IsRedSituation(Point _point, bool _playDialog)
     {
-        _point.ReportIsRedSituation(_playDialog);
+        pointsManager.DeActiveAllPoints();
+        if (_playDialog)
+            PlayDialog(ReturnEscape() ? ReturnDialog(_point)?.escapeRedSituation : ReturnDialog(_point)?.stayRedSituation);
+        Diagnosis(true, false, true);
     }
     public void IsNotProblemed()
     {
