@@ -1,0 +1,292 @@
+// Menu services (J25-J34 in jobs.md), each through the game's own classes as the scenes join them.
+using UnityEngine;
+using Xunit;
+using static Harness;
+
+public class ServicesTests
+{
+    const string Bottle = "Menu/managerMenu/waterBottle/shower/", Info = Bottle + "showInfo/";
+    const string Pin = "Menu/LevelManager/objectPoolSectionLevels/parentOn/Pin(Clone)/clickable_Ui";
+    const string Settings = "Menu/showerSetting/";
+    const string Car = "GamePlay/Ui/hud/showInformationManager/showInformationCar/informationCard/";
+    const string Person = "GamePlay/Ui/hud/showInformationManager/showInformationPerson/";
+    const string BuyGems = "Core/Shop/items0.item/buyBtn";
+    const string Guide = "Core/PersonInTutorialManager/personInTutorial_RightSide/";
+    const string NoAd = "Core/Core_MassageDonotExistAds/";
+    static int Count(string currency) => System.Array.Find(CurrencyManager.Instance.data.Currencyies, c => c.name == currency).CountCurrency();
+
+    [Fact]
+    public void J25_WaterBottleFillsOverTimeIsCollectedUpgradedAndSkippedForGems()
+    {
+        Start(() => PlayerPrefs.SetInt("indexTutorial", 23));
+        Click(Bottle + "clickable");
+        Assert.Null(Find(Info + "getButton"));
+        Run(601); // one fill period (WaterBottle.json timeFill)
+        Click(Info + "getButton/clickable_Ui");
+        Assert.Equal(2, Count("PowerUpSeller"));
+        Assert.Null(Find(Info + "getButton"));
+        Click(Info + "upgradeButton/clickable_Ui"); // capacity 2 -> 4 for 50 coins; the top tier has no upgrade
+        Assert.Equal(0, Count("Coin"));
+        Assert.Equal("4", Text(Info + "upgradeButton/textNowCapecity"));
+        Assert.Null(Find(Info + "upgradeButton/clickable_Ui"));
+        Click(Info + "skipButton/clickable_Ui"); // 9 whole minutes left, 1 gem a 5 minutes
+        Assert.Equal("1", Text(Info + "skipPanel/txt_ValueGem"));
+        Click(Info + "skipPanel/clickable_Ui_Gem");
+        Assert.Equal(9, Count("Gem"));
+        Assert.Equal(3, Count("PowerUpSeller"));
+    }
+
+    [Fact]
+    public void WaterBottle_HiddenBeforeItsTutorial_FullBottleStopsAtCapacity_UpgradeNeedsItsPrice()
+    {
+        Start();
+        Assert.Null(Find(Bottle + "clickable"));
+        Start(() => { PlayerPrefs.SetInt("indexTutorial", 23); PlayerPrefs.SetInt("EndTimewaterBottle", 1);
+            PlayerPrefs.SetInt("currencyCount_PowerUpSeller", 2); PlayerPrefs.SetInt("currencyCount_Coin", 49); });
+        Click(Bottle + "clickable");
+        Click(Info + "getButton/clickable_Ui");
+        Assert.Equal(2, Count("PowerUpSeller"));
+        Click(Info + "upgradeButton/clickable_Ui");
+        Assert.Equal(49, Count("Coin"));
+        Assert.Equal("2", Text(Info + "upgradeButton/textNowCapecity"));
+    }
+
+    [Fact]
+    public void J26_NoAdIsAvailable_TheGameSaysSoAndTheCallerIsAnsweredNo_InterstitialCallsItsAction()
+    {
+        Start();
+        bool? watched = null;
+        VidioManager.Instance.PlayVideo(r => watched = r);
+        Assert.False(watched);
+        Assert.NotNull(Find(NoAd + "okClick"));
+        Click(NoAd + "okClick");
+        Assert.Null(Find(NoAd + "okClick"));
+        VidioManager.Instance.PlayVideo_Interstitial();
+        bool told = false;
+        Interstitial.Instance.Play(() => told = true);
+        Assert.True(told);
+    }
+
+    [Fact]
+    public void Ads_AClosedRewardedAdAnswersByWhetherItWasWatchedToTheEnd()
+    {
+        Start();
+        var answers = new System.Collections.Generic.List<bool>();
+        var listener = AdiveryUnity.Adivery.Listeners[^1];
+        VidioManager.Instance.PlayVideo(answers.Add);
+        answers.Clear(); // the first answer is "no ad"; an ad that did load answers when it closes
+        listener.OnRewardedAdClosed(null, new AdiveryUnity.AdiveryReward { IsRewarded = true });
+        listener.OnRewardedAdClosed(null, new AdiveryUnity.AdiveryReward { IsRewarded = false });
+        Assert.Equal(new[] { true, false }, answers);
+    }
+
+    [Fact]
+    public void J27_MenuActionsReachAnalytics()
+    {
+        Start();
+        Click(Pin);
+        Click("Menu/ui_Menu/boosterManager/closedRoad/button");
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton");
+        var events = GameAnalyticsSDK.GameAnalytics.Events;
+        Assert.Contains(events, e => e.StartsWith("design:Booster :"));
+        Assert.Contains("resource:Sink:BoosterClosedRoad:1:Currency:Booster", events);
+        Assert.Contains("progression:Start:City_01:Section_00:Level_00", events);
+    }
+
+    [Fact]
+    public void J28_MenuMusicPlaysOnItsCategory_AMutedCategoryStaysMutedAfterARestart()
+    {
+        string prefs = FreshPrefsFile("J28");
+        Start(() => PlayerPrefs.FilePath = prefs);
+        var players = Dalsaza.Client.Sound.SoundController.Instance.players;
+        Assert.True(players[(int)LantaLin.SpecialData.Sound.Category.Music].IsPlayed);
+        Assert.Null(players[(int)LantaLin.SpecialData.Sound.Category.Sfx].audioSource);
+        Click(Settings + "icon/clickable_Ui");
+        Click(Settings + "info/music/clickable_Ui");
+        Assert.NotNull(Find(Settings + "info/music/offSound"));
+        Start(() => PlayerPrefs.FilePath = prefs);
+        Click(Settings + "icon/clickable_Ui");
+        Assert.NotNull(Find(Settings + "info/music/offSound"));
+        Assert.NotNull(Find(Settings + "info/sfx/onSound"));
+    }
+
+    [Fact]
+    public void J29_AMenuTutorialStepIsShownAndPassedWithItsOk_APassedStepDoesNotComeBack()
+    {
+        string prefs = FreshPrefsFile("J29");
+        StartWithTutorial(prefs, () => PlayerPrefs.SetInt("indexTutorial", 1)); // the first level's tutorial is done
+        Assert.Equal("Tap a level to play it.", Text(Guide + "txtBubble"));
+        Assert.Equal(0f, Time.timeScale); // the game waits for the player
+        Click(Guide + "obj_Ok");
+        Assert.Null(Find(Guide));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(2, PlayerPrefs.GetInt("indexTutorial"));
+        StartWithTutorial(prefs);
+        Assert.Null(Find(Guide));
+    }
+
+    /// <summary>A start with Core's tutorial switch on (the host's Core has it off).</summary>
+    static void StartWithTutorial(string prefs, System.Action seed = null)
+    {
+        Start(() => { PlayerPrefs.FilePath = prefs; seed?.Invoke(); }, scene: null);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Core");
+        Engine.Step(Frame); // Core is built; it starts on the next frame
+        Core.Instance.checkTutorial = true;
+        Run(3);
+    }
+
+    [Fact]
+    public void J30_TheCardShowsTheCorrectFaceAndTheCorruptedFaceDiffersWhereTheObjectiveSays()
+    {
+        StartLevel();
+        System.Collections.Generic.List<string> Card(string person) => MakeFace.Instance
+            .MakeCorrectFace(Resources.Load<Dataset_Person>("DataBases/Persons/" + person)).infos.ConvertAll(i => i.sprite.name);
+        System.Collections.Generic.List<string> Real(string person) => MakeFace.Instance
+            .MakeCorruptedFace(Resources.Load<Dataset_Person>("DataBases/Persons/" + person)).infos.ConvertAll(i => i.sprite.name);
+        Assert.Equal(Card("Man"), Real("Man")); // the driver of Units/Clean (Driver)
+        Assert.Equal(new[] { "face1", "eyes0", "shut0" }, Card("Man_X")); // the driver of Units/Full (DriverX): eyes corrupted
+        Assert.Equal(new[] { "face1", "eyes1", "shut1" }, Real("Man_X"));
+    }
+
+    [Fact(Skip = "the HUD's ID card and person share one AssembleFace: scenes.json needs \"unshared\": [\"AssembleFace\"], "
+        + "and SceneBuilder.Default stops wiring [Serializable] classes past depth 7, so the HUD's face parts get no Image")]
+    public void Faces_TheIdCardAndThePersonAreDrawnApart()
+    {
+        StartLevel();
+        Click("GamePlay/UnitManager/Unit_1/pointsManager/driver/m_clickable");
+        var manX = Resources.Load<Dataset_Person>("DataBases/Persons/Man_X");
+        Find(Person + "card").GetComponent<ShowInformationPerson_Card>().MakeImageCard(manX);
+        Find(Person + "informationPerson").GetComponent<ShowInformationPerson_Person>().MakeImagePerson(manX);
+        Assert.Equal(FacePart("card", TypeComponentFace.Face), FacePart("informationPerson", TypeComponentFace.Face));
+        Assert.NotEqual(FacePart("card", TypeComponentFace.Eyes), FacePart("informationPerson", TypeComponentFace.Eyes));
+    }
+
+    [Fact]
+    public void Plates_AnHonestPlateMatchesItsCard_ACorruptedOneDoesNot()
+    {
+        StartLevel();
+        Click("GamePlay/UnitManager/Unit_1/pointsManager/plaque/m_clickable"); // DataBases/Units/Clean
+        Assert.Equal(Text(Car + "codePlaque") + Text(Car + "plaue"), Text(Car + "txt_codePlaque_vehicle") + Text(Car + "txt_Plaque_vehicle").Replace(" ", ""));
+        var car = Find(Car).GetComponent<Vehicle_InformationCard>();
+        var bad = Resources.Load<Dataset_Vehicle>("DataBases/Cars/Car_Bad"); // the car of Units/Plate (PlaqueX)
+        bad.color = Resources.Load<DataSet_TypeColor>("DataBases/Colors/White"); // UnitManager paints each car
+        car.SetInformationCard(bad);
+        car.SetInformationVehicle(bad);
+        Assert.NotEqual(Text(Car + "codePlaque") + Text(Car + "plaue"), Text(Car + "txt_codePlaque_vehicle") + Text(Car + "txt_Plaque_vehicle").Replace(" ", ""));
+    }
+
+    static void StartLevel()
+    {
+        Start();
+        Click(Pin);
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton");
+        Run(10);
+    }
+
+    static string FacePart(string panel, TypeComponentFace part) => Find(Person + panel + "/assembleFace").GetComponent<AssembleFace>()
+        .componentFace.itemFaces.Find(i => i.typeComponentFace == part).image.sprite.name;
+
+    [Fact]
+    public void J31_TheRatePromptShowsOnItsCountAndStopsForGoodOnceRated()
+    {
+        string prefs = FreshPrefsFile("J31");
+        Launch(prefs, () => PlayerPrefs.SetInt("nowRate", 3)); // countShow 5: the 4th launch keeps it hidden
+        Assert.Null(Find("Core/Rate"));
+        Launch(prefs);
+        Click("Core/Rate/accept_btn");
+        Assert.Null(Find("Core/Rate"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Rate"));
+        Launch(prefs);
+        Assert.Null(Find("Core/Rate"));
+    }
+
+    [Fact]
+    public void Rate_ACancelledPromptComesBackOnTheNextLaunch()
+    {
+        string prefs = FreshPrefsFile("Rate");
+        Launch(prefs, () => PlayerPrefs.SetInt("nowRate", 4));
+        Click("Core/Rate/cancle_btn");
+        Assert.Null(Find("Core/Rate"));
+        Launch(prefs);
+        Assert.NotNull(Find("Core/Rate"));
+    }
+
+    /// <summary>A start of the game on kept prefs, with the rate prompt's once-a-launch Show.</summary>
+    static void Launch(string prefs, System.Action seed = null)
+    {
+        Start(() => { PlayerPrefs.FilePath = prefs; seed?.Invoke(); });
+        var core = Find("Core").transform;
+        for (int i = 0; i < core.childCount; i++)
+            if (core.GetChild(i).name == "Rate") core.GetChild(i).GetComponent<Dalsaza.Controller.Rate.Rate>().Show();
+    }
+
+    static string FreshPrefsFile(string test)
+    {
+        string prefs = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ServicesTests." + test + ".json");
+        System.IO.File.Delete(prefs);
+        return prefs;
+    }
+
+    [Fact]
+    public void J32_AnUnpaidBazaarPurchaseReachesTheShopThroughTheBridgeAsAnError()
+    {
+        Start();
+        Assert.Null(Find("Core/ErrorBuy"));
+        Click(BuyGems); // the Bazaar activity answers through AndroidBridge.PurhcaseFailed
+        Assert.NotNull(Find("Core/ErrorBuy"));
+        Assert.Equal(10, Count("Gem"));
+    }
+
+    [Fact]
+    public void Bridge_APaidBazaarAnswerGrantsThePackOnce()
+    {
+        Start();
+        AndroidJavaClass.BazaarPurchaseData = sku => "token-" + sku; // tests only: the store says paid
+        Click(BuyGems);
+        Assert.Null(Find("Core/ErrorBuy"));
+        Assert.Equal(10 + 20, Count("Gem"));
+    }
+
+    [Fact]
+    public void J33_HoldingABoosterShowsItsDescriptionAndDoesNotUseIt_ATapUsesIt()
+    {
+        Start();
+        Click(Pin);
+        const string booster = "Menu/ui_Menu/boosterManager/closedRoad/button";
+        var finger = Find(booster).GetComponent<Clickable_Ui>();
+        Input.PressMouse(0);
+        finger.OnClickDown();
+        Run(0.6f); // DataBases/ShowerInfo timeClick 0.5 s
+        Assert.Equal("Booster: ClosedRoad", Text(booster + "/txt"));
+        Input.ReleaseMouse(0);
+        finger.OnClickUp();
+        finger.OnClick();
+        Run(Frame);
+        Assert.Null(Find(booster + "/objInfo"));
+        Assert.Equal(1, Count("BoosterClosedRoad"));
+        Click(booster);
+        Assert.Equal(0, Count("BoosterClosedRoad"));
+    }
+
+    [Fact]
+    public void J34_TheMapKeepsWhereItWasScrolledToAcrossARestart()
+    {
+        string prefs = FreshPrefsFile("J34");
+        Start(() => PlayerPrefs.FilePath = prefs);
+        Find("Menu/environment/map").transform.localPosition = new Vector3(-7, 0, 0); // the player drags the map
+        Click(Pin);
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton"); // leaving the menu keeps the position
+        Start(() => PlayerPrefs.FilePath = prefs);
+        Assert.Equal(-7f, Find("Menu/environment/map").transform.localPosition.x);
+    }
+
+    [Fact]
+    public void StationIcons_ShowFromTheirSectionOn()
+    {
+        Start();
+        Assert.Empty(Paths("istgah/")); // neither the icon nor its button before the second section
+        Start(() => PlayerPrefs.SetInt("IndexSectionLevels", 1));
+        Assert.Equal(2, Paths("istgah/objUpgrade").Length);
+        Click("Menu/environment/city_02/istgah/objUpgrade");
+    }
+}
