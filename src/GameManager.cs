@@ -311,6 +311,7 @@ public class GameManager : SceneController
         policeManager.LoadingBeforeStartGame();
         levelInfo.LoadingBeforeStartGame(EndGame, DonotPauseAndCountinue, PauseGame, timeActiveEndGame);
         marksManager.LoadingBeforeStartGame();
+        coinManager.LoadingBeforeStartGame();
 
         // These are subscribed here and removed in LoadingBeforeEndGame. Running this phase twice
         // without an end would report each power-up or booster use to AddDailyTask twice.
