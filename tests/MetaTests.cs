@@ -1,11 +1,249 @@
 // Menu and meta jobs (J15-J34 in jobs.md), each through the game's own classes as the scenes join them.
+using System.Linq;
 using LantaLin;
 using UnityEngine;
 using Xunit;
 using static Harness;
+using static LantaLin.SpecialData;
 
 public class MetaTests
 {
+    const string Pin = "Menu/LevelManager/objectPoolSectionLevels/parentOn/Pin(Clone)", Info = "Menu/ShowInfoSectionLevel/infoLevel_UI_Menu",
+        Shortfall = "Core/core_Ui/core_Ui_Upgrades/donotEnoughCoin", GemShop = "Core/ShowerShopManager/managerIconsInShop/iconGemShop/objPanel",
+        EnergyWidget = "Menu/ShowerEnergy", Daily = "Menu/ShowerDailyRewardManager/info",
+        Tasks = "Menu/ShowerDailyTaskManager", Medal = "Menu/showerAchivment/info/itemAchivments_0";
+
+    static int Count(NameCurrency t) => CurrencyManager.Instance.data.Currencyies[(int)t].CountCurrency();
+
+    /// <summary>The game logged no exception and no engine error (a handler that threw, an animation event nobody received).</summary>
+    static void NoErrors() => Assert.DoesNotContain("ERROR", Log.ToString());
+
+    static void Seed(NameCurrency t, int n) => PlayerPrefs.SetInt("currencyCount_" + t, n);
+
+    /// <summary>Moves a game timer's stored time as the game reads it (Timer keeps "OldTime"+its name; MidaLia.Time reads DateTime.Now).</summary>
+    static void Stored(string timer, double seconds) =>
+        PlayerPrefs.SetString("OldTime" + timer, Newtonsoft.Json.JsonConvert.SerializeObject(System.DateTime.Now.AddSeconds(seconds)));
+
+    /// <summary>Level pins showing on the map.</summary>
+    static int PinsOn() => Paths("parentOn/Pin(Clone)").Count(p => p.EndsWith("/clickable_Ui"));
+
+    [Fact]
+    public void J15_PinFromLevelDataOpensInfoPageAndStartSpendsEnergyAndLoadsGamePlay()
+    {
+        Start();
+        Assert.Equal(1, PinsOn());
+        Assert.Equal("1", Text(Pin + "/text"));
+        Click(Pin + "/clickable_Ui");
+        Assert.Equal("1-1", Text(Info + "/txtShowIndexLevel"));
+        Click(Info + "/startButton");
+        Run(3);
+        Assert.Equal(4, Count(NameCurrency.Energy));
+        Assert.NotNull(Get<GameManager>());
+        Assert.Null(Get<Menu>());
+        Assert.Same(MetaLevels.Instance.sectionLevels[0].levels[0], Core.Instance.ReturnLevel());
+    }
+
+    [Fact]
+    public void J15_PinOfAFinishedSectionOpensNoInfoPage()
+    {
+        Start(() => PlayerPrefs.SetInt("IndexLevelInSectionSection_00", 3));
+        Click(Pin + "/clickable_Ui");
+        Assert.Null(Find(Info));
+    }
+
+    [Fact]
+    public void J16_WonLevelIsFinishedAndOpensTheNext()
+    {
+        Start(() => Seed(NameCurrency.Energy, 3));
+        Click(Pin + "/clickable_Ui");
+        Core.Instance.EndGamePlay(true);
+        Assert.Equal(4, Count(NameCurrency.Energy));
+        Scenes.Load(SceneEnum.Menu);
+        Run(3);
+        Assert.True(MetaLevels.Instance.sectionLevels[0].levels[0].finished);
+        Assert.Equal(1, MetaLevels.Instance.IndexSectionLevels);
+        Click(Pin + "/clickable_Ui");
+        Assert.Equal("1-2", Text(Info + "/txtShowIndexLevel"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void J16_LostLevelOpensNothingAndTheLastSectionStaysTheLast()
+    {
+        Start(() => { PlayerPrefs.SetInt("IndexSectionLevels", 1); PlayerPrefs.SetInt("IndexBinActive", 1); PlayerPrefs.SetInt("MainIndexBinActive", 1); });
+        Click(Pin + "[1]/clickable_Ui");
+        Assert.Equal("2-1", Text(Info + "/txtShowIndexLevel"));
+        Core.Instance.EndGamePlay(false);
+        Assert.Equal(0, MetaLevels.Instance.sectionLevels[1].IndexLevel);
+        Core.Instance.EndGamePlay(true);
+        Assert.Equal(1, MetaLevels.Instance.IndexSectionLevels);
+        Scenes.Load(SceneEnum.Menu);
+        Run(3);
+        Assert.Equal(2, PinsOn());
+        NoErrors();
+    }
+
+    [Fact]
+    public void J17_BinOpenedWithKeysGivesRewardsAndShowsThePinsBehindIt()
+    {
+        Start(() => { Seed(NameCurrency.Key, 1); PlayerPrefs.SetInt("IndexSectionLevels", 1); });
+        Assert.Equal(1, PinsOn());
+        Click("Menu/BinManager/Bins_0/clickable_Ui");
+        Run(2);
+        Assert.Equal(0, Count(NameCurrency.Key));
+        Assert.Equal(80, Count(NameCurrency.Coin));
+        Assert.Equal(11, Count(NameCurrency.Gem));
+        Assert.Equal(2, PinsOn());
+        NoErrors();
+    }
+
+    [Fact]
+    public void J17_BinStaysShutWithoutEnoughKeys()
+    {
+        Start(() => PlayerPrefs.SetInt("IndexSectionLevels", 1));
+        Click("Menu/BinManager/Bins_0/clickable_Ui");
+        Assert.Equal(50, Count(NameCurrency.Coin));
+        Assert.Equal(1, PinsOn());
+    }
+
+    [Fact]
+    public void J18_UpgradeBoughtWithCoinsAndWithGemsForTheShortfallIsUsedByTheLevel()
+    {
+        Start(() => Seed(NameCurrency.Coin, 100));
+        Click(Pin + "/clickable_Ui");
+        Click(Info + "/upgradeButton");
+        Click("Core/UpGradeManager/numberGate/button");
+        Click("Core/UpGradeManager/panelInfoItem/coin/clickable_Ui");
+        Assert.Equal(40, Count(NameCurrency.Coin));
+        Assert.Equal("1", Text("Core/UpGradeManager/numberGate/script_indexUpGrade/showIndex"));
+        Click("Core/UpGradeManager/policeCar/button");
+        Click("Core/UpGradeManager/panelInfoItem/coin/clickable_Ui");
+        Assert.Equal("4", Text(Shortfall + "/txt_ValueGem"));
+        Click(Shortfall + "/b_Upgrade");
+        Assert.Equal(0, Count(NameCurrency.Coin));
+        Assert.Equal(6, Count(NameCurrency.Gem));
+        Assert.Equal(1, Dataset_LevelUp.Instance.city[0].indexPoliceCar);
+        NoErrors();
+        Click("Core/UpGradeManager/bttn_Exit");
+        Click(Info + "/startButton");
+        Run(3);
+        Assert.NotNull(Find("GamePlay/PlaceManager/places_2"));
+    }
+
+    [Fact]
+    public void J18_UpgradeRefusedWithoutCoinsAndGemsAndFreeAtTheTopTier()
+    {
+        Start(() => { Seed(NameCurrency.Coin, 0); Seed(NameCurrency.Gem, 0); PlayerPrefs.SetInt("indexGateCity_01", 1); });
+        Click(Pin + "/clickable_Ui");
+        Click(Info + "/upgradeButton");
+        Click("Core/UpGradeManager/dog/button");
+        Click("Core/UpGradeManager/panelInfoItem/coin/clickable_Ui");
+        Click(Shortfall + "/b_Upgrade");
+        Assert.Equal(0, Dataset_LevelUp.Instance.city[0].indexDog);
+        Assert.NotNull(Find(GemShop));
+        Click("Core/ShowerShopManager/clickable_Ui_Exit");
+        Click("Core/UpGradeManager/numberGate/button");
+        Click("Core/UpGradeManager/panelInfoItem/coin/clickable_Ui");
+        Assert.Equal(1, Dataset_LevelUp.Instance.city[0].indexGate);
+        Assert.Equal(0, Count(NameCurrency.Coin) + Count(NameCurrency.Gem));
+    }
+
+    [Fact]
+    public void J19_EnergyRefillsOverTimeAndIsBoughtWithGems()
+    {
+        Start(() => { Seed(NameCurrency.Energy, 1); Stored("TimerEnergy", -590); });
+        Assert.Equal(2, Count(NameCurrency.Energy));
+        Run(8);
+        Assert.Equal(3, Count(NameCurrency.Energy));
+        Click(EnergyWidget + "/clickable_Ui_Plus");
+        Click(EnergyWidget + "/showerInfoBuyEnergy/clickable_Ui_payGem");
+        Assert.Equal(5, Count(NameCurrency.Energy));
+        Assert.Equal(5, Count(NameCurrency.Gem));
+        NoErrors();
+    }
+
+    [Fact(Skip = "host: Core.OnEnable runs before the scene's CurrencyManager.Awake, so CurrencyManager.Instance makes a stray manager and Core.AddCurrency never hears an added UnLimitedEnergy (needs CurrencyManager awake first, as the project's script order would; SceneBuilder/Engine, reported)")]
+    public void J19_UnlimitedEnergyAddedAsARewardSkipsTheEnergyCostForAWhile()
+    {
+        Start();
+        CurrencyManager.Instance.AddCurrency(NameCurrency.UnLimitedEnergy, 60);
+        Assert.Null(Find(EnergyWidget));
+        Click(Pin + "/clickable_Ui");
+        Click(Info + "/startButton");
+        Run(3);
+        Assert.Equal(5, Count(NameCurrency.Energy));
+        Assert.NotNull(Get<GameManager>());
+        Run(60);
+        Assert.False(EnergyManager.Instance.dataEnergy.unLimitEnrgy.IsunLimit);
+    }
+
+    [Fact]
+    public void J19_EnergyNeverAboveMaxAndStartRefusedWithoutEnergy()
+    {
+        Start(() => { Seed(NameCurrency.Energy, 4); Seed(NameCurrency.Gem, 0); Stored("TimerEnergy", -3 * 3600); });
+        Assert.Equal(5, Count(NameCurrency.Energy));
+        EnergyManager.Instance.AddValue(1);
+        Assert.Equal(5, Count(NameCurrency.Energy));
+        CurrencyManager.Instance.data.Currencyies[(int)NameCurrency.Energy].SetCurrency(0);
+        Click(Pin + "/clickable_Ui");
+        Click(Info + "/startButton");
+        Run(1);
+        Assert.NotNull(Get<Menu>());
+        Assert.Null(Find(Info));
+        Click("Menu/ShowInfoSectionLevel/clickable_Ui_PaneMassageNoEnergy_Ok");
+        Click(EnergyWidget + "/showerInfoBuyEnergy/clickable_Ui_payGem");
+        Assert.Equal(0, Count(NameCurrency.Energy));
+        Assert.NotNull(Find(GemShop));
+    }
+
+    [Fact]
+    public void J20_PackUnpaidGrantsNothingPaidOnceOnlyBoosterForGemsVipCarForEskenas()
+    {
+        Start(() => Seed(NameCurrency.Eskenas, 5));
+        AndroidJavaClass.BazaarPurchaseData = null; // unpaid, whatever an earlier test left
+        Click("Core/Shop/items0.item/buyBtn");
+        Run(1);
+        Assert.Equal(10, Count(NameCurrency.Gem));
+        Assert.NotNull(Find("Core/ErrorBuy"));
+        AndroidJavaClass.BazaarPurchaseData = sku => "{\"productId\":\"" + sku + "\"}";
+        try
+        {
+            Click("Core/Shop/items1.item/buyBtn");
+            Run(1);
+            Click("Core/Shop/items1.item/buyBtn");
+            Run(1);
+        }
+        finally { AndroidJavaClass.BazaarPurchaseData = null; }
+        Assert.Equal(250, Count(NameCurrency.Coin));
+        Assert.Equal(2, Count(NameCurrency.BoosterClosedRoad));
+        Assert.NotNull(Find("Core/Shop/items1.item/objBought"));
+        Click("Core/ShowerShopManager/managerIconsInShop/iconBoosterShop/clickable_Ui");
+        Click("Core/BoosterShopManager/boosterShopControllers_0/clickable_Ui_Buy");
+        Assert.Equal(8, Count(NameCurrency.Gem));
+        Assert.Equal(3, Count(NameCurrency.BoosterClosedRoad));
+        Click("Menu/ShowerCarShopManager/icon/clickable_Ui");
+        Click("Menu/ShowerCarShopManager/info/showerCarsInShop_0/clickable_Ui_price");
+        Assert.Equal(0, Count(NameCurrency.Eskenas));
+        Assert.True(CarShopManager.Instance.ReturnDataTypeVehicle().vipCars[0].isBuy);
+        Assert.NotNull(Find("Menu/ShowerCarShopManager/info/showerCarsInShop_0/objBought"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void J20_ShopsRefuseWithoutGemsOrEskenas()
+    {
+        Start(() => Seed(NameCurrency.Gem, 0));
+        Click("Core/ShowerShopManager/managerIconsInShop/iconBoosterShop/clickable_Ui");
+        Click("Core/BoosterShopManager/boosterShopControllers_0/clickable_Ui_Buy");
+        Assert.Equal(1, Count(NameCurrency.BoosterClosedRoad));
+        Assert.NotNull(Find("Core/gem/massageDonothaveGem"));
+        Click("Menu/ShowerCarShopManager/icon/clickable_Ui");
+        Click("Menu/ShowerCarShopManager/info/showerCarsInShop_0/clickable_Ui_price");
+        Assert.False(CarShopManager.Instance.ReturnDataTypeVehicle().vipCars[0].isBuy);
+        Assert.NotNull(Find("Menu/ShowerCarShopManager/info/showerCurrency/eskenasShop/obj"));
+        NoErrors();
+    }
+
     [Fact]
     public void J21_CurrenciesAreAddedUsedAndKeptInPlayerPrefs()
     {
@@ -19,5 +257,112 @@ public class MetaTests
         Assert.Equal(7, PlayerPrefs.GetInt("currencyCount_" + coin.name));
         Run(1);
         Assert.Equal("7", Text("Menu/Wallet_Coin/shower_Txt"));
+    }
+
+    [Fact]
+    public void J22_DailyRewardClaimedOnceADayAndTheNextDaysRewardTheDayAfter()
+    {
+        Start();
+        Click(Daily + "/buttons/objClaim");
+        Run(1);
+        Assert.Equal(60, Count(NameCurrency.Coin));
+        Assert.Null(Find(Daily + "/buttons/objClaim"));
+        Stored("TimerDailyReward", -86400 - 60);
+        Scenes.Load(SceneEnum.Menu);
+        Run(3);
+        Click(Daily + "/buttons/objClaim");
+        Assert.Equal(11, Count(NameCurrency.Gem));
+        Assert.Equal(2, PlayerPrefs.GetInt("IndexPassDay"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void J22_MissingADayStartsOverAndAClaimWithNoVideoPaysThePlainReward()
+    {
+        Start(() => { PlayerPrefs.SetInt("IndexPassDay", 2); Stored("TimerDailyReward", -2 * 86400 - 3600); });
+        Click(Daily + "/buttons/objClaimVedio");
+        Run(1);
+        Assert.Equal(60, Count(NameCurrency.Coin));
+        Assert.Equal(1, PlayerPrefs.GetInt("IndexPassDay"));
+        Assert.NotNull(Find("Core/Core_MassageDonotExistAds"));
+        Scenes.Load(SceneEnum.Menu);
+        Run(3);
+        Assert.Null(Find(Daily + "/buttons/objClaim"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void J23_DailyTaskProgressedFromPlayIsCollectedAndRefreshedForGems()
+    {
+        Start();
+        PlayerPrefs.SetInt("IndexXhangeDailyTask", 1); // today's first refresh was by video; the next costs gems
+        var items = DailyTaskManager.Instance.ReturnItemsDailyTask();
+        var first = items[0].ReturnInfo();
+        Core.Instance.AddDailyTask(first.typeDailyTask, first.targetValue);
+        Click(Tasks + "/clickable_Ui_OnClickIcon");
+        Click(Tasks + "/showItemDailyTasks_0/collect/clickable_Ui");
+        Assert.Equal(60, Count(NameCurrency.Coin));
+        Assert.True(items[0].ReturnCollect());
+        Assert.Null(Find(Tasks + "/showItemDailyTasks_0/collect"));
+        var second = items[1].ReturnInfo().typeDailyTask;
+        Click(Tasks + "/showItemDailyTasks_1/refresh/clickable_Ui");
+        Assert.Equal(8, Count(NameCurrency.Gem));
+        Assert.NotEqual(second, items[1].ReturnInfo().typeDailyTask);
+        NoErrors();
+    }
+
+    [Fact]
+    public void J23_RefreshNeedsAVideoFirstThenGemsAndAllTasksDoneGiveTheBigRewardUntilTheDailyReset()
+    {
+        Start(() => Seed(NameCurrency.Gem, 0));
+        var items = DailyTaskManager.Instance.ReturnItemsDailyTask();
+        var kept = items[0].ReturnInfo().typeDailyTask;
+        Click(Tasks + "/clickable_Ui_OnClickIcon");
+        Click(Tasks + "/showItemDailyTasks_0/refresh/clickable_Ui");
+        Assert.NotNull(Find("Core/Core_MassageDonotExistAds"));
+        PlayerPrefs.SetInt("IndexXhangeDailyTask", 1);
+        Click(Tasks + "/showItemDailyTasks_0/refresh/clickable_Ui");
+        Assert.NotNull(Find("Core/gem/massageDonothaveGem"));
+        Assert.Equal(kept, items[0].ReturnInfo().typeDailyTask);
+        for (int i = 0; i < 3; i++)
+        {
+            Core.Instance.AddDailyTask(items[i].ReturnInfo().typeDailyTask, items[i].ReturnInfo().targetValue);
+            Click(Tasks + "/clickable_Ui_OnClickIcon");
+            Click(Tasks + "/showItemDailyTasks_" + i + "/collect/clickable_Ui");
+        }
+        Click(Tasks + "/tasks/reward/clickable_Ui");
+        Assert.Equal(2, Count(NameCurrency.Gem));
+        Stored("TimerDailyTask", -86400 - 60);
+        Scenes.Load(SceneEnum.Menu);
+        Run(3);
+        Assert.Equal(0, DailyTaskManager.Instance.ReturnIndexDoTask());
+        Assert.All(items, item => Assert.False(item.ReturnCollect()));
+        NoErrors();
+    }
+
+    [Fact]
+    public void J24_AchievementTierClaimedForItsRewardOpensTheNextTier()
+    {
+        Start();
+        Core.Instance.AddAchivment(AchivmentsData.TypeAchivment.crossVehicle, 2);
+        Click("Menu/showerAchivment/icon/clickable_Ui");
+        Click(Medal + "/getButton/clickable_Ui");
+        Assert.Equal(70, Count(NameCurrency.Coin));
+        Assert.Equal("2 / 10", Text(Medal + "/txt_progressBar"));
+        Assert.Null(Find(Medal + "/getButton/clickable_Ui"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void J24_ProgressStopsAtTheTargetAndTheLastTierCompletesTheAchievement()
+    {
+        Start(() => PlayerPrefs.SetInt("IndexInfoAchivmentCross", 1));
+        Core.Instance.AddAchivment(AchivmentsData.TypeAchivment.crossVehicle, 50);
+        Click("Menu/showerAchivment/icon/clickable_Ui");
+        Assert.Equal("10 / 10", Text(Medal + "/txt_progressBar"));
+        Click(Medal + "/getButton/clickable_Ui");
+        Assert.Equal(12, Count(NameCurrency.Gem));
+        Assert.True(AchivmentManager.Instance.ReturnAchivmentData().sectionAchivments[0].completed);
+        Assert.Null(Find(Medal + "/getButton/clickable_Ui"));
     }
 }
