@@ -161,11 +161,11 @@ public class LevelTests
         var units = Object.FindObjectsOfType<Unit>();
         Click(Units + "Unit_2/pointsManager/plaque/m_clickable");
         Run(3);
-        Click(PowerUps + "carCardMatching_PowerUp/button");
+        Click("GamePlay/Ui/hud/showInformationManager/showInformationCar/carCardMatching_PowerUp/button");
         Assert.True(Shown("GamePlay/MarksManager/objTrue")); // reported as troubled, rightly
         Click(Units + "Unit_1/pointsManager/driver/m_clickable");
         Run(3);
-        Click(PowerUps + "identificationCardMatching_PowerUp/button");
+        Click("GamePlay/Ui/hud/showInformationManager/showInformationPerson/identificationCardMatching_PowerUp/button");
         Assert.True(Shown("GamePlay/MarksManager/objConfirmation"));
         Assert.False(Shown(ChanceRun));
         Run(20);

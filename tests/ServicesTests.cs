@@ -166,6 +166,7 @@ public class ServicesTests
     {
         StartLevel();
         Click("GamePlay/UnitManager/Unit_1/pointsManager/plaque/m_clickable"); // DataBases/Units/Clean
+        Run(3);
         Assert.Equal(Text(Car + "codePlaque") + Text(Car + "plaue"), Text(Car + "txt_codePlaque_vehicle") + Text(Car + "txt_Plaque_vehicle").Replace(" ", ""));
         var car = Find(Car).GetComponent<Vehicle_InformationCard>();
         var bad = Resources.Load<Dataset_Vehicle>("DataBases/Cars/Car_Bad"); // the car of Units/Plate (PlaqueX)

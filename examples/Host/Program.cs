@@ -23,6 +23,8 @@ public static class Program
         SceneManager.sceneLoaded += (s, mode) => Console.WriteLine("== scene " + s.name + " loaded" + (mode == LoadSceneMode.Additive ? " (additive)" : ""));
         SceneManager.LoadScene("Core");
         Engine.RunFor(2f, Frame);
+        // Nothing in the game calls Rate.Show: the scene asks for the rating once per launch.
+        foreach (var rate in SceneBuilder.InScene(SceneBuilder.Find("Core"), typeof(Dalsaza.Controller.Rate.Rate))) ((Dalsaza.Controller.Rate.Rate)rate).Show();
 
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -33,6 +33,7 @@ public class SceneBuilder
         public GameObject root;
         public bool prefab;
         public readonly Dictionary<Type, Component> shared = new Dictionary<Type, Component>();
+        public readonly List<Action> later = new List<Action>(); // links into the scene, set once it is all built
     }
 
     /// <param name="sceneDataFile">scenes.json; default: the one beside the host.</param>
@@ -97,6 +98,8 @@ public class SceneBuilder
                 var t = FindType((string)e) ?? throw new Exception("scenes.json: no type " + e);
                 if (!Live(t, scope)) Shared(t, scope);
             }
+        foreach (var a in scope.later) a();
+        Buttons(scope);
         return root;
     }
 
@@ -149,23 +152,52 @@ public class SceneBuilder
     void Wire(object target, GameObject owner, Scope scope, string prefix, int depth)
     {
         if (depth > 30) return;
-        foreach (var f in Fields(target.GetType()))
-        {
-            var spec = Spec(target.GetType(), f.Name, scope, out bool found);
-            object value = f.GetValue(target);
-            if (found && spec is JObject so && so["sameAs"] != null)
-                value = SameObject(target, (string)so["sameAs"], f.FieldType, scope, depth);
-            else if (found) value = FromSpec(spec, f.FieldType, prefix + f.Name, owner, scope, depth);
-            else value = Default(value, f.FieldType, prefix + f.Name, owner, scope, depth);
-            f.SetValue(target, value);
-        }
+        var done = new HashSet<FieldInfo>();
+        foreach (var f in Fields(target.GetType())) WireField(target, f, done, owner, scope, prefix, depth);
     }
 
-    /// <summary>{"sameAs": "field"}: the object another field of the same target already holds (one object,
-    /// several components: an Image that is also the face part's ComponentOfFace).</summary>
-    object SameObject(object target, string sibling, Type type, Scope scope, int depth)
+    void WireField(object target, FieldInfo f, HashSet<FieldInfo> done, GameObject owner, Scope scope, string prefix, int depth)
     {
-        var other = Fields(target.GetType()).First(x => x.Name == sibling).GetValue(target);
+        if (!done.Add(f)) return;
+        var spec = Spec(target.GetType(), f.Name, scope, out bool found);
+        object value = f.GetValue(target);
+        if (found && spec is JObject so && so["sameAs"] != null)
+        {
+            // the other field is wired first, whatever their order; "field.sub" goes on into what it holds
+            var path = ((string)so["sameAs"]).Split('.');
+            var other = Fields(target.GetType()).First(x => x.Name == path[0]);
+            WireField(target, other, done, owner, scope, prefix, depth);
+            value = SameObject(path.Skip(1).Aggregate(other.GetValue(target), (v, n) => v == null ? null : Fields(v.GetType()).First(x => x.Name == n).GetValue(v)),
+                f.FieldType, scope, depth);
+        }
+        else if (found && spec is JObject lo && (lo["link"] != null || lo["under"] != null))
+        {
+            scope.later.Add(() => f.SetValue(target, Later(lo, f.FieldType, prefix + f.Name, scope, depth)));
+            return;
+        }
+        else if (found) value = FromSpec(spec, f.FieldType, prefix + f.Name, owner, scope, depth);
+        else value = Default(value, f.FieldType, prefix + f.Name, owner, scope, depth);
+        f.SetValue(target, value);
+    }
+
+    /// <summary>{"link": "Class.field"}: what that field of the scene's Class holds (its first element for a single
+    /// field); {"under": "Class"}: a new object under the scene's Class (a page's own button). Null without one.</summary>
+    object Later(JObject o, Type type, string name, Scope scope, int depth)
+    {
+        string at = (string)(o["link"] ?? o["under"]);
+        int dot = o["link"] != null ? at.LastIndexOf('.') : at.Length;
+        var holder = InScene(scope.root, FindType(at.Substring(0, dot))).FirstOrDefault();
+        if (holder == null) return null;
+        if (o["under"] != null) return Default(null, type, name, holder.gameObject, scope, depth);
+        var value = Fields(holder.GetType()).First(x => x.Name == at.Substring(dot + 1)).GetValue(holder);
+        return value is IList l && !type.IsInstanceOfType(value) ? (l.Count > 0 ? l[0] : null) : value;
+    }
+
+    /// <summary>{"sameAs": "field"}: the object another field of the same target holds (one object, several
+    /// components: an Image that is also the face part's ComponentOfFace; a walker that is its own AIBase).</summary>
+    object SameObject(object other, Type type, Scope scope, int depth)
+    {
+        if (type.IsInstanceOfType(other)) return other;
         var go = other as GameObject ?? (other as Component)?.gameObject;
         if (go == null) return null;
         if (type == typeof(GameObject)) return go;
@@ -248,7 +280,7 @@ public class SceneBuilder
         return l;
     }
 
-    /// <summary>An object spec: {} (the rule's default), "self" (the owner object), a prefab name, or
+    /// <summary>An object spec: {} (the rule's default), "self" (the owner object), "parent", a prefab name, or
     /// {"name", "prefab", "add": [types], "pos": [x,y,z], "active": false, "atRoot": bool, "fields": {..}}.</summary>
     object Obj(JToken spec, Type type, string name, GameObject owner, Scope scope, int depth, bool element)
     {
@@ -256,18 +288,24 @@ public class SceneBuilder
         {
             string s = (string)spec;
             if (s == "self") return type == typeof(GameObject) ? owner : owner.GetComponent(type) ?? AddWired(owner, type, scope, depth);
+            // "parent": the owner's own parent (where the guards go back to)
+            if (s == "parent") return type == typeof(GameObject) ? owner.transform.parent.gameObject : owner.transform.parent.gameObject.GetComponent(type);
             return Prefab(s, type);
         }
         var o = (JObject)spec;
         if (o["prefab"] != null) return Prefab((string)o["prefab"], type);
         if (!element && o["name"] == null && o["add"] == null && o["pos"] == null && o["active"] == null && o["fields"] == null && o["atRoot"] == null)
             return Default(null, type, name, owner, scope, depth);
+        // "add" may name a subclass of the field's type (a Tutorial_01 in a list of Tutorial): that one is the value
+        var sub = typeof(Component).IsAssignableFrom(type) && o["add"] is JArray types
+            ? types.Select(a => FindType((string)a)).FirstOrDefault(t => t != null && t != type && type.IsAssignableFrom(t)) : null;
         // "atRoot": under the scene's root, not the owner (a walker's target must not move with the walker)
-        var go = Child((o["atRoot"]?.Value<bool>() ?? false) ? scope.root : owner, (string)o["name"] ?? name);
+        var go = Child((o["atRoot"]?.Value<bool>() ?? false) ? scope.root : owner, (string)o["name"] ?? sub?.Name ?? name);
         object result = type == typeof(GameObject) ? go
             : typeof(Transform).IsAssignableFrom(type) ? go.AddComponent(type)
-            : AddWired(go, type, scope, depth);
+            : sub != null ? null : AddWired(go, type, scope, depth);
         Decorate(go, o, scope, depth);
+        if (sub != null) result = go.GetComponent(sub);
         // per-object values: {"fields": {"name": ..}} on the object's component
         var comp = result as Component ?? (o["add"] is JArray first ? go.GetComponent(FindType((string)first[0])) : null);
         if (o["fields"] is JObject values && comp != null)
@@ -374,6 +412,7 @@ public class SceneBuilder
             var spec = data["prefabs"]?[name] as JObject;
             if (spec != null) Decorate(go, spec, scope, 0);
             if (type != typeof(GameObject) && go.GetComponent(type) == null) AddWired(go, type, scope, 0);
+            foreach (var a in scope.later) a();
         }
         return type == typeof(GameObject) ? go : (Object)go.GetComponent(type);
     }
@@ -430,7 +469,38 @@ public class SceneBuilder
         }
     }
 
+    /// <summary>"buttons": {"Owner/child": "Class.Method"}: a UI Button on that child of each Owner (made if missing) whose
+    /// click the scene's Inspector sends to Method of the nearest Class above it, else the scene's (close, restart).</summary>
+    void Buttons(Scope scope)
+    {
+        foreach (var p in data["buttons"] as JObject ?? new JObject())
+        {
+            string[] at = p.Key.Split('/');
+            string call = (string)p.Value;
+            var type = FindType(call.Substring(0, call.LastIndexOf('.')));
+            foreach (var owner in InScene(scope.root, FindType(at[0])).ToList())
+            {
+                var t = owner.transform;
+                var go = Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).gameObject).FirstOrDefault(c => c.name == at[1]) ?? Child(owner.gameObject, at[1]);
+                Component target = null;
+                for (var up = t; up != null && target == null; up = up.parent) target = up.gameObject.GetComponent(type);
+                target ??= InScene(scope.root, type).FirstOrDefault();
+                var button = go.GetComponent<UnityEngine.UI.Button>() ?? go.AddComponent<UnityEngine.UI.Button>();
+                button.onClick.AddListener((UnityEngine.Events.UnityAction)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), target, call.Substring(call.LastIndexOf('.') + 1)));
+            }
+        }
+    }
+
     // -------------------------------------------------------------------------------------- paths
+
+    /// <summary>The components of that type in the hierarchy under root, active or not.</summary>
+    public static IEnumerable<Component> InScene(GameObject root, Type type)
+    {
+        var c = root.GetComponent(type);
+        if (c != null) yield return c;
+        for (int i = 0; i < root.transform.childCount; i++)
+            foreach (var x in InScene(root.transform.GetChild(i).gameObject, type)) yield return x;
+    }
 
     /// <summary>"Root/child/child[1]": [k] picks the k-th active child of that name (0-based).</summary>
     public static GameObject Find(string path)
