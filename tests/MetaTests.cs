@@ -162,7 +162,7 @@ public class MetaTests
         NoErrors();
     }
 
-    [Fact(Skip = "host: Core.OnEnable runs before the scene's CurrencyManager.Awake, so CurrencyManager.Instance makes a stray manager and Core.AddCurrency never hears an added UnLimitedEnergy (needs CurrencyManager awake first, as the project's script order would; SceneBuilder/Engine, reported)")]
+    [Fact]
     public void J19_UnlimitedEnergyAddedAsARewardSkipsTheEnergyCostForAWhile()
     {
         Start();

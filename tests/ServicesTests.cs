@@ -148,12 +148,12 @@ public class ServicesTests
         Assert.Equal(new[] { "face1", "eyes1", "shut1" }, Real("Man_X"));
     }
 
-    [Fact(Skip = "the HUD's ID card and person share one AssembleFace: scenes.json needs \"unshared\": [\"AssembleFace\"], "
-        + "and SceneBuilder.Default stops wiring [Serializable] classes past depth 7, so the HUD's face parts get no Image")]
+    [Fact]
     public void Faces_TheIdCardAndThePersonAreDrawnApart()
     {
         StartLevel();
         Click("GamePlay/UnitManager/Unit_1/pointsManager/driver/m_clickable");
+        Run(3);
         var manX = Resources.Load<Dataset_Person>("DataBases/Persons/Man_X");
         Find(Person + "card").GetComponent<ShowInformationPerson_Card>().MakeImageCard(manX);
         Find(Person + "informationPerson").GetComponent<ShowInformationPerson_Person>().MakeImagePerson(manX);

@@ -26,6 +26,7 @@ public class SceneBuilder
     readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
     readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
     readonly JsonSerializer json;
+    HashSet<Type> nesting = new HashSet<Type>(); // the [Serializable] classes being wired in the current component
 
     class Scope
     {
@@ -85,11 +86,16 @@ public class SceneBuilder
     {
         Preload(); // again after an Engine.Reset, which empties the asset cache
         var scope = new Scope { scene = sceneName };
+        JObject sceneData = SceneData(sceneName);
+        // "awakeFirst": classes the root's OnEnable reads through X.Instance (the project's script execution order runs
+        // them first): their own roots, made before the scene's, so the engine sends them Awake before the root's
+        var first = (sceneData?["awakeFirst"] as JArray ?? new JArray()).Select(e => FindType((string)e) ?? throw new Exception("scenes.json: no type " + e))
+            .Where(t => !Live(t, scope)).Select(t => (t, go: new GameObject(t.Name))).ToList();
         var root = scope.root = new GameObject(sceneName);
         var rootType = FindType(RootClass[sceneName]);
         var main = root.AddComponent(rootType);
         scope.shared[rootType] = main;
-        JObject sceneData = SceneData(sceneName);
+        foreach (var (t, go) in first) { Object.DontDestroyOnLoad(go); scope.shared[t] = AddWired(go, t, scope, 0); }
         Wire(main, root, scope, "", 0);
         if (sceneData?["extras"] is JArray extras)
             foreach (var e in extras)
@@ -227,11 +233,13 @@ public class SceneBuilder
             return l;
         }
         if (type.IsPrimitive || type.IsEnum || type.Namespace == "UnityEngine") return value;
-        // a [Serializable] class or struct: created as the engine does, its own fields wired in turn
-        if (depth > 7) return value;
+        // a [Serializable] class or struct: created as the engine does, its own fields wired in turn;
+        // one already being wired further up in the same component (a class inside itself) is a cycle: left as is
+        if (!nesting.Add(type)) return value;
         value ??= type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
             ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
-        Wire(value, owner, scope, name + ".", depth + 1);
+        try { Wire(value, owner, scope, name + ".", depth + 1); }
+        finally { nesting.Remove(type); }
         return value;
     }
 
@@ -342,7 +350,10 @@ public class SceneBuilder
         var c = go.AddComponent(type);
         if (IsShared(type) && !scope.shared.ContainsKey(type)) scope.shared[type] = c;
         // engine components keep their own defaults; the game's own ones are wired
-        if (type.Assembly == typeof(Core).Assembly) Wire(c, go, scope, "", depth + 1);
+        var outer = nesting;
+        nesting = new HashSet<Type>();
+        try { if (type.Assembly == typeof(Core).Assembly) Wire(c, go, scope, "", depth + 1); }
+        finally { nesting = outer; }
         return c;
     }
 
