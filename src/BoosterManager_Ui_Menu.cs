@@ -109,7 +109,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
             {
                 clickedKeepingGateSoldierBooster = true;
              
-                UseBooster(dataBoosters.KeepingGateSoldierAwake.currencyName.ToString());
+                UseBooster(dataBoosters.KeepingGateSoldierAwake.currencyName.type.ToString());
 
                 CurrencyManager.Instance.UseCurrency(dataBoosters.KeepingGateSoldierAwake.currencyName, 1);
                 if (a_OnClickKeepingGateSoldierBooster != null)
@@ -149,7 +149,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
             if (CurrencyManager.Instance.ChekCount(dataBoosters.ClosedRoad.currencyName, 1) == true)
             {
                 clickedClosedRoad = true;
-                UseBooster(dataBoosters.ClosedRoad.currencyName.ToString());
+                UseBooster(dataBoosters.ClosedRoad.currencyName.type.ToString());
 
                 CurrencyManager.Instance.UseCurrency(dataBoosters.ClosedRoad.currencyName, 1);
                 
@@ -189,7 +189,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
             {
                 clickedSpecialInspection = true;
                 
-                UseBooster(dataBoosters.SpecialInspection.currencyName.ToString());
+                UseBooster(dataBoosters.SpecialInspection.currencyName.type.ToString());
 
                 CurrencyManager.Instance.UseCurrency(dataBoosters.SpecialInspection.currencyName, 1);
 
@@ -236,7 +236,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
             {
                 clickedGiveMoreCoin = true;
                 
-                UseBooster(dataBoosters.MoreCoin.currencyName.ToString());
+                UseBooster(dataBoosters.MoreCoin.currencyName.type.ToString());
 
                 CurrencyManager.Instance.UseCurrency(dataBoosters.MoreCoin.currencyName, 1);
                 if (a_OnClickGiveMoreCoin!=null)
@@ -280,7 +280,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
         if (a_UseBooster != null)
             a_UseBooster(DataDailyTasks.TypedailyTask.UseNumberPowerUpsAndBooster, 1);
 
-        GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Booster :"+ _nameBooster + ": city" + nowCity.CityType+": Section"+ nowSectionLevel + ": level"+nowLevel);
+        GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Booster :"+ _nameBooster + ": city" + nowCity.CityType+": Section"+ nowSectionLevel?.nameSection + ": level"+nowLevel?.name);
     }
 
     public void CheckActiveTitle()

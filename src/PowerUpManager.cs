@@ -215,7 +215,7 @@ public class PowerUpManager : MonoBehaviour
     {
         a_UsePowerUp?.Invoke(DataDailyTasks.TypedailyTask.UseNumberPowerUpsAndBooster,1);
         GameAnalyticsSDK.GameAnalytics.NewDesignEvent("PowerUp :" + _namePowerUp + ": city"
-       + nowCity.CityType + ": Section" + nowSectionLevel + ": level" + nowLevel);
+       + nowCity.CityType + ": Section" + nowSectionLevel?.nameSection + ": level" + nowLevel?.name);
     }
 
     public void LoadingBeforeStartGame_IdentificationCard()
@@ -238,7 +238,7 @@ public class PowerUpManager : MonoBehaviour
     {
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.IdentityCardMatching.currencyName, 1))
         {
-            UsePowerUp(dataPowerUp.IdentityCardMatching.currencyName.ToString());
+            UsePowerUp(dataPowerUp.IdentityCardMatching.currencyName.type.ToString());
             CurrencyManager.Instance.UseCurrency(dataPowerUp.IdentityCardMatching.currencyName, 1);
             ui.OnClickIdentificationCardMatching();
             StartCoroutine(identificationCardMatching_PowerUp.DoStudyCheckPoint());
@@ -278,7 +278,7 @@ public class PowerUpManager : MonoBehaviour
     {
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.CarCardMatching.currencyName, 1))
         {
-            UsePowerUp(dataPowerUp.CarCardMatching.currencyName.ToString());
+            UsePowerUp(dataPowerUp.CarCardMatching.currencyName.type.ToString());
             CurrencyManager.Instance.UseCurrency(dataPowerUp.CarCardMatching.currencyName, 1);
             carCardMatching_PowerUp.DoStudyCheCkPoint();
 
@@ -321,7 +321,7 @@ public class PowerUpManager : MonoBehaviour
         }
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.Seller.currencyName, 1))
         {
-            UsePowerUp(dataPowerUp.Seller.currencyName.ToString());
+            UsePowerUp(dataPowerUp.Seller.currencyName.type.ToString());
             UnitManager _unitManager = UnitManager.Instance;
             if (_unitManager.IsExistFindImpatienceVehicle())
             {
@@ -353,7 +353,7 @@ public class PowerUpManager : MonoBehaviour
             if (UnitManager.Instance.IsExistUnitInRoad())
             {
                 StartCoroutine(musician.Use());
-                UsePowerUp(dataPowerUp.Musician.currencyName.ToString());
+                UsePowerUp(dataPowerUp.Musician.currencyName.type.ToString());
                 CurrencyManager.Instance.UseCurrency(dataPowerUp.Musician.currencyName, 1);
                 UnitManager.Instance.SetStopAndFullPatienceUnits(_timePlayMusice);
                 musicianPerson.Go(_timePlayMusice);
@@ -378,7 +378,7 @@ public class PowerUpManager : MonoBehaviour
     {
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.ExtraTime.currencyName, 1))
         {
-            UsePowerUp(dataPowerUp.ExtraTime.currencyName.ToString());
+            UsePowerUp(dataPowerUp.ExtraTime.currencyName.type.ToString());
             LevelInfo.Instance.ExtraWin_PowerUp(Dataset_Level.WinType.Time, (int)dataPowerUp.ExtraTime.value);
             CurrencyManager.Instance.UseCurrency(dataPowerUp.ExtraTime.currencyName, 1);
             return;
@@ -418,7 +418,7 @@ public class PowerUpManager : MonoBehaviour
     {
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.ExtraUnit.currencyName, 1))
         {
-            UsePowerUp(dataPowerUp.ExtraUnit.currencyName.ToString());
+            UsePowerUp(dataPowerUp.ExtraUnit.currencyName.type.ToString());
             LevelInfo.Instance.ExtraWin_PowerUp(Dataset_Level.WinType.UnitPass, (int)dataPowerUp.ExtraUnit.value);
             CurrencyManager.Instance.UseCurrency(dataPowerUp.ExtraUnit.currencyName, 1);
             return;
@@ -459,7 +459,7 @@ public class PowerUpManager : MonoBehaviour
     {
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.again.currencyName, 1))
         {
-            UsePowerUp(dataPowerUp.again.currencyName.ToString());
+            UsePowerUp(dataPowerUp.again.currencyName.type.ToString());
             againPowerUp.UsePowerUp();
             CurrencyManager.Instance.UseCurrency(dataPowerUp.again.currencyName, 1);
             UnitManager.Instance.SetStopAndFullPatienceUnits(dataPowerUp.again.value);

@@ -88,7 +88,7 @@ public class ServicesTests
         Click("Menu/ui_Menu/boosterManager/closedRoad/button");
         Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton");
         var events = GameAnalyticsSDK.GameAnalytics.Events;
-        Assert.Contains(events, e => e.StartsWith("design:Booster :"));
+        Assert.Contains("design:Booster :BoosterClosedRoad: cityCity_01: SectionSection_00: levelLevel_00", events);
         Assert.Contains("resource:Sink:BoosterClosedRoad:1:Currency:Booster", events);
         Assert.Contains("progression:Start:City_01:Section_00:Level_00", events);
     }
