@@ -109,14 +109,19 @@ public class MarksManager : MonoBehaviour
         arrow.transform.position = _pos;
         arrow.SetActive(true);
     }
-    public void DeActiveArrowHand(Vector3 _pos)
+    public void DeActiveArrowHand(Vector3 _pos)//the soldier may have walked on since his arrow was shown: hide the nearest
     {
+        GameObject nearest = null;
         for (int i = arrows.Count - 1; i >= 0; i--)
         {
-            if (arrows[i].transform.position == _pos)
+            if (arrows[i].activeSelf && (nearest == null || Vector2.Distance(arrows[i].transform.position, _pos) < Vector2.Distance(nearest.transform.position, _pos)))
             {
-                arrows[i].SetActive(false);
+                nearest = arrows[i];
             }
+        }
+        if (nearest != null)
+        {
+            nearest.SetActive(false);
         }
     }
     public void DeactivrAllArrows()
