@@ -54,37 +54,18 @@ public class SceneBuilder
     /// <summary>A game or engine type by its name ("Core", "MidaLia.Time", "UnityEngine.Camera").</summary>
     public Type FindType(string name) => types.TryGetValue(name, out var t) ? t : null;
 
-    /// <summary>Everything the engine does once before the first scene: data preload, animation events,
+    /// <summary>Everything the engine does once before the first scene: animation events,
     /// prefab resolution for data files, the scene builders.</summary>
     public void Install()
     {
-        Preload();
         foreach (var p in (JObject)data["events"]) Animator.Events[p.Key] = (string)p.Value;
         Resources.ResolveObject = (name, type) => Prefab(name, type);
         foreach (var scene in RootClass.Keys.ToList()) SceneManager.Register(scene, s => Build(s.name));
     }
 
-    /// <summary>Loads every data file that names its class in "m_Script" with that class, so a later load through
-    /// an abstract field type (Dataset_Objective) finds it in the cache.</summary>
-    public void Preload()
-    {
-        string folder = Resources.DataFolder;
-        if (!Directory.Exists(folder)) return;
-        var load = typeof(Resources).GetMethod("Load", new[] { typeof(string) });
-        foreach (var file in Directory.GetFiles(folder, "*.json", SearchOption.AllDirectories))
-        {
-            string text = File.ReadAllText(file);
-            if (!text.Contains("\"m_Script\"")) continue;
-            var type = FindType((string)JObject.Parse(text)["m_Script"]);
-            string path = Path.ChangeExtension(Path.GetRelativePath(folder, file), null).Replace('\\', '/');
-            if (type != null) load.MakeGenericMethod(type).Invoke(null, new object[] { path });
-        }
-    }
-
     /// <summary>Builds the named scene's objects (called by SceneManager inside a load).</summary>
     public GameObject Build(string sceneName)
     {
-        Preload(); // again after an Engine.Reset, which empties the asset cache
         var scope = new Scope { scene = sceneName };
         JObject sceneData = SceneData(sceneName);
         // "awakeFirst": classes the root's OnEnable reads through X.Instance (the project's script execution order runs
@@ -113,32 +94,6 @@ public class SceneBuilder
 
     // ---------------------------------------------------------------------------------------------- fields
 
-    static bool IsSerialized(FieldInfo f) =>
-        !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized
-        && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && SerializableType(f.FieldType);
-
-    static bool SerializableType(Type t)
-    {
-        if (t.IsArray) return t.GetArrayRank() == 1 && Element(t.GetElementType());
-        if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Element(t.GetGenericArguments()[0]);
-        return Element(t);
-    }
-
-    static bool Element(Type t) => t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
-        || t.IsValueType && t.Namespace == "UnityEngine"
-        || t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !(t.Namespace ?? "").StartsWith("System")
-           && !t.IsGenericType && (t.IsValueType || t.IsClass && !t.IsAbstract);
-
-    static IEnumerable<FieldInfo> Fields(Type type)
-    {
-        var chain = new List<Type>();
-        for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object) && t != typeof(Behaviour); t = t.BaseType) chain.Add(t);
-        chain.Reverse();
-        foreach (var t in chain)
-            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (IsSerialized(f)) yield return f;
-    }
-
     static string Key(Type t) => t.DeclaringType != null ? Key(t.DeclaringType) + "." + t.Name : t.Name;
 
     JToken Spec(Type type, string field, Scope scope, out bool found)
@@ -159,7 +114,7 @@ public class SceneBuilder
     {
         if (depth > 30) return;
         var done = new HashSet<FieldInfo>();
-        foreach (var f in Fields(target.GetType())) WireField(target, f, done, owner, scope, prefix, depth);
+        foreach (var f in Serialization.Fields(target.GetType())) WireField(target, f, done, owner, scope, prefix, depth);
     }
 
     void WireField(object target, FieldInfo f, HashSet<FieldInfo> done, GameObject owner, Scope scope, string prefix, int depth)
@@ -171,9 +126,9 @@ public class SceneBuilder
         {
             // the other field is wired first, whatever their order; "field.sub" goes on into what it holds
             var path = ((string)so["sameAs"]).Split('.');
-            var other = Fields(target.GetType()).First(x => x.Name == path[0]);
+            var other = Serialization.Fields(target.GetType()).First(x => x.Name == path[0]);
             WireField(target, other, done, owner, scope, prefix, depth);
-            value = SameObject(path.Skip(1).Aggregate(other.GetValue(target), (v, n) => v == null ? null : Fields(v.GetType()).First(x => x.Name == n).GetValue(v)),
+            value = SameObject(path.Skip(1).Aggregate(other.GetValue(target), (v, n) => v == null ? null : Serialization.Fields(v.GetType()).First(x => x.Name == n).GetValue(v)),
                 f.FieldType, scope, depth);
         }
         else if (found && spec is JObject lo && (lo["link"] != null || lo["under"] != null))
@@ -195,7 +150,7 @@ public class SceneBuilder
         var holder = InScene(scope.root, FindType(at.Substring(0, dot))).FirstOrDefault();
         if (holder == null) return null;
         if (o["under"] != null) return Default(null, type, name, holder.gameObject, scope, depth);
-        var value = Fields(holder.GetType()).First(x => x.Name == at.Substring(dot + 1)).GetValue(holder);
+        var value = Serialization.Fields(holder.GetType()).First(x => x.Name == at.Substring(dot + 1)).GetValue(holder);
         return value is IList l && !type.IsInstanceOfType(value) ? (l.Count > 0 ? l[0] : null) : value;
     }
 
@@ -264,7 +219,7 @@ public class SceneBuilder
                 var v = s.ToObject(et, json);
                 // an object spec inside an element: {"item": {"fields": {..}}}
                 if (s is JObject so)
-                    foreach (var f in Fields(et))
+                    foreach (var f in Serialization.Fields(et))
                         if (so[f.Name] is JObject os && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)))
                             f.SetValue(v, Obj(os, f.FieldType, name + i + "." + f.Name, owner, scope, depth + 1, true));
                 return Default(v, et, name + i, owner, scope, depth + 1);
@@ -319,7 +274,7 @@ public class SceneBuilder
         if (o["fields"] is JObject values && comp != null)
             foreach (var v in values)
             {
-                var f = Fields(comp.GetType()).FirstOrDefault(x => x.Name == v.Key) ?? throw new Exception("scenes.json: no field " + v.Key);
+                var f = Serialization.Fields(comp.GetType()).FirstOrDefault(x => x.Name == v.Key) ?? throw new Exception("scenes.json: no field " + v.Key);
                 f.SetValue(comp, FromSpec(v.Value, f.FieldType, f.Name, go, scope, depth));
             }
         return result;
@@ -435,28 +390,13 @@ public class SceneBuilder
     static Object Asset(string path, Type type)
     {
         if (path == null) return null;
-        var load = typeof(Resources).GetMethod("Load", new[] { typeof(string) }).MakeGenericMethod(type);
-        var asset = (Object)load.Invoke(null, new object[] { path });
-        if (asset != null) CompleteArt(asset, 0);
-        return asset;
+        return (Object)typeof(Resources).GetMethod("Load", new[] { typeof(string) }).MakeGenericMethod(type).Invoke(null, new object[] { path });
     }
-
-    /// <summary>A mixer group in a data file is a placeholder by name; the engine's group always belongs to a mixer.</summary>
-    static void CompleteArt(object o, int depth)
-    {
-        if (o == null || depth > 6) return;
-        if (o is UnityEngine.Audio.AudioMixerGroup g) { g.audioMixer ??= new UnityEngine.Audio.AudioMixer { name = g.name }; return; }
-        if (o is IList l) { foreach (var x in l) CompleteArt(x, depth + 1); return; }
-        if (o is Object && depth > 0 || o is string || o.GetType().IsValueType) return;
-        foreach (var f in Fields(o.GetType())) CompleteArt(f.GetValue(o), depth + 1);
-    }
-
     static Object Placeholder(Type type, string name)
     {
         if (type.IsAbstract) return null;
         var art = (Object)Activator.CreateInstance(type, true);
         art.name = name;
-        if (art is UnityEngine.Audio.AudioMixerGroup g) g.audioMixer = new UnityEngine.Audio.AudioMixer { name = name };
         return art;
     }
 

@@ -231,7 +231,7 @@ namespace UnityEngine.Audio
 
     public class AudioMixerGroup : Object
     {
-        public AudioMixer audioMixer;
+        public AudioMixer audioMixer { get; } = new AudioMixer();
     }
 }
 

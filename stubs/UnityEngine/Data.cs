@@ -12,19 +12,20 @@ using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
 {
-    internal static class Serialization
+    // Unity's serialization rules, also used by the host to wire scenes.
+    public static class Serialization
     {
         static readonly Dictionary<Type, FieldInfo[]> fields = new Dictionary<Type, FieldInfo[]>();
         static readonly Type[] roots = { typeof(object), typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(ScriptableObject), typeof(ValueType) };
 
-        internal static FieldInfo[] Fields(Type type)
+        // The serialized fields of a type, base class first.
+        public static FieldInfo[] Fields(Type type)
         {
             if (fields.TryGetValue(type, out var r)) return r;
             var list = new List<FieldInfo>();
             for (var t = type; t != null && !roots.Contains(t); t = t.BaseType)
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Serializable(f.FieldType))
-                        list.Add(f);
+                list.InsertRange(0, t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(f => !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Serializable(f.FieldType)));
             return fields[type] = list.ToArray();
         }
 
@@ -37,7 +38,7 @@ namespace UnityEngine
 
         static bool Element(Type t) => t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
             || t.IsValueType && t.Namespace == "UnityEngine"
-            || t.IsSerializable && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t) && !(t.Namespace ?? "").StartsWith("System");
+            || t.IsSerializable && !t.IsAbstract && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t) && !(t.Namespace ?? "").StartsWith("System");
 
         internal static void CopyFields(object from, object to, Dictionary<Object, Object> map, int depth)
         {
@@ -124,10 +125,15 @@ namespace UnityEngine
             if (cache.TryGetValue(path, out var hit)) return type.IsInstanceOfType(hit) ? hit : null;
             string file = Path.Combine(DataFolder, path + ".json");
             if (!File.Exists(file)) return null;
-            var asset = (Object)Activator.CreateInstance(type, true);
+            string text = File.ReadAllText(file);
+            // an asset names its class in "m_Script" where the field that holds it has a base type
+            var script = (string)Newtonsoft.Json.Linq.JObject.Parse(text)["m_Script"];
+            var made = script == null ? type : AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(script)).FirstOrDefault(t => t != null);
+            if (made == null || !type.IsAssignableFrom(made)) return null;
+            var asset = (Object)Activator.CreateInstance(made, true);
             asset.name = Path.GetFileName(path);
             cache[path] = asset;
-            JsonConvert.PopulateObject(File.ReadAllText(file), asset, Serialization.Json);
+            JsonConvert.PopulateObject(text, asset, Serialization.Json);
             return asset;
         }
 
