@@ -33,10 +33,7 @@ public class Unit : MonoBehaviour
     private PointsManager.InformationPoints infoPoints;
     private PointsManager.InformationSpecialPoints infoSpecialPoints;
     private InfoOriginAndTarget infoOriginAndTarget;
-    private DataCity dataCity;
-    private MetaLevels.SectionLevels sectionLevel;
-    private MetaLevels.SectionLevels.Level level;
-    private Vector3 spawnPos, targetEnd;
+    private Vector3 spawnPos;
     private int valueCoin;
     private bool isUse, isVip, isFourDoors, isAngry, selectByRobot;
     private bool endCheck, payCoin, reportProblem, acceptedWrongPoint;
@@ -122,14 +119,10 @@ public class Unit : MonoBehaviour
     #region SetData
     public void SetInfoLevel(DataCity _dataCity, MetaLevels.SectionLevels _sectionLevel, MetaLevels.SectionLevels.Level _level)
     {
-        dataCity = _dataCity;
-        sectionLevel = _sectionLevel;
-        level = _level;
     }
     public void SetSpawnPosAndTargetEnd(Vector3 _spawnPos, Vector3 _targetEnd)
     {
         spawnPos = _spawnPos;
-        targetEnd = _targetEnd;
     }
 
     public IEnumerator SetInformationUnit(UnitManager.InformationUnit _info, InfoDialog[] _dialogsMen, InfoDialog[] _dialogsWomen,
