@@ -1,6 +1,5 @@
 public enum TypeBin
 {
     Wooden,
-    Silver,
-    Golden
+    Silver
 }

@@ -1,11 +1,6 @@
 public enum TypeComponentFace
 {
     Face,
-    Hair,
     Eyes,
-    ClosedEyes,
-    Eyebrows,
-    Nose,
-    Mouth,
-    Beard
+    ClosedEyes
 }

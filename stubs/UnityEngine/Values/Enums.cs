@@ -2,5 +2,5 @@
 namespace UnityEngine
 {
     public enum KeyCode { A = 97, D = 100, E = 101, P = 112, S = 115, T = 116, U = 117, W = 119, Y = 121 }
-    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { Android = 11 }
 }
