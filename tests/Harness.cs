@@ -21,7 +21,6 @@ public static class Harness
         Debug.Writer = Log = new System.IO.StringWriter();
         Random.Reseed(1);
         GameAnalyticsSDK.GameAnalytics.Events.Clear();
-        MyketPlugin.MyketIAB.TestPaid = false;
         if (builder == null) { builder = new SceneBuilder(); builder.Install(); }
         seedPrefs?.Invoke();
         if (scene == null) return;
