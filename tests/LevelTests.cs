@@ -83,7 +83,7 @@ public class LevelTests
     [Fact]
     public void J9_PauseStopsTheLevel_ContinueResumes_RestartReloadsIt_BackGoesToTheMenu()
     {
-        Play(0, 1);
+        Play(0, 1, () => PlayerPrefs.SetInt("indexTutorial", 20)); // the first 20 tutorials passed: the pause panel offers restart
         string clock = Text(Clock);
         Click(Ui + "hud/buttonPause");
         Assert.False(Shown(Ui + "hud"));
@@ -95,7 +95,7 @@ public class LevelTests
         Run(2);
         Assert.NotEqual(clock, Text(Clock));
         Click(Ui + "hud/buttonPause");
-        Get<Ui>().OnClickButtonRetry(); // what the restart button under objRestart calls (a listener set in the scene)
+        Click(Pause + "objRestart");
         Run(5);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("00:5", Text(Clock).Substring(0, 4));
