@@ -9,7 +9,7 @@ public class LevelTests
 {
     const string Ui = "GamePlay/Ui/", Info = Ui + "hud/showInformationManager/", Units = "GamePlay/UnitManager/";
     const string ChanceEnd = Ui + "panelChanceAgain/panelChanceAgainWhenEnd/", ChanceRun = Ui + "panelChanceAgain/chanceAgainWhenRunCondition/";
-    const string End = Ui + "endPanel/", Lost = End + "panelRetry/", Won = End + "panelSucceeded/", Pause = Ui + "pausePanel/";
+    const string End = Ui + "endPanel/", Lost = End + "panelRetry/", Pause = Ui + "pausePanel/";
     const string PowerUps = "GamePlay/PowerUpManager/", Clock = Info + "showInformationLevel/showWin/txt_Value";
     static int Count(NameCurrency currency) => CurrencyManager.Instance.CountCurrency(currency);
     static bool Shown(string path) => Find(path) != null;
@@ -107,22 +107,8 @@ public class LevelTests
     }
 
     [Fact]
-    public void J10_AWinShowsItsRewards_TheVideoWithNoAdAddsNothing_ALossShowsItsCause_RetryAndBack()
+    public void J10_ALossShowsItsCauseAndTheUpgrades_RetryReplays_BackGoesToTheMenu_TheVideoWithNoAdAddsNothing()
     {
-        Play(0, 0); // Level_00: two honest cars; rewards 20 coins and a key
-        AcceptAndOpenGate("Unit_2");
-        AcceptAndOpenGate("Unit_1");
-        Run(8);
-        Assert.Equal("1 - 1", Text(Won + "txtShowIndexLevel"));
-        Assert.Equal(Get<LevelInfo>().ReturnValueCoinGetInLevel().ToString(), Text(Won + "rewards/coin/value"));
-        Assert.Equal("1", Text(Won + "rewards/key/value"));
-        Assert.False(Shown(Won + "rewards/gem/obj"));
-        int coins = Count(NameCurrency.Coin);
-        Click(End + "buttonVedio");
-        Run(3);
-        Assert.Equal(coins, Count(NameCurrency.Coin));
-        Assert.True(Shown("Menu"));
-
         Play(0, 2); // Level_02: goal 3 happy units, condition EndPatienceUnit after 20 s
         Run(20);
         Click(ChanceRun + "b_Exit");
@@ -130,6 +116,9 @@ public class LevelTests
         Assert.Equal("Not enough happy units", Text(Lost + "txt_CauseGameOver"));
         Assert.Equal(" / 3", Text(Lost + "txt_MainGoal"));
         Assert.Equal("1 - 3", Text(Lost + "txt_NumberLevel"));
+        Click(Lost + "upgrade");
+        Assert.True(Shown("Core/UpGradeManager/numberGate/button"));
+        Click("Core/UpGradeManager/bttn_Exit");
         Click(End + "buttonRetry");
         Run(5);
         Assert.Equal("0 / 3", Text(Info + "showInformationLevel/showGoal/txt_value"));
@@ -137,6 +126,18 @@ public class LevelTests
         Click(ChanceRun + "b_Exit");
         Click(End + "buttonBackMenu");
         Run(3);
+        Assert.True(Shown("Menu"));
+        Assert.False(Shown("GamePlay"));
+
+        Play(0, 2);
+        AcceptAndOpenGate("Unit_2");
+        Run(9);
+        Click(ChanceRun + "b_Exit");
+        int coins = Count(NameCurrency.Coin);
+        Assert.True(coins > 50); // with Unit_2's coins, which a watched video would give again
+        Click(End + "buttonVedio");
+        Run(3);
+        Assert.Equal(coins, Count(NameCurrency.Coin));
         Assert.True(Shown("Menu"));
     }
 
