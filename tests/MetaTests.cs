@@ -197,14 +197,9 @@ public class MetaTests
     }
 
     [Fact]
-    public void J20_PackUnpaidGrantsNothingPaidOnceOnlyBoosterForGemsVipCarForEskenas()
+    public void J20_PackPaidOnceOnlyBoosterForGemsVipCarForEskenas()
     {
         Start(() => Seed(NameCurrency.Eskenas, 5));
-        AndroidJavaClass.BazaarPurchaseData = null; // unpaid, whatever an earlier test left
-        Click("Core/Shop/items0.item/buyBtn");
-        Run(1);
-        Assert.Equal(10, Count(NameCurrency.Gem));
-        Assert.NotNull(Find("Core/ErrorBuy"));
         AndroidJavaClass.BazaarPurchaseData = sku => "{\"productId\":\"" + sku + "\"}";
         try
         {

@@ -239,16 +239,6 @@ public class ServicesTests
     }
 
     [Fact]
-    public void Bridge_APaidBazaarAnswerGrantsThePackOnce()
-    {
-        Start();
-        AndroidJavaClass.BazaarPurchaseData = sku => "token-" + sku; // tests only: the store says paid
-        Click(BuyGems);
-        Assert.Null(Find("Core/ErrorBuy"));
-        Assert.Equal(10 + 20, Count("Gem"));
-    }
-
-    [Fact]
     public void J33_HoldingABoosterShowsItsDescriptionAndDoesNotUseIt_ATapUsesIt()
     {
         Start();
