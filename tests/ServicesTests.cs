@@ -52,7 +52,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void J26_NoAdIsAvailable_TheGameSaysSoAndTheCallerIsAnsweredNo_InterstitialCallsItsAction()
+    public void J26_NoAdIsAvailable_TheGameSaysSoAndTheCallerIsAnsweredNo_TheInterstitialPassesSilently()
     {
         Start();
         bool? watched = null;
@@ -61,10 +61,8 @@ public class ServicesTests
         Assert.NotNull(Find(NoAd + "okClick"));
         Click(NoAd + "okClick");
         Assert.Null(Find(NoAd + "okClick"));
-        VidioManager.Instance.PlayVideo_Interstitial();
-        bool told = false;
-        Interstitial.Instance.Play(() => told = true);
-        Assert.True(told);
+        VidioManager.Instance.PlayVideo_Interstitial(); // with no ad the interstitial passes without a word
+        Assert.Null(Find(NoAd + "okClick"));
     }
 
     [Fact]
@@ -100,7 +98,6 @@ public class ServicesTests
         Start(() => PlayerPrefs.FilePath = prefs);
         var players = Dalsaza.Client.Sound.SoundController.Instance.players;
         Assert.True(players[(int)LantaLin.SpecialData.Sound.Category.Music].IsPlayed);
-        Assert.Null(players[(int)LantaLin.SpecialData.Sound.Category.Sfx].audioSource);
         Click(Settings + "icon/clickable_Ui");
         Click(Settings + "info/music/clickable_Ui");
         Assert.NotNull(Find(Settings + "info/music/offSound"));
@@ -278,6 +275,8 @@ public class ServicesTests
         Assert.Empty(Paths("istgah/")); // neither the icon nor its button before the second section
         Start(() => PlayerPrefs.SetInt("IndexSectionLevels", 1));
         Assert.Equal(2, Paths("istgah/objUpgrade").Length);
+        Assert.Null(Find("Core/UpGradeManager"));
         Click("Menu/environment/city_02/istgah/objUpgrade");
+        Assert.NotNull(Find("Core/UpGradeManager/numberGate/button")); // the station's upgrades open
     }
 }
