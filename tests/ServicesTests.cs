@@ -133,56 +133,31 @@ public class ServicesTests
     }
 
     [Fact]
-    public void J30_TheCardShowsTheCorrectFaceAndTheCorruptedFaceDiffersWhereTheObjectiveSays()
+    public void J30_TheDriverPageShowsManXsCardFaceAndHisOwnFace_ThePlatePageShowsTheCarsPlateAgainstItsCard()
     {
-        StartLevel();
-        System.Collections.Generic.List<string> Card(string person) => MakeFace.Instance
-            .MakeCorrectFace(Resources.Load<Dataset_Person>("DataBases/Persons/" + person)).infos.ConvertAll(i => i.sprite.name);
-        System.Collections.Generic.List<string> Real(string person) => MakeFace.Instance
-            .MakeCorruptedFace(Resources.Load<Dataset_Person>("DataBases/Persons/" + person)).infos.ConvertAll(i => i.sprite.name);
-        Assert.Equal(Card("Man"), Real("Man")); // the driver of Units/Clean (Driver)
-        Assert.Equal(new[] { "face1", "eyes0", "shut0" }, Card("Man_X")); // the driver of Units/Full (DriverX): eyes corrupted
-        Assert.Equal(new[] { "face1", "eyes1", "shut1" }, Real("Man_X"));
-    }
-
-    [Fact]
-    public void Faces_TheIdCardAndThePersonAreDrawnApart()
-    {
-        StartLevel();
-        Click("GamePlay/UnitManager/Unit_1/pointsManager/driver/m_clickable");
-        Run(3);
-        var manX = Resources.Load<Dataset_Person>("DataBases/Persons/Man_X");
-        Find(Person + "card").GetComponent<ShowInformationPerson_Card>().MakeImageCard(manX);
-        Find(Person + "informationPerson").GetComponent<ShowInformationPerson_Person>().MakeImagePerson(manX);
-        Assert.Equal(FacePart("card", TypeComponentFace.Face), FacePart("informationPerson", TypeComponentFace.Face));
-        Assert.NotEqual(FacePart("card", TypeComponentFace.Eyes), FacePart("informationPerson", TypeComponentFace.Eyes));
-    }
-
-    [Fact]
-    public void Plates_AnHonestPlateMatchesItsCard_ACorruptedOneDoesNot()
-    {
-        StartLevel();
-        Click("GamePlay/UnitManager/Unit_1/pointsManager/plaque/m_clickable"); // DataBases/Units/Clean
-        Run(3);
-        Assert.Equal(Text(Car + "codePlaque") + Text(Car + "plaue"), Text(Car + "txt_codePlaque_vehicle") + Text(Car + "txt_Plaque_vehicle").Replace(" ", ""));
-        var car = Find(Car).GetComponent<Vehicle_InformationCard>();
-        var bad = Resources.Load<Dataset_Vehicle>("DataBases/Cars/Car_Bad"); // the car of Units/Plate (PlaqueX)
-        bad.color = Resources.Load<DataSet_TypeColor>("DataBases/Colors/White"); // UnitManager paints each car
-        car.SetInformationCard(bad);
-        car.SetInformationVehicle(bad);
-        Assert.NotEqual(Text(Car + "codePlaque") + Text(Car + "plaue"), Text(Car + "txt_codePlaque_vehicle") + Text(Car + "txt_Plaque_vehicle").Replace(" ", ""));
-    }
-
-    static void StartLevel()
-    {
-        Start();
+        Start(() => PlayerPrefs.SetInt("IndexLevelInSectionSection_00", 1)); // Level_01
         Click(Pin);
+        Random.Reseed(2); // Unit_1 is a Plate unit (Car_Bad), Unit_2 a Full one (Car_OK, driver Man_X)
         Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton");
-        Run(10);
+        Run(5);
+        Click("GamePlay/UnitManager/Unit_2/pointsManager/plaque/m_clickable");
+        Run(3);
+        Assert.Equal(Plate("codePlaque", "plaue"), Plate("txt_codePlaque_vehicle", "txt_Plaque_vehicle")); // an honest plate
+        Click("GamePlay/Ui/hud/showInformationManager/showInformationCar/B_Confirmation");
+        Click("GamePlay/UnitManager/Unit_2/pointsManager/driver/m_clickable");
+        Run(3);
+        Assert.Equal(new[] { "face1", "eyes0", "shut0" }, Face("card")); // Man_X: the ID card has his correct face,
+        Assert.Equal(new[] { "face1", "eyes1", "shut1" }, Face("informationPerson")); // the man himself other eyes
+        Click(Person + "B_Trobled");
+        Click("GamePlay/UnitManager/Unit_1/pointsManager/plaque/m_clickable");
+        Run(3);
+        Assert.NotEqual(Plate("codePlaque", "plaue"), Plate("txt_codePlaque_vehicle", "txt_Plaque_vehicle")); // a corrupted one
     }
 
-    static string FacePart(string panel, TypeComponentFace part) => Find(Person + panel + "/assembleFace").GetComponent<AssembleFace>()
-        .componentFace.itemFaces.Find(i => i.typeComponentFace == part).image.sprite.name;
+    static string Plate(string code, string number) => Text(Car + code) + Text(Car + number).Replace(" ", "");
+
+    static string[] Face(string panel) => Find(Person + panel + "/assembleFace").GetComponent<AssembleFace>()
+        .componentFace.itemFaces.ConvertAll(i => i.image.sprite.name).ToArray();
 
     [Fact]
     public void J31_TheRatePromptShowsOnItsCountAndStopsForGoodOnceRated()
