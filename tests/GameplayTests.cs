@@ -288,10 +288,7 @@ public class GameplayTests
         Click(Hint + "clickable_Ui"); // any tap closes the page
         Assert.Null(Find(Hint));
         Assert.Equal((1f, GameManager.MoodGame.Playing), (Time.timeScale, GameManager.ReturnMoodGame()));
-        // the computer in the station shows it again (its own tap handler: Program.Click delivers the release
-        // before the frame that sees it, so a page that closes on any tap would close in the same tap)
-        Get<Computer>().OnClickUp();
-        Run(Frame);
+        Click("GamePlay/PoliceManager/computer/clickable"); // the computer in the station shows it again
         Assert.Equal(Wanted, Text(Hint + "txtShowDescription"));
         Click(Hint + "clickable_Ui");
         Until(() => Waiting().Length == 2);

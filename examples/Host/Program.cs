@@ -47,7 +47,7 @@ public static class Program
         }
     }
 
-    /// <summary>Down, one frame, up and click, one frame: what a finger does. The touch goes to that object (as the
+    /// <summary>Down, one frame, up, one frame, click, one frame: what a finger does. The touch goes to that object (as the
     /// EventSystem or ClickManager would deliver it; the world has no layout, so objects overlap) and the pointer is
     /// down and up over it for code that watches the touch itself (a page that closes on any tap).</summary>
     public static bool Click(string path)
@@ -65,7 +65,10 @@ public static class Program
         Deliver(() => ui?.OnClickDown());
         Deliver(() => world?.OnClickDown());
         Engine.Step(Frame);
+        // the release is seen in its own frame, as the EventSystem sends it after the frame's Updates: a page that
+        // the tap opens gets its first Update in the next frame, when that release is over
         Input.ReleaseMouse(0);
+        Engine.Step(Frame);
         Deliver(() => ui?.OnClickUp());
         Deliver(() => ui?.OnClick());
         Deliver(() => world?.OnClickUp());
