@@ -258,7 +258,7 @@ public class ServicesTests
         Input.PressMouse(0);
         finger.OnClickDown();
         Run(0.6f); // DataBases/ShowerInfo timeClick 0.5 s
-        Assert.Equal("Booster: ClosedRoad", Text(booster + "/txt"));
+        Assert.Equal("Booster: ClosedRoad", Text(booster + "/objInfo"));
         Input.ReleaseMouse(0);
         finger.OnClickUp();
         finger.OnClick();

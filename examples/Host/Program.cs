@@ -1,6 +1,8 @@
 // The start of the game: does the engine's part and no more. It builds the scenes (SceneBuilder), loads "Core",
 // runs the player loop and reads typed lines from stdin:
 //   click PATH     taps the Clickable_Ui, Clickable or Button at that object path as a finger would
+//   press PATH     the finger goes down on it and stays (a hold: press, wait, release)
+//   release        the finger lifts: up and click on what it pressed
 //   wait SECONDS   runs the loop
 //   show [PREFIX]  prints the active objects that carry a text or can be tapped, with their texts
 // End of input quits. PlayerPrefs live in prefs.json beside the program, so a second start continues the first.
@@ -37,12 +39,14 @@ public static class Program
             switch (cmd)
             {
                 case "click": Click(arg); break;
+                case "press": Press(arg); break;
+                case "release": Release(); break;
                 case "wait":
                     if (float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var s)) Engine.RunFor(s, Frame);
                     else Console.WriteLine("wait SECONDS");
                     break;
                 case "show": Show(arg); break;
-                default: Console.WriteLine("commands: click PATH, wait SECONDS, show [PREFIX]"); break;
+                default: Console.WriteLine("commands: click PATH, press PATH, release, wait SECONDS, show [PREFIX]"); break;
             }
         }
     }
@@ -52,30 +56,49 @@ public static class Program
     /// down and up over it for code that watches the touch itself (a page that closes on any tap).</summary>
     public static bool Click(string path)
     {
+        if (!Press(path)) return false;
+        Engine.Step(Frame);
+        Release();
+        return true;
+    }
+
+    static GameObject pressed;
+
+    /// <summary>The finger goes down on the object at the path and stays there (a hold) until Release.</summary>
+    public static bool Press(string path)
+    {
         var go = SceneBuilder.Find(path);
         if (go == null) { Console.WriteLine("no active object at " + path); return false; }
-        var ui = go.GetComponent<Clickable_Ui>();
-        var world = go.GetComponent<Clickable>();
-        var button = go.GetComponent<Button>();
-        if (ui == null && world == null && button == null) { Console.WriteLine("nothing to tap at " + path); return false; }
+        if (go.GetComponent<Clickable_Ui>() == null && go.GetComponent<Clickable>() == null && go.GetComponent<Button>() == null) { Console.WriteLine("nothing to tap at " + path); return false; }
         var cam = Camera.main;
         Input.mousePosition = cam != null ? cam.WorldToScreenPoint(go.transform.position) : Vector3.zero;
         UnityEngine.EventSystems.EventSystem.PointerOverUI = true;
         Input.PressMouse(0);
-        Deliver(() => ui?.OnClickDown());
-        Deliver(() => world?.OnClickDown());
-        Engine.Step(Frame);
+        pressed = go;
+        Deliver(() => go.GetComponent<Clickable_Ui>()?.OnClickDown());
+        Deliver(() => go.GetComponent<Clickable>()?.OnClickDown());
+        return true;
+    }
+
+    /// <summary>The finger lifts from what it pressed: up and click on it.</summary>
+    public static void Release()
+    {
+        var go = pressed;
+        pressed = null;
+        if (go == null) { Console.WriteLine("nothing is pressed"); return; }
         // the release is seen in its own frame, as the EventSystem sends it after the frame's Updates: a page that
         // the tap opens gets its first Update in the next frame, when that release is over
         Input.ReleaseMouse(0);
         Engine.Step(Frame);
-        Deliver(() => ui?.OnClickUp());
-        Deliver(() => ui?.OnClick());
-        Deliver(() => world?.OnClickUp());
-        Deliver(() => button?.onClick.Invoke());
+        if (go)
+        {
+            Deliver(() => go.GetComponent<Clickable_Ui>()?.OnClickUp());
+            Deliver(() => go.GetComponent<Clickable_Ui>()?.OnClick());
+            Deliver(() => go.GetComponent<Clickable>()?.OnClickUp());
+            Deliver(() => go.GetComponent<Button>()?.onClick.Invoke());
+        }
         Engine.Step(Frame);
         UnityEngine.EventSystems.EventSystem.PointerOverUI = false;
-        return true;
     }
 
     // The engine logs an exception thrown by an event handler and goes on.

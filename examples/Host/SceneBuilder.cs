@@ -130,6 +130,7 @@ public class SceneBuilder
             WireField(target, other, done, owner, scope, prefix, depth);
             value = SameObject(path.Skip(1).Aggregate(other.GetValue(target), (v, n) => v == null ? null : Serialization.Fields(v.GetType()).First(x => x.Name == n).GetValue(v)),
                 f.FieldType, scope, depth);
+            if (so["fields"] is JObject values && value is Component c) Values(values, c, scope, depth);
         }
         else if (found && spec is JObject lo && (lo["link"] != null || lo["under"] != null))
         {
@@ -154,7 +155,7 @@ public class SceneBuilder
         return value is IList l && !type.IsInstanceOfType(value) ? (l.Count > 0 ? l[0] : null) : value;
     }
 
-    /// <summary>{"sameAs": "field"}: the object another field of the same target holds (one object, several
+    /// <summary>{"sameAs": "field", "fields": {..}}: the object another field of the same target holds (one object, several
     /// components: an Image that is also the face part's ComponentOfFace; a walker that is its own AIBase).</summary>
     object SameObject(object other, Type type, Scope scope, int depth)
     {
@@ -271,13 +272,17 @@ public class SceneBuilder
         if (sub != null) result = go.GetComponent(sub);
         // per-object values: {"fields": {"name": ..}} on the object's component
         var comp = result as Component ?? (o["add"] is JArray first ? go.GetComponent(FindType((string)first[0])) : null);
-        if (o["fields"] is JObject values && comp != null)
-            foreach (var v in values)
-            {
-                var f = Serialization.Fields(comp.GetType()).FirstOrDefault(x => x.Name == v.Key) ?? throw new Exception("scenes.json: no field " + v.Key);
-                f.SetValue(comp, FromSpec(v.Value, f.FieldType, f.Name, go, scope, depth));
-            }
+        if (o["fields"] is JObject values && comp != null) Values(values, comp, scope, depth);
         return result;
+    }
+
+    void Values(JObject values, Component comp, Scope scope, int depth)
+    {
+        foreach (var v in values)
+        {
+            var f = Serialization.Fields(comp.GetType()).FirstOrDefault(x => x.Name == v.Key) ?? throw new Exception("scenes.json: no field " + v.Key);
+            f.SetValue(comp, FromSpec(v.Value, f.FieldType, f.Name, comp.gameObject, scope, depth));
+        }
     }
 
     void Decorate(GameObject go, JObject o, Scope scope, int depth)
