@@ -4,7 +4,7 @@
 //   press PATH     the finger goes down on it and stays (a hold: press, wait, release)
 //   release        the finger lifts: up and click on what it pressed
 //   wait SECONDS   runs the loop
-//   show [PREFIX]  prints the active objects that carry a text or can be tapped, with their texts
+//   show [PREFIX]  prints the active objects that carry a text, can be tapped or play a sound, with their texts
 // End of input quits. PlayerPrefs live in prefs.json beside the program, so a second start continues the first.
 using System;
 using System.IO;
@@ -109,16 +109,28 @@ public static class Program
 
     public static void Show(string prefix)
     {
+        var sounds = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && !a.mute).ToLookup(a => a.gameObject, Sound);
         foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
         {
             var go = t.gameObject;
             bool tap = go.GetComponent<Clickable_Ui>() != null || go.GetComponent<Clickable>() != null || go.GetComponent<Button>() != null;
-            string text = Text(go);
-            if (!tap && string.IsNullOrEmpty(text)) continue;
+            string text = Text(go), plays = string.Join(", ", sounds[go]);
+            if (!tap && string.IsNullOrEmpty(text) && plays.Length == 0) continue;
             string path = SceneBuilder.PathOf(go);
             if (prefix.Length > 0 && !path.StartsWith(prefix)) continue;
-            Console.WriteLine("  " + path + (tap ? " [tap]" : "") + (string.IsNullOrEmpty(text) ? "" : " \"" + text.Replace("\n", "\\n") + "\""));
+            Console.WriteLine("  " + path + (tap ? " [tap]" : "") + (string.IsNullOrEmpty(text) ? "" : " \"" + text.Replace("\n", "\\n") + "\"")
+                + (plays.Length == 0 ? "" : " [plays " + plays + "]"));
         }
+    }
+
+    /// <summary>What a playing source plays: the SoundController's id of its clip (category * 1000 + item), else the clip's name.</summary>
+    static string Sound(AudioSource source)
+    {
+        var players = Dalsaza.Client.Sound.SoundController.Instance?.players ?? new Dalsaza.Client.Sound.SoundController.AudioPlayer[0];
+        for (int c = 0; c < players.Length; c++)
+            for (int i = 0; i < players[c].category.sounds.Length; i++)
+                if (players[c].category.sounds[i].clips.Contains(source.clip)) return (c * 1000 + i).ToString();
+        return source.clip.name;
     }
 
     /// <summary>The text the object shows (a UI Text, an RTL text, or a TextMesh).</summary>
