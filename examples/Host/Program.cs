@@ -4,6 +4,7 @@
 //   press PATH     the finger goes down on it and stays (a hold: press, wait, release)
 //   release        the finger lifts: up and click on what it pressed
 //   wait SECONDS   runs the loop
+//   where PATH     prints where that object is (its position in the world or on the screen)
 //   show [PREFIX]  prints the active objects that carry a text, can be tapped or play a sound, with their texts
 // End of input quits. PlayerPrefs live in prefs.json beside the program, so a second start continues the first.
 using System;
@@ -46,7 +47,11 @@ public static class Program
                     else Console.WriteLine("wait SECONDS");
                     break;
                 case "show": Show(arg); break;
-                default: Console.WriteLine("commands: click PATH, press PATH, release, wait SECONDS, show [PREFIX]"); break;
+                case "where":
+                    var at = SceneBuilder.Find(arg);
+                    Console.WriteLine(at == null ? "no active object at " + arg : "  " + arg + " at " + at.transform.position);
+                    break;
+                default: Console.WriteLine("commands: click PATH, press PATH, release, wait SECONDS, where PATH, show [PREFIX]"); break;
             }
         }
     }
