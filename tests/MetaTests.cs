@@ -88,7 +88,7 @@ public class MetaTests
     {
         Start(() => { Seed(NameCurrency.Key, 1); PlayerPrefs.SetInt("IndexSectionLevels", 1); });
         Assert.Equal(1, PinsOn());
-        Click("Menu/BinManager/Bins_0/clickable_Ui");
+        Click("Menu/BinManager/Bins_0/obj");
         Run(2);
         Assert.Equal(0, Count(NameCurrency.Key));
         Assert.Equal(80, Count(NameCurrency.Coin));
@@ -101,7 +101,7 @@ public class MetaTests
     public void J17_BinStaysShutWithoutEnoughKeys()
     {
         Start(() => PlayerPrefs.SetInt("IndexSectionLevels", 1));
-        Click("Menu/BinManager/Bins_0/clickable_Ui");
+        Click("Menu/BinManager/Bins_0/obj");
         Assert.Equal(50, Count(NameCurrency.Coin));
         Assert.Equal(1, PinsOn());
     }
@@ -113,11 +113,11 @@ public class MetaTests
         Click(Pin + "/clickable_Ui");
         Click(Info + "/upgradeButton");
         Click("Core/UpGradeManager/numberGate/button");
-        Click("Core/UpGradeManager/panelInfoItem/coin/clickable_Ui");
+        Click("Core/UpGradeManager/panelInfoItem/coin/objValue");
         Assert.Equal(40, Count(NameCurrency.Coin));
         Assert.Equal("1", Text("Core/UpGradeManager/numberGate/script_indexUpGrade/showIndex"));
         Click("Core/UpGradeManager/policeCar/button");
-        Click("Core/UpGradeManager/panelInfoItem/coin/clickable_Ui");
+        Click("Core/UpGradeManager/panelInfoItem/coin/objValue");
         Assert.Equal("4", Text(Shortfall + "/txt_ValueGem"));
         Click(Shortfall + "/b_Upgrade");
         Assert.Equal(0, Count(NameCurrency.Coin));
@@ -137,13 +137,13 @@ public class MetaTests
         Click(Pin + "/clickable_Ui");
         Click(Info + "/upgradeButton");
         Click("Core/UpGradeManager/dog/button");
-        Click("Core/UpGradeManager/panelInfoItem/coin/clickable_Ui");
+        Click("Core/UpGradeManager/panelInfoItem/coin/objValue");
         Click(Shortfall + "/b_Upgrade");
         Assert.Equal(0, Dataset_LevelUp.Instance.city[0].indexDog);
         Assert.NotNull(Find(GemShop));
         Click("Core/ShowerShopManager/clickable_Ui_Exit");
         Click("Core/UpGradeManager/numberGate/button");
-        Click("Core/UpGradeManager/panelInfoItem/coin/clickable_Ui");
+        Assert.Null(Find("Core/UpGradeManager/panelInfoItem/coin/objValue")); // the top tier has no Buy to tap
         Assert.Equal(1, Dataset_LevelUp.Instance.city[0].indexGate);
         Assert.Equal(0, Count(NameCurrency.Coin) + Count(NameCurrency.Gem));
     }
