@@ -1,8 +1,11 @@
 // The start of the game: does the engine's part and no more. It builds the scenes (SceneBuilder), loads "Core",
 // runs the player loop and reads typed lines from stdin:
 //   click PATH     taps the Clickable_Ui, Clickable or Button at that object path as a finger would
+//   press PATH     the finger goes down on it and stays (a hold: press, wait, release)
+//   release        the finger lifts: up and click on what it pressed
 //   wait SECONDS   runs the loop
-//   show [PREFIX]  prints the active objects that carry a text or can be tapped, with their texts
+//   where PATH     prints where that object is (its position in the world or on the screen)
+//   show [PREFIX]  prints the active objects that carry a text, can be tapped or play a sound, with their texts
 // End of input quits. PlayerPrefs live in prefs.json beside the program, so a second start continues the first.
 using System;
 using System.IO;
@@ -37,42 +40,70 @@ public static class Program
             switch (cmd)
             {
                 case "click": Click(arg); break;
+                case "press": Press(arg); break;
+                case "release": Release(); break;
                 case "wait":
                     if (float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var s)) Engine.RunFor(s, Frame);
                     else Console.WriteLine("wait SECONDS");
                     break;
                 case "show": Show(arg); break;
-                default: Console.WriteLine("commands: click PATH, wait SECONDS, show [PREFIX]"); break;
+                case "where":
+                    var at = SceneBuilder.Find(arg);
+                    Console.WriteLine(at == null ? "no active object at " + arg : "  " + arg + " at " + at.transform.position);
+                    break;
+                default: Console.WriteLine("commands: click PATH, press PATH, release, wait SECONDS, where PATH, show [PREFIX]"); break;
             }
         }
     }
 
-    /// <summary>Down, one frame, up and click, one frame: what a finger does. The touch goes to that object (as the
+    /// <summary>Down, one frame, up, one frame, click, one frame: what a finger does. The touch goes to that object (as the
     /// EventSystem or ClickManager would deliver it; the world has no layout, so objects overlap) and the pointer is
     /// down and up over it for code that watches the touch itself (a page that closes on any tap).</summary>
     public static bool Click(string path)
     {
+        if (!Press(path)) return false;
+        Engine.Step(Frame);
+        Release();
+        return true;
+    }
+
+    static GameObject pressed;
+
+    /// <summary>The finger goes down on the object at the path and stays there (a hold) until Release.</summary>
+    public static bool Press(string path)
+    {
         var go = SceneBuilder.Find(path);
         if (go == null) { Console.WriteLine("no active object at " + path); return false; }
-        var ui = go.GetComponent<Clickable_Ui>();
-        var world = go.GetComponent<Clickable>();
-        var button = go.GetComponent<Button>();
-        if (ui == null && world == null && button == null) { Console.WriteLine("nothing to tap at " + path); return false; }
+        if (go.GetComponent<Clickable_Ui>() == null && go.GetComponent<Clickable>() == null && go.GetComponent<Button>() == null) { Console.WriteLine("nothing to tap at " + path); return false; }
         var cam = Camera.main;
         Input.mousePosition = cam != null ? cam.WorldToScreenPoint(go.transform.position) : Vector3.zero;
         UnityEngine.EventSystems.EventSystem.PointerOverUI = true;
         Input.PressMouse(0);
-        Deliver(() => ui?.OnClickDown());
-        Deliver(() => world?.OnClickDown());
-        Engine.Step(Frame);
+        pressed = go;
+        Deliver(() => go.GetComponent<Clickable_Ui>()?.OnClickDown());
+        Deliver(() => go.GetComponent<Clickable>()?.OnClickDown());
+        return true;
+    }
+
+    /// <summary>The finger lifts from what it pressed: up and click on it.</summary>
+    public static void Release()
+    {
+        var go = pressed;
+        pressed = null;
+        if (go == null) { Console.WriteLine("nothing is pressed"); return; }
+        // the release is seen in its own frame, as the EventSystem sends it after the frame's Updates: a page that
+        // the tap opens gets its first Update in the next frame, when that release is over
         Input.ReleaseMouse(0);
-        Deliver(() => ui?.OnClickUp());
-        Deliver(() => ui?.OnClick());
-        Deliver(() => world?.OnClickUp());
-        Deliver(() => button?.onClick.Invoke());
+        Engine.Step(Frame);
+        if (go)
+        {
+            Deliver(() => go.GetComponent<Clickable_Ui>()?.OnClickUp());
+            Deliver(() => go.GetComponent<Clickable_Ui>()?.OnClick());
+            Deliver(() => go.GetComponent<Clickable>()?.OnClickUp());
+            Deliver(() => go.GetComponent<Button>()?.onClick.Invoke());
+        }
         Engine.Step(Frame);
         UnityEngine.EventSystems.EventSystem.PointerOverUI = false;
-        return true;
     }
 
     // The engine logs an exception thrown by an event handler and goes on.
@@ -83,16 +114,28 @@ public static class Program
 
     public static void Show(string prefix)
     {
+        var sounds = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && !a.mute).ToLookup(a => a.gameObject, Sound);
         foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
         {
             var go = t.gameObject;
             bool tap = go.GetComponent<Clickable_Ui>() != null || go.GetComponent<Clickable>() != null || go.GetComponent<Button>() != null;
-            string text = Text(go);
-            if (!tap && string.IsNullOrEmpty(text)) continue;
+            string text = Text(go), plays = string.Join(", ", sounds[go]);
+            if (!tap && string.IsNullOrEmpty(text) && plays.Length == 0) continue;
             string path = SceneBuilder.PathOf(go);
             if (prefix.Length > 0 && !path.StartsWith(prefix)) continue;
-            Console.WriteLine("  " + path + (tap ? " [tap]" : "") + (string.IsNullOrEmpty(text) ? "" : " \"" + text.Replace("\n", "\\n") + "\""));
+            Console.WriteLine("  " + path + (tap ? " [tap]" : "") + (string.IsNullOrEmpty(text) ? "" : " \"" + text.Replace("\n", "\\n") + "\"")
+                + (plays.Length == 0 ? "" : " [plays " + plays + "]"));
         }
+    }
+
+    /// <summary>What a playing source plays: the SoundController's id of its clip (category * 1000 + item), else the clip's name.</summary>
+    static string Sound(AudioSource source)
+    {
+        var players = Dalsaza.Client.Sound.SoundController.Instance?.players ?? new Dalsaza.Client.Sound.SoundController.AudioPlayer[0];
+        for (int c = 0; c < players.Length; c++)
+            for (int i = 0; i < players[c].category.sounds.Length; i++)
+                if (players[c].category.sounds[i].clips.Contains(source.clip)) return (c * 1000 + i).ToString();
+        return source.clip.name;
     }
 
     /// <summary>The text the object shows (a UI Text, an RTL text, or a TextMesh).</summary>
