@@ -302,7 +302,7 @@ public class TutorialManager_Test : MonoBehaviour
     /// <param name="_bool">سویچ بودن یا خاموش بودن تظوریال در صورت سویچ خاموش بودن تظوریال اجرا نمیشود و برعکس فعال خواهد بود</param>
     public void ActiveDefultUnit(Unit _unit, bool _bool)
     {
-        if (Core.Instance.checkTutorial)
+        if (Core.Instance.checkTutorial && (changedIndexTutorial || indexTutorial <= tutorials.Count - 1))
         {
             defultUnit = _unit;
             checkTutorial = _bool;
@@ -325,7 +325,7 @@ public class TutorialManager_Test : MonoBehaviour
         {
             tutorials[indexTutorialBeChanged].ActiveSpecialUnit(_unit);
         }
-        else
+        else if (indexTutorial <= tutorials.Count - 1)
         {
             tutorials[indexTutorial].ActiveSpecialUnit(_unit);
         }
@@ -337,7 +337,7 @@ public class TutorialManager_Test : MonoBehaviour
         {
             tutorials[indexTutorialBeChanged].EscapeUnit();
         }
-        else
+        else if (indexTutorial <= tutorials.Count - 1)
         {
             tutorials[indexTutorial].EscapeUnit();
         }
@@ -454,7 +454,7 @@ public class TutorialManager_Test : MonoBehaviour
     /// <param name="_success">بازدید میکند که بازی موفق به اتمام رسیده و یا خیر</param>
     public void EndGame(bool _success)
     {
-        if (MainManager.Instance.ReturnMoodGame() == MainManager.MoodGame.Tutorial)
+        if (MainManager.Instance.ReturnMoodGame() == MainManager.MoodGame.Tutorial && indexTutorial <= tutorials.Count - 1)
         {
             if (tutorials[indexTutorial].endedTutorial)
             {
@@ -526,7 +526,7 @@ public class TutorialManager_Test : MonoBehaviour
                 EndSectionTutorial(true);
             }
         }
-        else
+        else if (indexTutorial <= tutorials.Count - 1)
         {
             if (tutorials[indexTutorial].lowIndexWhenGameOver)
             {

@@ -40,7 +40,7 @@ public class GameplayTests
     /// <summary>Taps a police point of the unit (plaque, driver, backSeat) and waits for the policeman to bring its page.</summary>
     static void Open(string unit, string point)
     {
-        Click(Units + unit + "/pointsManager/" + point + "/m_clickable");
+        Click(Units + unit + "/pointsManager/" + point);
         Until(() => Find(Page(point) + "B_Confirmation") != null, 5);
     }
 
@@ -138,7 +138,7 @@ public class GameplayTests
         {
             Assert.Equal(Find(Places + car.ReturnIndexPlace()).transform.position, car.transform.position);
             Assert.NotNull(Find(SceneBuilder.PathOf(car.gameObject) + "/patience/obj"));
-            Assert.NotNull(Find(SceneBuilder.PathOf(car.gameObject) + "/pointsManager/plaque/m_clickable"));
+            Assert.NotNull(Find(SceneBuilder.PathOf(car.gameObject) + "/pointsManager/plaque"));
             Assert.False(car.RetunIsAngry());
         }
         Run(20);
@@ -158,7 +158,7 @@ public class GameplayTests
         Open(full, "plaque");
         Assert.NotEmpty(Text(Page("plaque") + "informationCard/plaue")); // the car card's plate beside the car's own
         Assert.NotEmpty(Text(Page("plaque") + "informationCard/txt_Plaque_vehicle"));
-        Click(points + "driver/m_clickable"); // the policeman is busy: one card at a time
+        Click(points + "driver"); // the policeman is busy: one card at a time
         Run(2);
         Assert.Null(Find(Page("driver")));
         Click(Page("plaque") + "B_Confirmation");
@@ -174,7 +174,7 @@ public class GameplayTests
         Click(Page("backSeat") + "B_Confirmation");
         foreach (var point in new[] { "inquire", "dog", "trunk" })
         {
-            Click(points + point + "/m_clickable");
+            Click(points + point);
             Until(() => Bars() == 1, 5); // the soldier at the car with his progress bar
             Until(() => Bars() == 0);
             Assert.Null(Find(points + point));
@@ -190,14 +190,14 @@ public class GameplayTests
         Play(1, 1, seed: 2, prefs: () => PlayerPrefs.SetInt("indexGateCity_02", 1)); // Level_11 with a third lane: two full cars
         Until(() => Waiting().Count(u => Find(Units + u + "/pointsManager/trunk") != null) == 2, 15);
         var full = Waiting().Where(u => Find(Units + u + "/pointsManager/trunk") != null).ToArray();
-        Click(Units + full[0] + "/pointsManager/trunk/m_clickable");
+        Click(Units + full[0] + "/pointsManager/trunk");
         Until(() => Bars() == 1, 5); // the trunk soldier at work
         Assert.Null(Find(Marks + "ArrowHand(Clone)"));
-        Click(Units + full[1] + "/pointsManager/trunk/m_clickable");
+        Click(Units + full[1] + "/pointsManager/trunk");
         Assert.NotNull(Find(Marks + "ArrowHand(Clone)"));
         Until(() => Bars() == 0);
         Assert.Null(Find(Marks + "ArrowHand(Clone)"));
-        Click(Units + full[1] + "/pointsManager/trunk/m_clickable"); // now he comes
+        Click(Units + full[1] + "/pointsManager/trunk"); // now he comes
         Until(() => Bars() == 1, 5);
     }
 

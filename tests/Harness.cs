@@ -14,7 +14,8 @@ public static class Harness
     /// <summary>The game's log of the current test.</summary>
     public static System.IO.StringWriter Log;
 
-    /// <summary>A fresh engine; prefs may be seeded before the first scene loads. Loads "Core" unless told not to.</summary>
+    /// <summary>A fresh engine; prefs may be seeded before the first scene loads. Loads "Core" unless told not to.
+    /// The player has passed the tutorial chain (indexTutorial 29, as its last step writes) unless the prefs say otherwise.</summary>
     public static void Start(System.Action seedPrefs = null, string scene = "Core", float seconds = 3f)
     {
         Engine.Reset();
@@ -24,6 +25,7 @@ public static class Harness
         MyketPlugin.MyketIAB.TestPaid = false;
         if (builder == null) { builder = new SceneBuilder(); builder.Install(); }
         seedPrefs?.Invoke();
+        if (PlayerPrefs.GetInt("indexTutorial", -1) < 0) PlayerPrefs.SetInt("indexTutorial", 29);
         if (scene == null) return;
         SceneManager.LoadScene(scene);
         Run(seconds);

@@ -36,7 +36,7 @@ public class LevelTests
     /// <summary>Opens the point's page and answers it (B_Confirmation, B_Trobled, B_RedSituation).</summary>
     static void Answer(string unit, string point, string button)
     {
-        Click(Units + unit + "/pointsManager/" + point + "/m_clickable");
+        Click(Units + unit + "/pointsManager/" + point);
         Run(3);
         Click(Info + (point == "plaque" ? "showInformationCar/" : "showInformationPerson/") + button);
         Run(1);
@@ -95,7 +95,7 @@ public class LevelTests
         Run(2);
         Assert.NotEqual(clock, Text(Clock));
         Click(Ui + "hud/buttonPause");
-        Get<Ui>().OnClickButtonRetry(); // what the restart button under objRestart calls (a listener set in the scene)
+        Get<Ui>().ReStart(); // what the restart button under objRestart calls (a listener set in the scene)
         Run(5);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("00:5", Text(Clock).Substring(0, 4));
@@ -159,11 +159,11 @@ public class LevelTests
     {
         Play(0, 1); // Level_01: Unit_2 has a corrupted plate, Unit_1 an honest driver
         var units = Object.FindObjectsOfType<Unit>();
-        Click(Units + "Unit_2/pointsManager/plaque/m_clickable");
+        Click(Units + "Unit_2/pointsManager/plaque");
         Run(3);
         Click("GamePlay/Ui/hud/showInformationManager/showInformationCar/carCardMatching_PowerUp/button");
         Assert.True(Shown("GamePlay/MarksManager/objTrue")); // reported as troubled, rightly
-        Click(Units + "Unit_1/pointsManager/driver/m_clickable");
+        Click(Units + "Unit_1/pointsManager/driver");
         Run(3);
         Click("GamePlay/Ui/hud/showInformationManager/showInformationPerson/identificationCardMatching_PowerUp/button");
         Assert.True(Shown("GamePlay/MarksManager/objConfirmation"));

@@ -39,7 +39,7 @@ public class ServicesTests
     [Fact]
     public void WaterBottle_HiddenBeforeItsTutorial_FullBottleStopsAtCapacity_UpgradeNeedsItsPrice()
     {
-        Start();
+        Start(() => PlayerPrefs.SetInt("indexTutorial", 22)); // a player before the water bottle's tutorial
         Assert.Null(Find(Bottle + "clickable"));
         Start(() => { PlayerPrefs.SetInt("indexTutorial", 23); PlayerPrefs.SetInt("EndTimewaterBottle", 1);
             PlayerPrefs.SetInt("currencyCount_PowerUpSeller", 2); PlayerPrefs.SetInt("currencyCount_Coin", 49); });
@@ -111,29 +111,59 @@ public class ServicesTests
     }
 
     [Fact]
-    public void J29_AMenuTutorialStepIsShownAndPassedWithItsOk_APassedStepDoesNotComeBack()
+    public void J29_ANewPlayerIsLedThroughTheFirstLevelStepByStep_WinsIt_AndTheNextStartGoesOnToTheMenuTutorial()
     {
+        const string Unit = "GamePlay/UnitManager/Unit_2/pointsManager/", Hud = "GamePlay/Ui/hud/showInformationManager/";
         string prefs = FreshPrefsFile("J29");
-        StartWithTutorial(prefs, () => PlayerPrefs.SetInt("indexTutorial", 1)); // the first level's tutorial is done
-        Assert.Equal("Tap a level to play it.", Text(Guide + "txtBubble"));
+        Start(() => { PlayerPrefs.FilePath = prefs; PlayerPrefs.SetInt("indexTutorial", 0); }, seconds: 8); // a new player
+        Assert.Equal("A car has stopped at your checkpoint. Let's check it.", Text(Guide + "txtBubble"));
+        Assert.Equal(MainManager.MoodGame.Tutorial, MainManager.Instance.ReturnMoodGame());
         Assert.Equal(0f, Time.timeScale); // the game waits for the player
-        Click(Guide + "obj_Ok");
+        Ok();
+        Assert.Equal("Tap the driver to see his ID card.", Text(Guide + "txtBubble"));
+        Assert.Null(Find(Guide + "obj_Ok")); // the step waits for the tap on the driver, where the hand points
+        Assert.True(HandOn(Unit + "driver"));
+        Click(Unit + "driver");
+        Run(3);
+        Assert.Null(Find(Guide)); // the policeman brings the card; the hand and the black page are on Confirm
+        Assert.True(HandOn(Hud + "showInformationPerson/B_Confirmation"));
+        Assert.Same(Find(Hud + "showInformationPerson/B_Confirmation").transform, Get<ManagerBlackPage_Tutorial>().goalRectTransform_Test);
+        Click(Hud + "showInformationPerson/B_Confirmation");
+        Ok();
+        Click(Unit + "plaque");
+        Run(3);
+        Click(Hud + "showInformationCar/B_Confirmation");
+        Run(1);
+        Assert.Equal("All is checked. Tap the gate soldier to open the gate.", Text(Guide + "txtBubble"));
+        Click("GamePlay/SoliderManager/m_GuardSoldier/clickable");
+        for (int i = 0; i < 5; i++) Ok();
         Assert.Null(Find(Guide));
-        Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(2, PlayerPrefs.GetInt("indexTutorial"));
-        StartWithTutorial(prefs);
-        Assert.Null(Find(Guide));
+        Assert.Equal(0, PlayerPrefs.GetInt("indexTutorial")); // raised by the win
+        foreach (var point in new[] { "plaque", "driver" })
+        {
+            Click("GamePlay/UnitManager/Unit_1/pointsManager/" + point);
+            Run(3);
+            Click(Hud + (point == "plaque" ? "showInformationCar" : "showInformationPerson") + "/B_Confirmation");
+            Run(1);
+        }
+        Click("GamePlay/SoliderManager/m_GuardSoldier/clickable");
+        Run(8);
+        Assert.Equal("1 - 1", Text("GamePlay/Ui/endPanel/panelSucceeded/txtShowIndexLevel"));
+        Assert.Equal(1, PlayerPrefs.GetInt("indexTutorial"));
+        Start(() => PlayerPrefs.FilePath = prefs); // a second start goes on from there: the menu's tutorial
+        Assert.NotNull(Find("Menu"));
+        Assert.Equal("Tap a level to play it.", Text(Guide + "txtBubble"));
     }
 
-    /// <summary>A start with Core's tutorial switch on (the host's Core has it off).</summary>
-    static void StartWithTutorial(string prefs, System.Action seed = null)
+    static void Ok()
     {
-        Start(() => { PlayerPrefs.FilePath = prefs; seed?.Invoke(); }, scene: null);
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Core");
-        Engine.Step(Frame); // Core is built; it starts on the next frame
-        Core.Instance.checkTutorial = true;
-        Run(3);
+        Run(1);
+        Click(Guide + "obj_Ok");
+        Run(1);
     }
+
+    /// <summary>The tutorial's hand is shown and its picture sits on that object.</summary>
+    static bool HandOn(string path) => Find("Core/TutorialHandManager/HandController_Right") != null && Find(path + "/tr") != null;
 
     [Fact]
     public void J30_TheCardShowsTheCorrectFaceAndTheCorruptedFaceDiffersWhereTheObjectiveSays()
@@ -152,7 +182,7 @@ public class ServicesTests
     public void Faces_TheIdCardAndThePersonAreDrawnApart()
     {
         StartLevel();
-        Click("GamePlay/UnitManager/Unit_1/pointsManager/driver/m_clickable");
+        Click("GamePlay/UnitManager/Unit_1/pointsManager/driver");
         Run(3);
         var manX = Resources.Load<Dataset_Person>("DataBases/Persons/Man_X");
         Find(Person + "card").GetComponent<ShowInformationPerson_Card>().MakeImageCard(manX);
@@ -165,7 +195,7 @@ public class ServicesTests
     public void Plates_AnHonestPlateMatchesItsCard_ACorruptedOneDoesNot()
     {
         StartLevel();
-        Click("GamePlay/UnitManager/Unit_1/pointsManager/plaque/m_clickable"); // DataBases/Units/Clean
+        Click("GamePlay/UnitManager/Unit_1/pointsManager/plaque"); // DataBases/Units/Clean
         Run(3);
         Assert.Equal(Text(Car + "codePlaque") + Text(Car + "plaue"), Text(Car + "txt_codePlaque_vehicle") + Text(Car + "txt_Plaque_vehicle").Replace(" ", ""));
         var car = Find(Car).GetComponent<Vehicle_InformationCard>();

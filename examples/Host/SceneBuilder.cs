@@ -142,7 +142,7 @@ public class SceneBuilder
     }
 
     /// <summary>{"link": "Class.field"}: what that field of the scene's Class holds (its first element for a single
-    /// field); {"under": "Class"}: a new object under the scene's Class (a page's own button). Null without one.</summary>
+    /// field, the object it sits on or that object's component of the field's type); {"under": "Class"}: a new object under the scene's Class (a page's own button). Null without one.</summary>
     object Later(JObject o, Type type, string name, Scope scope, int depth)
     {
         string at = (string)(o["link"] ?? o["under"]);
@@ -151,7 +151,11 @@ public class SceneBuilder
         if (holder == null) return null;
         if (o["under"] != null) return Default(null, type, name, holder.gameObject, scope, depth);
         var value = Serialization.Fields(holder.GetType()).First(x => x.Name == at.Substring(dot + 1)).GetValue(holder);
-        return value is IList l && !type.IsInstanceOfType(value) ? (l.Count > 0 ? l[0] : null) : value;
+        if (value is IList l && !type.IsInstanceOfType(value)) value = l.Count > 0 ? l[0] : null;
+        // the object that part sits on (a step's hand on a button; the black page's frame around it)
+        var go = (value as Component)?.gameObject ?? value as GameObject;
+        if (go == null || type.IsInstanceOfType(value)) return value;
+        return type == typeof(GameObject) ? go : go.GetComponent(type) ?? go.AddComponent(type);
     }
 
     /// <summary>{"sameAs": "field"}: the object another field of the same target holds (one object, several
@@ -244,7 +248,7 @@ public class SceneBuilder
     }
 
     /// <summary>An object spec: {} (the rule's default), "self" (the owner object), "parent", a prefab name, or
-    /// {"name", "prefab", "add": [types], "pos": [x,y,z], "active": false, "atRoot": bool, "fields": {..}}.</summary>
+    /// {"name", "prefab", "add": [types], "pos": [x,y,z], "active": false, "atRoot": bool, "self": bool, "fields": {..}}.</summary>
     object Obj(JToken spec, Type type, string name, GameObject owner, Scope scope, int depth, bool element)
     {
         if (spec.Type == JTokenType.String)
@@ -257,13 +261,14 @@ public class SceneBuilder
         }
         var o = (JObject)spec;
         if (o["prefab"] != null) return Prefab((string)o["prefab"], type);
-        if (!element && o["name"] == null && o["add"] == null && o["pos"] == null && o["active"] == null && o["fields"] == null && o["atRoot"] == null)
+        if (!element && o["name"] == null && o["add"] == null && o["pos"] == null && o["active"] == null && o["fields"] == null && o["atRoot"] == null && o["self"] == null)
             return Default(null, type, name, owner, scope, depth);
         // "add" may name a subclass of the field's type (a Tutorial_01 in a list of Tutorial): that one is the value
         var sub = typeof(Component).IsAssignableFrom(type) && o["add"] is JArray types
             ? types.Select(a => FindType((string)a)).FirstOrDefault(t => t != null && t != type && type.IsAssignableFrom(t)) : null;
         // "atRoot": under the scene's root, not the owner (a walker's target must not move with the walker)
-        var go = Child((o["atRoot"]?.Value<bool>() ?? false) ? scope.root : owner, (string)o["name"] ?? sub?.Name ?? name);
+        // "self": the owner itself, with values of its own (a point that is its own tap target)
+        var go = (o["self"]?.Value<bool>() ?? false) ? owner : Child((o["atRoot"]?.Value<bool>() ?? false) ? scope.root : owner, (string)o["name"] ?? sub?.Name ?? name);
         object result = type == typeof(GameObject) ? go
             : typeof(Transform).IsAssignableFrom(type) ? go.AddComponent(type)
             : sub != null ? null : AddWired(go, type, scope, depth);
@@ -275,7 +280,8 @@ public class SceneBuilder
             foreach (var v in values)
             {
                 var f = Serialization.Fields(comp.GetType()).FirstOrDefault(x => x.Name == v.Key) ?? throw new Exception("scenes.json: no field " + v.Key);
-                f.SetValue(comp, FromSpec(v.Value, f.FieldType, f.Name, go, scope, depth));
+                if (v.Value is JObject lo && lo["link"] != null) scope.later.Add(() => f.SetValue(comp, Later(lo, f.FieldType, f.Name, scope, depth)));
+                else f.SetValue(comp, FromSpec(v.Value, f.FieldType, f.Name, go, scope, depth));
             }
         return result;
     }

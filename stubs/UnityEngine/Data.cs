@@ -137,7 +137,12 @@ namespace UnityEngine
             return asset;
         }
 
-        internal static void ClearCache() => cache.Clear();
+        // A reset is a new run: an asset an old one kept in a static reads as gone, so it is loaded anew.
+        internal static void ClearCache()
+        {
+            foreach (var asset in cache.Values) asset.destroyed = true;
+            cache.Clear();
+        }
     }
 
     public static class PlayerPrefs
