@@ -363,9 +363,11 @@ public class GameplayTests
     [Fact]
     public void Consent_AnAngryCarThatPassesCountsOne()
     {
-        Play(0, 2); // patience 20 s: angry after 6 s
-        Run(14);
+        Play(0, 2); // patience 20 s: angry after 6 s; the first car's trunk is searched by a soldier
+        Until(() => Waiting().Length == 2);
         string honest = ActiveUnits().Single(u => !PointOf(u, "plaque").ReturnIsCorrupted());
+        if (Find(Units + honest + "/pointsManager/trunk") != null) Click(Units + honest + "/pointsManager/trunk");
+        Run(7);
         Assert.True(Find(Units + honest).GetComponent<Unit>().RetunIsAngry());
         Judge(honest);
         Click(Guard + "clickable");

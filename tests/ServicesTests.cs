@@ -150,9 +150,12 @@ public class ServicesTests
         Run(8);
         Assert.Equal("1 - 1", Text("GamePlay/Ui/endPanel/panelSucceeded/txtShowIndexLevel"));
         Assert.Equal(1, PlayerPrefs.GetInt("indexTutorial"));
-        Start(() => PlayerPrefs.FilePath = prefs); // a second start goes on from there: the menu's tutorial
-        Assert.NotNull(Find("Menu"));
-        Assert.Equal("Tap a level to play it.", Text(Guide + "txtBubble"));
+        Start(() => PlayerPrefs.FilePath = prefs); // a second start goes on from there: the level page's tutorial
+        Click(Pin);
+        Assert.Equal("Tap your level's pin on the map, then Start to play it.", Text(Guide + "txtBubble"));
+        Assert.True(HandOn("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton"));
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton");
+        Assert.Equal(2, PlayerPrefs.GetInt("indexTutorial"));
     }
 
     static void Ok()

@@ -81,7 +81,8 @@ public class SceneBuilder
         if (sceneData?["extras"] is JArray extras)
             foreach (var e in extras)
             {
-                if (e is JObject o) { Obj(o, typeof(GameObject), (string)o["name"], root, scope, 0, true); continue; }
+                // "under": "Class": placed inside the scene's object of that class (a page's own tutorial), else at the root
+                if (e is JObject o) { Obj(o, typeof(GameObject), (string)o["name"], o["under"] == null ? root : InScene(root, FindType((string)o["under"])).First().gameObject, scope, 0, true); continue; }
                 var t = FindType((string)e) ?? throw new Exception("scenes.json: no type " + e);
                 if (!Live(t, scope)) Shared(t, scope);
             }
