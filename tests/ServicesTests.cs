@@ -158,6 +158,26 @@ public class ServicesTests
         Assert.Equal(2, PlayerPrefs.GetInt("indexTutorial"));
     }
 
+    [Fact]
+    public void Tutorial_ALevelTutorialLeftByTheBackButton_TheNextStartGoesBackToTheStepThatLeadsToIt()
+    {
+        string prefs = FreshPrefsFile("TutorialBack");
+        Start(() => { PlayerPrefs.FilePath = prefs; PlayerPrefs.SetInt("indexTutorial", 1); PlayerPrefs.SetInt("IndexLevelInSectionSection_00", 2); });
+        Click(Pin);
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton"); // the level page's step leads to Level_02
+        Run(8);
+        Assert.Equal("This car has a trunk. Let's have it searched.", Text(Guide + "txtBubble"));
+        Click("GamePlay/Ui/hud/buttonPause");
+        Click("GamePlay/Ui/pausePanel/buttonBackToMenu");
+        Run(4);
+        Assert.Null(Find(Guide));
+        Assert.Equal(2, PlayerPrefs.GetInt("indexTutorial"));
+        Start(() => PlayerPrefs.FilePath = prefs);
+        Assert.Equal(1, PlayerPrefs.GetInt("indexTutorial")); // Core.indexTutorialNeedBackBeforeTutorial holds 2
+        Click(Pin);
+        Assert.Equal("Tap your level's pin on the map, then Start to play it.", Text(Guide + "txtBubble"));
+    }
+
     static void Ok()
     {
         Run(1);
