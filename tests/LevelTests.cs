@@ -36,7 +36,7 @@ public class LevelTests
     /// <summary>Opens the point's page and answers it (B_Confirmation, B_Trobled, B_RedSituation).</summary>
     static void Answer(string unit, string point, string button)
     {
-        Click(Units + unit + "/pointsManager/" + point + "/m_clickable");
+        Click(Units + unit + "/pointsManager/" + point);
         Run(3);
         Click(Info + (point == "plaque" ? "showInformationCar/" : "showInformationPerson/") + button);
         Run(1);
@@ -130,11 +130,12 @@ public class LevelTests
         Assert.False(Shown("GamePlay"));
 
         Play(0, 2);
-        AcceptAndOpenGate("Unit_2");
+        Run(3); // Unit_2 has a trunk to search: Unit_1, an honest car, arrives
+        AcceptAndOpenGate("Unit_1");
         Run(9);
         Click(ChanceRun + "b_Exit");
         int coins = Count(NameCurrency.Coin);
-        Assert.True(coins > 50); // with Unit_2's coins, which a watched video would give again
+        Assert.True(coins > 50); // with Unit_1's coins, which a watched video would give again
         Click(End + "buttonVedio");
         Run(3);
         Assert.Equal(coins, Count(NameCurrency.Coin));
@@ -160,11 +161,11 @@ public class LevelTests
     {
         Play(0, 1); // Level_01: Unit_2 has a corrupted plate, Unit_1 an honest driver
         var units = Object.FindObjectsOfType<Unit>();
-        Click(Units + "Unit_2/pointsManager/plaque/m_clickable");
+        Click(Units + "Unit_2/pointsManager/plaque");
         Run(3);
         Click("GamePlay/Ui/hud/showInformationManager/showInformationCar/carCardMatching_PowerUp/button");
         Assert.True(Shown("GamePlay/MarksManager/objTrue")); // reported as troubled, rightly
-        Click(Units + "Unit_1/pointsManager/driver/m_clickable");
+        Click(Units + "Unit_1/pointsManager/driver");
         Run(3);
         Click("GamePlay/Ui/hud/showInformationManager/showInformationPerson/identificationCardMatching_PowerUp/button");
         Assert.True(Shown("GamePlay/MarksManager/objConfirmation"));
