@@ -39,6 +39,10 @@ public class TutorialHandController_Menu : MonoBehaviour
     public void SetActive(bool _bool)
     {
         isActive = _bool;
+        if (!_bool)
+        {
+            SetTr_MainParent();
+        }
         gameObject.SetActive(_bool);
     }
 

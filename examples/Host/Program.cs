@@ -22,6 +22,8 @@ public static class Program
     {
         Debug.Writer = Console.Out;
         PlayerPrefs.FilePath = Path.Combine(AppContext.BaseDirectory, "prefs.json");
+        // SEED=N fixes the cars' draws, so that a typed session can be played again as it was
+        if (int.TryParse(Environment.GetEnvironmentVariable("SEED"), out var seed)) UnityEngine.Random.Reseed(seed);
         new SceneBuilder().Install();
         SceneManager.sceneLoaded += (s, mode) => Console.WriteLine("== scene " + s.name + " loaded" + (mode == LoadSceneMode.Additive ? " (additive)" : ""));
         SceneManager.LoadScene("Core");
