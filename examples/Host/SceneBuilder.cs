@@ -143,13 +143,15 @@ public class SceneBuilder
         f.SetValue(target, value);
     }
 
-    /// <summary>{"link": "Class.field"}: what that field of the scene's Class holds (its first element for a single
+    /// <summary>{"link": "Class.field"}: what that field of the scene's Class ("Class[1].field": its second one) holds (its first element for a single
     /// field, the object it sits on or that object's component of the field's type); {"under": "Class"}: a new object under the scene's Class (a page's own button). Null without one.</summary>
     object Later(JObject o, Type type, string name, Scope scope, int depth)
     {
         string at = (string)(o["link"] ?? o["under"]);
         int dot = o["link"] != null ? at.LastIndexOf('.') : at.Length;
-        var holder = InScene(scope.root, FindType(at.Substring(0, dot))).FirstOrDefault();
+        string holderType = at.Substring(0, dot);
+        int nth = holderType.EndsWith("]") ? int.Parse(holderType.Substring(holderType.IndexOf('[') + 1).TrimEnd(']')) : 0;
+        var holder = InScene(scope.root, FindType(nth > 0 ? holderType.Substring(0, holderType.IndexOf('[')) : holderType)).ElementAtOrDefault(nth);
         if (holder == null) return null;
         if (o["under"] != null) return Default(null, type, name, holder.gameObject, scope, depth);
         var value = Serialization.Fields(holder.GetType()).First(x => x.Name == at.Substring(dot + 1)).GetValue(holder);
