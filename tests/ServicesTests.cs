@@ -147,6 +147,10 @@ public class ServicesTests
         Run(8);
         Assert.Equal("1 - 1", Text("GamePlay/Ui/endPanel/panelSucceeded/txtShowIndexLevel"));
         Assert.Equal(1, PlayerPrefs.GetInt("indexTutorial"));
+        Click("GamePlay/Ui/endPanel/buttonBackMenu");
+        Run(5);
+        Click(Pin);
+        Assert.True(HandOn("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton")); // the hand outlived the level's scene
         Start(() => PlayerPrefs.FilePath = prefs); // a second start goes on from there: the level page's tutorial
         Click(Pin);
         Assert.Equal("Tap your level's pin on the map, then Start to play it.", Text(Guide + "txtBubble"));
@@ -173,6 +177,18 @@ public class ServicesTests
         Assert.Equal(1, PlayerPrefs.GetInt("indexTutorial")); // Core.indexTutorialNeedBackBeforeTutorial holds 2
         Click(Pin);
         Assert.Equal("Tap your level's pin on the map, then Start to play it.", Text(Guide + "txtBubble"));
+    }
+
+    [Fact]
+    public void Tutorial_TheBinStepPointsAtTheBinStillShut_TheWoodenOneIsOpenedBeforeCity02()
+    {
+        Start(() => { PlayerPrefs.SetInt("indexTutorial", 8); PlayerPrefs.SetInt("IndexSectionLevels", 1); PlayerPrefs.SetInt("IndexBinActive", 1);
+            PlayerPrefs.SetInt("MainIndexBinActive", 1); PlayerPrefs.SetInt("currencyCount_Key", 2); });
+        Assert.Equal("Keys from your levels open bins. Tap the bin.", Text(Guide + "txtBubble"));
+        Assert.True(HandOn("Menu/BinManager/Bins_1/obj"));
+        Click("Menu/BinManager/Bins_1/obj");
+        Ok();
+        Assert.Equal(9, PlayerPrefs.GetInt("indexTutorial"));
     }
 
     static void Ok()
