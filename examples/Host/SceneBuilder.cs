@@ -275,7 +275,9 @@ public class SceneBuilder
             foreach (var v in values)
             {
                 var f = Serialization.Fields(comp.GetType()).FirstOrDefault(x => x.Name == v.Key) ?? throw new Exception("scenes.json: no field " + v.Key);
-                f.SetValue(comp, FromSpec(v.Value, f.FieldType, f.Name, go, scope, depth));
+                if (v.Value is JObject lo && (lo["link"] != null || lo["under"] != null))
+                    scope.later.Add(() => f.SetValue(comp, Later(lo, f.FieldType, f.Name, scope, depth)));
+                else f.SetValue(comp, FromSpec(v.Value, f.FieldType, f.Name, go, scope, depth));
             }
         return result;
     }
