@@ -151,7 +151,8 @@ public class SceneBuilder
         if (holder == null) return null;
         if (o["under"] != null) return Default(null, type, name, holder.gameObject, scope, depth);
         var value = Serialization.Fields(holder.GetType()).First(x => x.Name == at.Substring(dot + 1)).GetValue(holder);
-        return value is IList l && !type.IsInstanceOfType(value) ? (l.Count > 0 ? l[0] : null) : value;
+        if (value is IList l && !type.IsInstanceOfType(value)) value = l.Count > 0 ? l[0] : null;
+        return value == null || type.IsInstanceOfType(value) ? value : SameObject(value, type, scope, depth);
     }
 
     /// <summary>{"sameAs": "field"}: the object another field of the same target holds (one object, several
@@ -207,8 +208,12 @@ public class SceneBuilder
         {
             // a number: that many new objects; an array: one spec per element
             var specs = spec.Type == JTokenType.Integer ? Enumerable.Repeat<JToken>(new JObject(), (int)spec).ToList() : ((JArray)spec).ToList();
-            var items = specs.Select((s, i) => Obj(s, et, name + "_" + i, owner, scope, depth, true)).ToList();
-            return MakeList(type, et, items);
+            // an element {"link"|"under": ..} is set once the scene is built, as a field's is
+            bool Linked(JToken s) => s is JObject lo && (lo["link"] != null || lo["under"] != null);
+            var made = (IList)MakeList(type, et, specs.Select((s, i) => Linked(s) ? null : Obj(s, et, name + "_" + i, owner, scope, depth, true)).ToList());
+            for (int i = 0; i < specs.Count; i++)
+                if (Linked(specs[i])) { int at = i; scope.later.Add(() => made[at] = Later((JObject)specs[at], et, name + "_" + at, scope, depth)); }
+            return made;
         }
         if (!list && (et == null) && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
             return Obj(spec, type, name, owner, scope, depth, false);
