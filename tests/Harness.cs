@@ -15,7 +15,8 @@ public static class Harness
     public static System.IO.StringWriter Log;
 
     /// <summary>A fresh engine; prefs may be seeded before the first scene loads. Loads "Core" unless told not to.
-    /// The player has passed the tutorial chain (indexTutorial 29, as its last step writes) unless the prefs say otherwise.</summary>
+    /// The player has passed the tutorial chain (indexTutorial 29, as its last step writes) and the two condition tutorials
+    /// (their flags, as GameManager writes them) unless the prefs say otherwise.</summary>
     public static void Start(System.Action seedPrefs = null, string scene = "Core", float seconds = 3f)
     {
         Engine.Reset();
@@ -25,6 +26,8 @@ public static class Harness
         if (builder == null) { builder = new SceneBuilder(); builder.Install(); }
         seedPrefs?.Invoke();
         if (PlayerPrefs.GetInt("indexTutorial", -1) < 0) PlayerPrefs.SetInt("indexTutorial", 29);
+        foreach (var flag in new[] { "index_tutorial_condotion_endPatience", "index_tutorial_condotion_misDiagnosis" })
+            if (PlayerPrefs.GetInt(flag, -1) < 0) PlayerPrefs.SetInt(flag, 1);
         if (scene == null) return;
         SceneManager.LoadScene(scene);
         Run(seconds);

@@ -70,16 +70,17 @@ public class MetaTests
     [Fact]
     public void J16_LostLevelOpensNothingAndTheLastSectionStaysTheLast()
     {
-        Start(() => { PlayerPrefs.SetInt("IndexSectionLevels", 1); PlayerPrefs.SetInt("IndexBinActive", 1); PlayerPrefs.SetInt("MainIndexBinActive", 1); });
-        Click(Pin + "[1]/clickable_Ui");
-        Assert.Equal("2-1", Text(Info + "/txtShowIndexLevel"));
+        const int last = 8; // Section_08
+        Start(() => { PlayerPrefs.SetInt("IndexSectionLevels", last); PlayerPrefs.SetInt("IndexBinActive", 1); PlayerPrefs.SetInt("MainIndexBinActive", 1); });
+        Click(Pin + "[" + last + "]/clickable_Ui");
+        Assert.Equal("9-1", Text(Info + "/txtShowIndexLevel"));
         Core.Instance.EndGamePlay(false);
-        Assert.Equal(0, MetaLevels.Instance.sectionLevels[1].IndexLevel);
+        Assert.Equal(0, MetaLevels.Instance.sectionLevels[last].IndexLevel);
         Core.Instance.EndGamePlay(true);
-        Assert.Equal(1, MetaLevels.Instance.IndexSectionLevels);
+        Assert.Equal(last, MetaLevels.Instance.IndexSectionLevels);
         Scenes.Load(SceneEnum.Menu);
         Run(3);
-        Assert.Equal(2, PinsOn());
+        Assert.Equal(last + 1, PinsOn());
         NoErrors();
     }
 

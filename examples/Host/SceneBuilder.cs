@@ -215,8 +215,12 @@ public class SceneBuilder
         {
             // a number: that many new objects; an array: one spec per element
             var specs = spec.Type == JTokenType.Integer ? Enumerable.Repeat<JToken>(new JObject(), (int)spec).ToList() : ((JArray)spec).ToList();
-            var items = specs.Select((s, i) => Obj(s, et, name + "_" + i, owner, scope, depth, true)).ToList();
-            return MakeList(type, et, items);
+            // an element {"link"|"under": ..} is set once the scene is built, as a field's is
+            bool Linked(JToken s) => s is JObject lo && (lo["link"] != null || lo["under"] != null);
+            var made = (IList)MakeList(type, et, specs.Select((s, i) => Linked(s) ? null : Obj(s, et, name + "_" + i, owner, scope, depth, true)).ToList());
+            for (int i = 0; i < specs.Count; i++)
+                if (Linked(specs[i])) { int at = i; scope.later.Add(() => made[at] = Later((JObject)specs[at], et, name + "_" + at, scope, depth)); }
+            return made;
         }
         if (!list && (et == null) && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
             return Obj(spec, type, name, owner, scope, depth, false);
@@ -289,7 +293,7 @@ public class SceneBuilder
         foreach (var v in values)
         {
             var f = Serialization.Fields(comp.GetType()).FirstOrDefault(x => x.Name == v.Key) ?? throw new Exception("scenes.json: no field " + v.Key);
-            if (v.Value is JObject lo && lo["link"] != null) scope.later.Add(() => f.SetValue(comp, Later(lo, f.FieldType, f.Name, scope, depth)));
+            if (v.Value is JObject lo && (lo["link"] != null || lo["under"] != null)) scope.later.Add(() => f.SetValue(comp, Later(lo, f.FieldType, f.Name, scope, depth)));
             else f.SetValue(comp, FromSpec(v.Value, f.FieldType, f.Name, comp.gameObject, scope, depth));
         }
     }
