@@ -133,7 +133,7 @@ public class SceneBuilder
                 f.FieldType, scope, depth);
             if (so["fields"] is JObject values && value is Component c) Values(values, c, scope, depth);
         }
-        else if (found && spec is JObject lo && (lo["link"] != null || lo["under"] != null))
+        else if (found && IsLater(spec) && spec is JObject lo)
         {
             scope.later.Add(() => f.SetValue(target, Later(lo, f.FieldType, prefix + f.Name, scope, depth)));
             return;
@@ -142,6 +142,9 @@ public class SceneBuilder
         else value = Default(value, f.FieldType, prefix + f.Name, owner, scope, depth);
         f.SetValue(target, value);
     }
+
+    /// <summary>A spec that names something elsewhere in the scene: set by Later once the scene is built.</summary>
+    static bool IsLater(JToken spec) => spec is JObject o && (o["link"] != null || o["under"] != null);
 
     /// <summary>{"link": "Class.field"}: what that field of the scene's Class ("Class[1].field": its second one) holds (its first element for a single
     /// field, the object it sits on or that object's component of the field's type); {"under": "Class"}: a new object under the scene's Class (a page's own button). Null without one.</summary>
@@ -216,10 +219,9 @@ public class SceneBuilder
             // a number: that many new objects; an array: one spec per element
             var specs = spec.Type == JTokenType.Integer ? Enumerable.Repeat<JToken>(new JObject(), (int)spec).ToList() : ((JArray)spec).ToList();
             // an element {"link"|"under": ..} is set once the scene is built, as a field's is
-            bool Linked(JToken s) => s is JObject lo && (lo["link"] != null || lo["under"] != null);
-            var made = (IList)MakeList(type, et, specs.Select((s, i) => Linked(s) ? null : Obj(s, et, name + "_" + i, owner, scope, depth, true)).ToList());
+            var made = (IList)MakeList(type, et, specs.Select((s, i) => IsLater(s) ? null : Obj(s, et, name + "_" + i, owner, scope, depth, true)).ToList());
             for (int i = 0; i < specs.Count; i++)
-                if (Linked(specs[i])) { int at = i; scope.later.Add(() => made[at] = Later((JObject)specs[at], et, name + "_" + at, scope, depth)); }
+                if (IsLater(specs[i])) { int at = i; scope.later.Add(() => made[at] = Later((JObject)specs[at], et, name + "_" + at, scope, depth)); }
             return made;
         }
         if (!list && (et == null) && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
@@ -293,7 +295,7 @@ public class SceneBuilder
         foreach (var v in values)
         {
             var f = Serialization.Fields(comp.GetType()).FirstOrDefault(x => x.Name == v.Key) ?? throw new Exception("scenes.json: no field " + v.Key);
-            if (v.Value is JObject lo && (lo["link"] != null || lo["under"] != null)) scope.later.Add(() => f.SetValue(comp, Later(lo, f.FieldType, f.Name, scope, depth)));
+            if (IsLater(v.Value) && v.Value is JObject lo) scope.later.Add(() => f.SetValue(comp, Later(lo, f.FieldType, f.Name, scope, depth)));
             else f.SetValue(comp, FromSpec(v.Value, f.FieldType, f.Name, comp.gameObject, scope, depth));
         }
     }
