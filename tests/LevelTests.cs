@@ -27,7 +27,7 @@ public class LevelTests
             PlayerPrefs.SetInt("IndexLevelInSectionSection_0" + section, level);
             prefs?.Invoke();
         });
-        Click("Menu/LevelManager/objectPoolSectionLevels/parentOn/Pin(Clone)" + (section > 0 ? "[1]" : "") + "/clickable_Ui");
+        Click("Menu/LevelManager/objectPoolSectionLevels/parentOn/Pin(Clone)" + (section > 0 ? "[" + section + "]" : "") + "/clickable_Ui");
         foreach (var tap in menuTaps) Click(tap);
         Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton");
         Run(5);
@@ -109,13 +109,13 @@ public class LevelTests
     [Fact]
     public void J10_ALossShowsItsCauseAndTheUpgrades_RetryReplays_BackGoesToTheMenu_TheVideoWithNoAdAddsNothing()
     {
-        Play(0, 2); // Level_02: goal 3 happy units, condition EndPatienceUnit after 20 s
+        Play(2, 2); // Level_22 (Level_03): goal 3 happy units, condition EndPatienceUnit after 20 s
         Run(20);
         Click(ChanceRun + "b_Exit");
         Run(1);
         Assert.Equal("Not enough happy units", Text(Lost + "txt_CauseGameOver"));
         Assert.Equal(" / 3", Text(Lost + "txt_MainGoal"));
-        Assert.Equal("1 - 3", Text(Lost + "txt_NumberLevel"));
+        Assert.Equal("3 - 3", Text(Lost + "txt_NumberLevel"));
         Click(Lost + "upgrade");
         Assert.True(Shown("Core/UpGradeManager/numberGate/button"));
         Click("Core/UpGradeManager/bttn_Exit");
@@ -129,7 +129,7 @@ public class LevelTests
         Assert.True(Shown("Menu"));
         Assert.False(Shown("GamePlay"));
 
-        Play(0, 2);
+        Play(2, 2);
         Run(3); // Unit_2 has a trunk to search: Unit_1, an honest car, arrives
         AcceptAndOpenGate("Unit_1");
         Run(9);
@@ -272,7 +272,7 @@ public class LevelTests
     [Fact]
     public void Conditions_AUnitOutOfPatienceOrAngryStopsTheLevel_ACoinContinuesWithFullPatience()
     {
-        Play(0, 2); // Level_02: condition EndPatienceUnit, patience 20 s
+        Play(2, 2); // Level_22 (Level_03): condition EndPatienceUnit, patience 20 s
         Run(20);
         Assert.Equal("A unit ran out of patience", Text(ChanceRun + "txt_showConditionRuned"));
         Assert.Equal(GameManager.MoodGame.Pause, GameManager.ReturnMoodGame());
