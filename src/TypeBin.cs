@@ -1,5 +1,6 @@
 public enum TypeBin
 {
     Wooden,
-    Silver
+    Silver,
+    Golden
 }

@@ -71,7 +71,7 @@ public class MetaTests
     public void J16_LostLevelOpensNothingAndTheLastSectionStaysTheLast()
     {
         const int last = 8; // Section_08
-        Start(() => { PlayerPrefs.SetInt("IndexSectionLevels", last); PlayerPrefs.SetInt("IndexBinActive", 1); PlayerPrefs.SetInt("MainIndexBinActive", 1); });
+        Start(() => { PlayerPrefs.SetInt("IndexSectionLevels", last); PlayerPrefs.SetInt("IndexBinActive", 2); PlayerPrefs.SetInt("MainIndexBinActive", 2); });
         Click(Pin + "[" + last + "]/clickable_Ui");
         Assert.Equal("9-1", Text(Info + "/txtShowIndexLevel"));
         Core.Instance.EndGamePlay(false);
@@ -87,24 +87,24 @@ public class MetaTests
     [Fact]
     public void J17_BinOpenedWithKeysGivesRewardsAndShowsThePinsBehindIt()
     {
-        Start(() => { Seed(NameCurrency.Key, 1); PlayerPrefs.SetInt("IndexSectionLevels", 1); });
-        Assert.Equal(1, PinsOn());
+        Start(() => { Seed(NameCurrency.Key, 1); PlayerPrefs.SetInt("IndexSectionLevels", 2); });
+        Assert.Equal(2, PinsOn()); // Section_02 waits behind the wooden bin
         Click("Menu/BinManager/Bins_0/obj");
         Run(2);
         Assert.Equal(0, Count(NameCurrency.Key));
         Assert.Equal(80, Count(NameCurrency.Coin));
         Assert.Equal(11, Count(NameCurrency.Gem));
-        Assert.Equal(2, PinsOn());
+        Assert.Equal(3, PinsOn());
         NoErrors();
     }
 
     [Fact]
     public void J17_BinStaysShutWithoutEnoughKeys()
     {
-        Start(() => PlayerPrefs.SetInt("IndexSectionLevels", 1));
+        Start(() => PlayerPrefs.SetInt("IndexSectionLevels", 2));
         Click("Menu/BinManager/Bins_0/obj");
         Assert.Equal(50, Count(NameCurrency.Coin));
-        Assert.Equal(1, PinsOn());
+        Assert.Equal(2, PinsOn());
     }
 
     [Fact]

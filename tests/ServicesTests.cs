@@ -180,13 +180,14 @@ public class ServicesTests
     }
 
     [Fact]
-    public void Tutorial_TheBinStepPointsAtTheBinStillShut_TheWoodenOneIsOpenedBeforeCity02()
+    public void Tutorial_TheBinStepPointsAtTheFirstBin_ItOpensSection02()
     {
-        Start(() => { PlayerPrefs.SetInt("indexTutorial", 8); PlayerPrefs.SetInt("IndexSectionLevels", 1); PlayerPrefs.SetInt("IndexBinActive", 1);
-            PlayerPrefs.SetInt("MainIndexBinActive", 1); PlayerPrefs.SetInt("currencyCount_Key", 2); });
+        Start(() => { PlayerPrefs.SetInt("indexTutorial", 8); PlayerPrefs.SetInt("IndexSectionLevels", 2); PlayerPrefs.SetInt("currencyCount_Key", 2); });
         Assert.Equal("Keys from your levels open bins. Tap the bin.", Text(Guide + "txtBubble"));
-        Assert.True(HandOn("Menu/BinManager/Bins_1/obj"));
-        Click("Menu/BinManager/Bins_1/obj");
+        Assert.True(HandOn("Menu/BinManager/Bins_0/obj"));
+        Assert.Null(Find("Menu/LevelManager/objectPoolSectionLevels/parentOn/Pin(Clone)[2]/clickable_Ui"));
+        Click("Menu/BinManager/Bins_0/obj");
+        Assert.NotNull(Find("Menu/LevelManager/objectPoolSectionLevels/parentOn/Pin(Clone)[2]/clickable_Ui"));
         Ok();
         Assert.Equal(9, PlayerPrefs.GetInt("indexTutorial"));
     }
