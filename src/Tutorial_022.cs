@@ -56,7 +56,7 @@ public class Tutorial_022 : Tutorial
     {
         for (int i = clickable_Uis.Count - 1; i >= 0; i--)
         {
-            clickable_Uis[i].SetDonotClick(_bool);
+            clickable_Uis[i].SetDonotClick(!_bool);
         }
     }
 }

@@ -192,6 +192,20 @@ public class ServicesTests
         Assert.Equal(9, PlayerPrefs.GetInt("indexTutorial"));
     }
 
+    [Fact]
+    public void Tutorial_TheBoosterStepLeavesTheDialogsOkWorking_TheNextLevelTutorialGoesOn()
+    {
+        Start(() => { PlayerPrefs.SetInt("indexTutorial", 21); PlayerPrefs.SetInt("IndexSectionLevels", 6); PlayerPrefs.SetInt("IndexLevelInSectionSection_06", 1);
+            PlayerPrefs.SetInt("IndexBinActive", 2); PlayerPrefs.SetInt("MainIndexBinActive", 2); });
+        Click("Menu/LevelManager/objectPoolSectionLevels/parentOn/Pin(Clone)[6]/clickable_Ui");
+        Click("Menu/ui_Menu/boosterManager/giveMoreCoins/button");
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton"); // Tutorial_022 ends: Level_61's Tutorial_023
+        Run(8);
+        Assert.Equal("Your Give More Coins booster is on: every car you let through pays more.", Text(Guide + "txtBubble"));
+        Ok();
+        Assert.Equal("Check each car as before, the plate first.", Text(Guide + "txtBubble"));
+    }
+
     static void Ok()
     {
         Run(1);
