@@ -270,6 +270,20 @@ public class LevelTests
     }
 
     [Fact]
+    public void ConditionTutorial_TheFirstOutOfPatienceLevelExplainsItsCondition_OkSetsItsFlagAndTheLevelGoesOn()
+    {
+        const string Guide = "Core/PersonInTutorialManager/personInTutorial_RightSide/";
+        Play(2, 2, () => PlayerPrefs.SetInt("index_tutorial_condotion_endPatience", 0));
+        Assert.Equal("In this level no driver may run out of patience: check each car before it waits too long.", Text(Guide + "txtBubble"));
+        Assert.Equal(0f, Time.timeScale);
+        Click(Guide + "obj_Ok");
+        Run(1);
+        Assert.Null(Find(Guide + "txtBubble"));
+        Assert.Equal(1, PlayerPrefs.GetInt("index_tutorial_condotion_endPatience"));
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
     public void Conditions_AUnitOutOfPatienceOrAngryStopsTheLevel_ACoinContinuesWithFullPatience()
     {
         Play(2, 2); // Level_22 (Level_03): condition EndPatienceUnit, patience 20 s
