@@ -153,8 +153,9 @@ public class SceneBuilder
         string at = (string)(o["link"] ?? o["under"]);
         int dot = o["link"] != null ? at.LastIndexOf('.') : at.Length;
         string holderType = at.Substring(0, dot);
-        int nth = holderType.EndsWith("]") ? int.Parse(holderType.Substring(holderType.IndexOf('[') + 1).TrimEnd(']')) : 0;
-        var holder = InScene(scope.root, FindType(nth > 0 ? holderType.Substring(0, holderType.IndexOf('[')) : holderType)).ElementAtOrDefault(nth);
+        int open = holderType.IndexOf('[');
+        int nth = open < 0 ? 0 : int.Parse(holderType.Substring(open + 1).TrimEnd(']'));
+        var holder = InScene(scope.root, FindType(open < 0 ? holderType : holderType.Substring(0, open))).ElementAtOrDefault(nth);
         if (holder == null) return null;
         if (o["under"] != null) return Default(null, type, name, holder.gameObject, scope, depth);
         var value = Serialization.Fields(holder.GetType()).First(x => x.Name == at.Substring(dot + 1)).GetValue(holder);
