@@ -3,7 +3,8 @@
  * lower events are bound to the matching handlers here. Each row is filled from the chosen city's
  * entry in a Dataset_LevelUp. A city is picked either by SetInformationLevel, which keeps a
  * section level and uses its cityType as the index, or by OnClickUpgradeStation, which keeps a
- * plain index; handlers and refreshes use the section level whenever it is set. An add click gives
+ * plain index and clears the section level; handlers and refreshes use the section level whenever
+ * it is set. An add click gives
  * the info panel a buy callback. When run, that callback spends the current level's cost, raises
  * the city's level index and redraws the panel and rows, or hands a_DonotEnoughCoin a callback
  * that finishes the raise later. LoadingBeforeStartMenu must run once before use, and
@@ -95,8 +96,8 @@ public class UpGradeManager : MonoBehaviour
     /// </summary>
     private Dataset_LevelUp dataset_LevelUp;
     /// <summary>
-    /// Once set, this wins over indexCity in every add handler and in SetInfoPanelInfoItem, as
-    /// their null checks show. The lower handlers read it directly.
+    /// While set, this wins over indexCity in every add handler and in SetInfoPanelInfoItem, as
+    /// their null checks show; OnClickUpgradeStation clears it. The lower handlers read it directly.
     /// </summary>
     private MetaLevels.SectionLevels sectionLevel;
     /// <summary>
@@ -1135,9 +1136,10 @@ public class UpGradeManager : MonoBehaviour
     /// </summary>
     public void OnClickUpgradeStation(int _indexCity,Dataset_LevelUp _dataLevelUp)
     {
-        // Stores the index and dataset but leaves sectionLevel as it is. If SetInformationLevel
-        // ran earlier, handlers and refreshes keep using its cityType rather than _indexCity.
+        // Stores the index and dataset and clears sectionLevel, so handlers and refreshes use
+        // _indexCity even if SetInformationLevel ran earlier.
         indexCity = _indexCity;
+        sectionLevel = null;
         dataset_LevelUp = _dataLevelUp;
 
         // Uses the two-argument overload, which fills rows exactly like the other overloads but

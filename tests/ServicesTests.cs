@@ -332,10 +332,17 @@ public class ServicesTests
     {
         Start();
         Assert.Empty(Paths("istgah/")); // neither the icon nor its button before the second section
-        Start(() => PlayerPrefs.SetInt("IndexSectionLevels", 1));
+        Start(() => { PlayerPrefs.SetInt("IndexSectionLevels", 1); PlayerPrefs.SetInt("currencyCount_Coin", 200); });
         Assert.Equal(2, Paths("istgah/objUpgrade").Length);
         Assert.Null(Find("Core/UpGradeManager"));
+        Click(Pin); // the first city's level page and its upgrades, then both closed
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/upgradeButton");
+        Click("Core/UpGradeManager/bttn_Exit");
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/exitButton");
         Click("Menu/environment/city_02/istgah/objUpgrade");
-        Assert.NotNull(Find("Core/UpGradeManager/numberGate/button")); // the station's upgrades open
+        Click("Core/UpGradeManager/numberGate/button"); // the station's upgrades open
+        Click("Core/UpGradeManager/panelInfoItem/coin/objValue");
+        Assert.Equal(1, Dataset_LevelUp.Instance.city[1].indexGate); // the station's own city
+        Assert.Equal(0, Dataset_LevelUp.Instance.city[0].indexGate);
     }
 }
