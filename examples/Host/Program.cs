@@ -4,7 +4,7 @@
 //   press PATH     the finger goes down on it and stays (a hold: press, wait, release)
 //   release        the finger lifts: up and click on what it pressed
 //   wait SECONDS   runs the loop
-//   where PATH     prints where that object is (its position in the world or on the screen)
+//   where PATH     prints where that object is (its position in the world or on the screen) and the picture it shows
 //   show [PREFIX]  prints the active objects that carry a text, can be tapped or play a sound, with their texts
 // End of input quits. PlayerPrefs live in prefs.json beside the program, so a second start continues the first.
 using System;
@@ -51,7 +51,8 @@ public static class Program
                 case "show": Show(arg); break;
                 case "where":
                     var at = SceneBuilder.Find(arg);
-                    Console.WriteLine(at == null ? "no active object at " + arg : "  " + arg + " at " + at.transform.position);
+                    var picture = at?.GetComponent<Image>()?.sprite ?? at?.GetComponent<SpriteRenderer>()?.sprite;
+                    Console.WriteLine(at == null ? "no active object at " + arg : "  " + arg + " at " + at.transform.position + (picture ? " [picture " + picture.name + "]" : ""));
                     break;
                 default: Console.WriteLine("commands: click PATH, press PATH, release, wait SECONDS, where PATH, show [PREFIX]"); break;
             }
