@@ -128,15 +128,14 @@ public class PanelRetry_EndPanel : MonoBehaviour
         txt_NowGoal.text = _nowValueGoal.ToString();
         txt_MainGoal.text = " / " + _mainValueGoal.ToString();
 
-        // Condition values 0 and 1 clear the icon: for 1, the test computes 1 - 1 = 0, which is
-        // not above 0. A value of 3 instead shows sprites[3], taken from the same array the goal
-        // icon uses.
-        if (((int)dataLevel.m_conditionType - 1) <= 0)
+        // A level with no condition (value 0) clears the icon; any other condition shows
+        // conditionData.sprites[value - 1], as the level page does.
+        if (((int)dataLevel.m_conditionType - 1) < 0)
         {
             img_Condition.sprite = null;
             return;
         }
-        img_Condition.sprite = infoLevel.goalData.sprites[(int)dataLevel.m_conditionType];
+        img_Condition.sprite = infoLevel.conditionData.sprites[(int)dataLevel.m_conditionType - 1];
     }
     public void SetInfoReward(int _Value)
     {

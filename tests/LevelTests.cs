@@ -116,6 +116,7 @@ public class LevelTests
         Assert.Equal("Not enough happy units", Text(Lost + "txt_CauseGameOver"));
         Assert.Equal(" / 3", Text(Lost + "txt_MainGoal"));
         Assert.Equal("3 - 3", Text(Lost + "txt_NumberLevel"));
+        Assert.Same(InfoLevel.Instance.conditionData.sprites[0], Find(Lost + "img_Condition").GetComponent<UnityEngine.UI.Image>().sprite); // the level page's condition icon
         Click(Lost + "upgrade");
         Assert.True(Shown("Core/UpGradeManager/numberGate/button"));
         Click("Core/UpGradeManager/bttn_Exit");
