@@ -129,6 +129,7 @@ public class LevelTests
         Run(3);
         Assert.True(Shown("Menu"));
         Assert.False(Shown("GamePlay"));
+        Assert.Equal(29, PlayerPrefs.GetInt("indexTutorial")); // a player past the chain stays past it
 
         Play(2, 2);
         Run(3); // Unit_2 has a trunk to search: Unit_1, an honest car, arrives
@@ -141,6 +142,7 @@ public class LevelTests
         Run(3);
         Assert.Equal(coins, Count(NameCurrency.Coin));
         Assert.True(Shown("Menu"));
+        Assert.Equal(29, PlayerPrefs.GetInt("indexTutorial"));
     }
 
     [Fact]
