@@ -34,6 +34,7 @@ namespace UnityEngine
 
         void Fire(string key)
         {
+            if (!gameObject.activeInHierarchy) { parameters.Clear(); return; } // an inactive one plays nothing and starts anew
             if (Events.TryGetValue(key, out var methods))
                 foreach (var m in methods.Split(',')) queue.Add((this, m.Trim()));
         }
@@ -51,5 +52,11 @@ namespace UnityEngine
         }
 
         internal static void ResetQueue() => queue.Clear();
+        // Disabled: back to the default state, whose clip has sent nothing yet.
+        internal void ResetParameters()
+        {
+            parameters.Clear();
+            queue.RemoveAll(e => e.anim == this);
+        }
     }
 }

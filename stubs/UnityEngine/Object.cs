@@ -100,10 +100,11 @@ namespace UnityEngine
             Sync();
         }
 
-        // Brings every MonoBehaviour of this tree in line with its active/enabled state (Awake, OnEnable, OnDisable).
+        // Brings every MonoBehaviour of this tree in line with its active/enabled state (Awake, OnEnable, OnDisable);
+        // an Animator on an inactive object goes back to its parameters' defaults, as the engine's does on disable.
         internal void Sync()
         {
-            foreach (var c in comps.ToArray()) if (c is MonoBehaviour mb) mb.Sync();
+            foreach (var c in comps.ToArray()) if (c is MonoBehaviour mb) mb.Sync(); else if (c is Animator a && !activeInHierarchy) a.ResetParameters();
             foreach (var ch in _t.children.ToArray()) ch.gameObject.Sync();
         }
 
