@@ -193,7 +193,7 @@ public class LevelTests
         Click(PowerUps + "panelBuyPowerUpInLevel/clickable_Ui_PayCurrency");
         Assert.Equal(9, Count(NameCurrency.Gem));
         Assert.Equal(1, Count(NameCurrency.PowerUpAgain));
-        Assert.False(Shown(PowerUps + "panelBuyPowerUpInLevel/obj"));
+        Assert.False(Shown(PowerUps + "panelBuyPowerUpInLevel"));
     }
 
     [Fact]
@@ -268,7 +268,7 @@ public class LevelTests
         Run(70);
         Assert.EndsWith("40", Text(ChanceEnd + "txt_valueCoin")); // each offer costs more
         Click(ChanceEnd + "powerUps/obj_extraUnit/clickable_Ui");
-        Assert.True(Shown(PowerUps + "panelBuyPowerUpInLevel/obj"));
+        Assert.True(Shown(PowerUps + "panelBuyPowerUpInLevel"));
         Assert.True(Shown(ChanceEnd));
     }
 
@@ -309,7 +309,7 @@ public class LevelTests
         Play(0, 0, () => { PlayerPrefs.SetInt("currencyCount_PowerUpAgain", 0); PlayerPrefs.SetInt("currencyCount_Gem", 0); });
         Click("GamePlay/Again_PowerUp/clickable_Ui");
         Click(PowerUps + "panelBuyPowerUpInLevel/clickable_Ui_exit");
-        Assert.False(Shown(PowerUps + "panelBuyPowerUpInLevel/obj"));
+        Assert.False(Shown(PowerUps + "panelBuyPowerUpInLevel"));
         Click("GamePlay/Again_PowerUp/clickable_Ui");
         Click(PowerUps + "panelBuyPowerUpInLevel/clickable_Ui_PayCurrency");
         Assert.True(Shown(PowerUps + "MassageDoNotHaveGem"));

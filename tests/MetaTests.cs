@@ -262,7 +262,7 @@ public class MetaTests
         Click(Daily + "/buttons/objClaim");
         Run(1);
         Assert.Equal(60, Count(NameCurrency.Coin));
-        Assert.Null(Find(Daily + "/buttons/objClaim"));
+        Assert.Null(Find(Daily)); // the page closes as a whole
         Stored("TimerDailyReward", -86400 - 60);
         Scenes.Load(SceneEnum.Menu);
         Run(3);
