@@ -5,7 +5,8 @@
 //   release        the finger lifts: up and click on what it pressed
 //   wait SECONDS   runs the loop
 //   where PATH     prints where that object is (its position in the world or on the screen) and the picture it shows
-//   show [PREFIX]  prints the active objects that carry a text, can be tapped or play a sound, with their texts
+//   show [PREFIX]  prints the active objects that carry a text, can be tapped or play a sound (silenced: its mixer
+//                  group is at -80 dB), with their texts
 // End of input quits. PlayerPrefs live in prefs.json beside the program, so a second start continues the first.
 using System;
 using System.IO;
@@ -117,7 +118,11 @@ public static class Program
 
     public static void Show(string prefix)
     {
-        var sounds = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && !a.mute).ToLookup(a => a.gameObject, Sound);
+        var playing = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && !a.mute).ToList();
+        var sounds = playing.ToLookup(a => a.gameObject, Sound);
+        // a source whose mixer group the settings have put at -80 dB plays but is not heard
+        var silenced = playing.ToLookup(a => a.gameObject, a => a.outputAudioMixerGroup != null
+            && a.outputAudioMixerGroup.audioMixer.GetFloat(a.outputAudioMixerGroup.name, out var db) && db <= -80);
         foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
         {
             var go = t.gameObject;
@@ -127,7 +132,7 @@ public static class Program
             string path = SceneBuilder.PathOf(go);
             if (prefix.Length > 0 && !path.StartsWith(prefix)) continue;
             Console.WriteLine("  " + path + (tap ? " [tap]" : "") + (string.IsNullOrEmpty(text) ? "" : " \"" + text.Replace("\n", "\\n") + "\"")
-                + (plays.Length == 0 ? "" : " [plays " + plays + "]"));
+                + (plays.Length == 0 ? "" : (silenced[go].All(s => s) ? " [silenced " : " [plays ") + plays + "]"));
         }
     }
 
