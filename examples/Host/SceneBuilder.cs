@@ -415,11 +415,7 @@ public class SceneBuilder
     }
     static Object Placeholder(Type type, string name)
     {
-        if (type.IsAbstract) return null;
-        if (type == typeof(UnityEngine.Audio.AudioMixerGroup)) return Resources.Named(name, type);
-        var art = (Object)Activator.CreateInstance(type, true);
-        art.name = name;
-        return art;
+        return type.IsAbstract ? null : Resources.Art(name, type);
     }
 
     /// <summary>Values in scenes.json: a data asset is its Resources path, art any name; component and

@@ -104,10 +104,7 @@ namespace UnityEngine
                 if (!(reader.Value is string name)) { reader.Skip(); return null; }
                 if (typeof(ScriptableObject).IsAssignableFrom(type)) return Resources.Load(name, type);
                 if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) return Resources.ResolveObject?.Invoke(name, type);
-                if (type == typeof(Audio.AudioMixerGroup)) return Resources.Named(name, type);
-                var art = (Object)Activator.CreateInstance(type, true);
-                art.name = name;
-                return art;
+                return Resources.Art(name, type);
             }
         }
     }
@@ -138,13 +135,16 @@ namespace UnityEngine
             return asset;
         }
 
-        // A mixer group is one asset that every reference by its name shares (in data or in the host's scenes), as its
-        // mixer's volumes are.
-        public static Object Named(string name, Type type)
+        // An art asset named in data or in the host's scenes: a blank placeholder of that name. A mixer group is one
+        // asset that every reference by its name shares, as its mixer's volumes are.
+        public static Object Art(string name, Type type)
         {
             string key = type.Name + ":" + name;
-            if (!cache.TryGetValue(key, out var hit)) { hit = (Object)Activator.CreateInstance(type, true); hit.name = name; cache[key] = hit; }
-            return hit;
+            if (type == typeof(Audio.AudioMixerGroup) && cache.TryGetValue(key, out var hit)) return hit;
+            var art = (Object)Activator.CreateInstance(type, true);
+            art.name = name;
+            if (type == typeof(Audio.AudioMixerGroup)) cache[key] = art;
+            return art;
         }
 
         // A reset is a new run: an asset an old one kept in a static reads as gone, so it is loaded anew.
