@@ -73,6 +73,10 @@ public class ManagerTutorialController : MonoBehaviour
     private void OnEnable()
     {
         a_runEndTutorial = null;
+        if (levelNeed != null)
+        {
+            checklevel = true;
+        }
         if (tutorialManager != null)
         {
             if (indexNeed >= tutorialManager.indexTutorial)
@@ -99,11 +103,6 @@ public class ManagerTutorialController : MonoBehaviour
         }
         _deActiveAllOffItem = false;
         _activeAllOnItem = false;
-
-        if (levelNeed != null)
-        {
-            checklevel = true;
-        }
     }
 
     private void OnDisable()

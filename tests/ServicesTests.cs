@@ -180,6 +180,17 @@ public class ServicesTests
     }
 
     [Fact]
+    public void Tutorial_ALevelTutorialShowsOnceAsItsLevelLoads_ItsGiftIsPaidOnce()
+    {
+        Start(() => { PlayerPrefs.SetInt("indexTutorial", 3); PlayerPrefs.SetInt("IndexSectionLevels", 1); });
+        int coins = Count("Coin");
+        Click("Menu/LevelManager/objectPoolSectionLevels/parentOn/Pin(Clone)[1]/clickable_Ui");
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton"); // Level_10, Tutorial_04's level
+        Run(8);
+        Assert.Equal(coins + 50, Count("Coin")); // Tutorial_04.coin
+    }
+
+    [Fact]
     public void Tutorial_TheBinStepPointsAtTheFirstBin_ItOpensSection02()
     {
         Start(() => { PlayerPrefs.SetInt("indexTutorial", 8); PlayerPrefs.SetInt("IndexSectionLevels", 2); PlayerPrefs.SetInt("currencyCount_Key", 2); });
