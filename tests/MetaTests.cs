@@ -297,12 +297,12 @@ public class MetaTests
         Core.Instance.AddDailyTask(first.typeDailyTask, first.targetValue);
         Click(Tasks + "/clickable_Ui_OnClickIcon");
         Click(Tasks + "/showItemDailyTasks_0/collect/clickable_Ui");
-        Assert.Equal(60, Count(NameCurrency.Coin));
+        Assert.Equal(11, Count(NameCurrency.Gem)); // a task's reward, as its label says
         Assert.True(items[0].ReturnCollect());
         Assert.Null(Find(Tasks + "/showItemDailyTasks_0/collect"));
         var second = items[1].ReturnInfo().typeDailyTask;
         Click(Tasks + "/showItemDailyTasks_1/refresh/clickable_Ui");
-        Assert.Equal(8, Count(NameCurrency.Gem));
+        Assert.Equal(9, Count(NameCurrency.Gem));
         Assert.NotEqual(second, items[1].ReturnInfo().typeDailyTask);
         NoErrors();
     }
@@ -327,7 +327,7 @@ public class MetaTests
             Click(Tasks + "/showItemDailyTasks_" + i + "/collect/clickable_Ui");
         }
         Click(Tasks + "/tasks/reward/clickable_Ui");
-        Assert.Equal(2, Count(NameCurrency.Gem));
+        Assert.Equal(5, Count(NameCurrency.Gem)); // a gem a task and two for all three
         Stored("TimerDailyTask", -86400 - 60);
         Scenes.Load(SceneEnum.Menu);
         Run(3);
@@ -343,7 +343,7 @@ public class MetaTests
         Core.Instance.AddAchivment(AchivmentsData.TypeAchivment.crossVehicle, 2);
         Click("Menu/showerAchivment/icon/clickable_Ui");
         Click(Medal + "/getButton/clickable_Ui");
-        Assert.Equal(70, Count(NameCurrency.Coin));
+        Assert.Equal(11, Count(NameCurrency.Gem)); // the tier's reward, as its label says
         Assert.Equal("2 / 10", Text(Medal + "/txt_progressBar"));
         Assert.Null(Find(Medal + "/getButton/clickable_Ui"));
         NoErrors();
