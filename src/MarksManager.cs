@@ -9,7 +9,7 @@ public class MarksManager : MonoBehaviour
     [SerializeField] private float timeShowMark = 1f;
     [Header("ArrowHand")]
     [SerializeField] private GameObject arrowHand;//template, one copy per busy soldier
-    private List<GameObject> arrows = new List<GameObject>();
+    private Dictionary<Solider, GameObject> arrows = new Dictionary<Solider, GameObject>();
 
     public static MarksManager Instance
     {
@@ -26,6 +26,17 @@ public class MarksManager : MonoBehaviour
     private void Awake()
     {
         _refrence = this;
+    }
+
+    private void Update()//a soldier whose task was called off (his car was reported) is free too
+    {
+        foreach (KeyValuePair<Solider, GameObject> arrow in arrows)
+        {
+            if (!arrow.Key.IsBusy())
+            {
+                arrow.Value.SetActive(false);
+            }
+        }
     }
 
     #region LoadingManagerFunctions
@@ -89,46 +100,39 @@ public class MarksManager : MonoBehaviour
     #region ArrowHand
     public void ActiveArrowHand(Vector3 _pos)
     {
-        GameObject arrow = null;
-        for (int i = arrows.Count - 1; i >= 0; i--)
+        Solider solider = SoliderAt(_pos);
+        if (!arrows.ContainsKey(solider))
         {
-            if (arrows[i].activeSelf && arrows[i].transform.position == _pos)
-            {
-                return;
-            }
-            if (!arrows[i].activeSelf)
-            {
-                arrow = arrows[i];
-            }
+            arrows[solider] = Instantiate(arrowHand, transform);
         }
-        if (arrow == null)
-        {
-            arrow = Instantiate(arrowHand, transform);
-            arrows.Add(arrow);
-        }
-        arrow.transform.position = _pos;
-        arrow.SetActive(true);
+        arrows[solider].transform.position = _pos;
+        arrows[solider].SetActive(true);
     }
-    public void DeActiveArrowHand(Vector3 _pos)//the soldier may have walked on since his arrow was shown: hide the nearest
+    public void DeActiveArrowHand(Vector3 _pos)
     {
-        GameObject nearest = null;
-        for (int i = arrows.Count - 1; i >= 0; i--)
+        if (arrows.TryGetValue(SoliderAt(_pos), out GameObject arrow))
         {
-            if (arrows[i].activeSelf && (nearest == null || Vector2.Distance(arrows[i].transform.position, _pos) < Vector2.Distance(nearest.transform.position, _pos)))
+            arrow.SetActive(false);
+        }
+    }
+    private Solider SoliderAt(Vector3 _pos)//the callers name a busy soldier by where he is now
+    {
+        SoliderManager soliders = SoliderManager.Instance;
+        Solider nearest = null;
+        foreach (Solider solider in new[] { soliders.ReturnSoliderCheckTrunk(), soliders.ReturnSoliderInquire(), soliders.ReturnDog() })
+        {
+            if (nearest == null || Vector2.Distance(solider.ReturnPos(), _pos) < Vector2.Distance(nearest.ReturnPos(), _pos))
             {
-                nearest = arrows[i];
+                nearest = solider;
             }
         }
-        if (nearest != null)
-        {
-            nearest.SetActive(false);
-        }
+        return nearest;
     }
     public void DeactivrAllArrows()
     {
-        for (int i = arrows.Count - 1; i >= 0; i--)
+        foreach (GameObject arrow in arrows.Values)
         {
-            arrows[i].SetActive(false);
+            arrow.SetActive(false);
         }
     }
     #endregion

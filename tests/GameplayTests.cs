@@ -190,14 +190,25 @@ public class GameplayTests
         Play(1, 1, seed: 2, prefs: () => PlayerPrefs.SetInt("indexGateCity_02", 1)); // Level_11 with a third lane: two full cars
         Until(() => Waiting().Count(u => Find(Units + u + "/pointsManager/trunk") != null) == 2, 15);
         var full = Waiting().Where(u => Find(Units + u + "/pointsManager/trunk") != null).ToArray();
+        var trunk = Find("GamePlay/SoliderManager/solider_checkTrunk").transform;
         Click(Units + full[0] + "/pointsManager/trunk");
-        Until(() => Bars() == 1, 5); // the trunk soldier at work
         Assert.Null(Find(Marks + "ArrowHand(Clone)"));
-        Click(Units + full[1] + "/pointsManager/trunk");
+        Click(Units + full[1] + "/pointsManager/trunk"); // while he walks
         Assert.NotNull(Find(Marks + "ArrowHand(Clone)"));
+        Until(() => Bars() == 1, 5); // the trunk soldier at work
+        Click(Units + full[1] + "/pointsManager/trunk"); // his one arrow moves to where he is now
+        Assert.Null(Find(Marks + "ArrowHand(Clone)[1]"));
+        Assert.Equal(trunk.position, Find(Marks + "ArrowHand(Clone)").transform.position);
+        Click(Units + full[1] + "/pointsManager/inquire");
+        Until(() => Bars() == 2, 5);
+        Click(Units + full[0] + "/pointsManager/inquire"); // the inquiry soldier is busy too: his own arrow
+        var inquire = Find("GamePlay/SoliderManager/solider_inquire").transform;
+        Until(() => Bars() == 1);
+        Assert.Null(Find(Marks + "ArrowHand(Clone)[1]")); // the trunk soldier's went with his task
+        Assert.Equal(inquire.position, Find(Marks + "ArrowHand(Clone)").transform.position);
         Until(() => Bars() == 0);
         Assert.Null(Find(Marks + "ArrowHand(Clone)"));
-        Click(Units + full[1] + "/pointsManager/trunk"); // now he comes
+        Click(Units + full[1] + "/pointsManager/trunk"); // now the trunk soldier comes
         Until(() => Bars() == 1, 5);
     }
 
