@@ -96,7 +96,7 @@ public class GameplayTests
         Assert.Equal(SceneEnum.Menu, Scenes.CurrentScene);
         Assert.False(Core.Instance.BlackPageRefrence.IsBlack);
         Assert.Null(Find("Core/ErrorBuy")); // Core's systems are prepared: the purchase error hidden, the day's tasks drawn
-        Assert.NotEmpty(Text("Menu/ShowerDailyTaskManager/showItemDailyTasks_0/txt_typeDailyTask"));
+        Assert.NotEmpty(DailyTaskManager.Instance.ReturnItemsDailyTask()[0].ReturnInfo().description);
     }
 
     [Fact]
@@ -120,7 +120,7 @@ public class GameplayTests
         Assert.Equal(5, Count("Energy")); // one spent to start, one back for the win
         Assert.Equal(1, PlayerPrefs.GetInt("finishedCity_01Level_00"));
         Assert.Equal(1, PlayerPrefs.GetInt("IndexLevelInSectionSection_00"));
-        int earned = int.Parse(Text("GamePlay/Ui/endPanel/panelSucceeded/rewards/coin/value"));
+        int earned = int.Parse(Text("GamePlay/Ui/endPanel/panelSucceeded/rewards/coin/obj/value"));
         Assert.True(earned > 0);
         Assert.Equal(50 + earned + 20, Count("Coin")); // the coins the cars paid and the level's reward of 20 coins and a key
         Assert.Equal(1, Count("Key"));
@@ -166,11 +166,11 @@ public class GameplayTests
         Assert.Null(Find(points + "plaque")); // inspected
         Open(full, "driver");
         Assert.NotNull(Find(Page("driver") + "card/objCertificateCard")); // the driver shows his licence
-        Assert.NotEmpty(Text(Page("driver") + "card/firstNameCertificate"));
+        Assert.NotEmpty(Text(Page("driver") + "card/objCertificateCard/firstNameCertificate"));
         Click(Page("driver") + "B_Confirmation");
         Open(full, "backSeat");
         Assert.NotNull(Find(Page("backSeat") + "card/objMelliCard")); // the passenger her ID card
-        Assert.NotEmpty(Text(Page("backSeat") + "card/firstNameMelliCard"));
+        Assert.NotEmpty(Text(Page("backSeat") + "card/objMelliCard/firstNameMelliCard"));
         Click(Page("backSeat") + "B_Confirmation");
         foreach (var point in new[] { "inquire", "dog", "trunk" })
         {

@@ -333,6 +333,6 @@ public class LevelTests
         Start(() => PlayerPrefs.SetInt("currencyCount_BoosterClosedRoad", 0));
         Click("Menu/LevelManager/objectPoolSectionLevels/parentOn/Pin(Clone)/clickable_Ui");
         Click(Menu + "closedRoad/button");
-        Assert.True(Shown("Core/ShowerShopManager/obj"));
+        Assert.True(Shown("Core/ShowerShopManager"));
     }
 }

@@ -9,9 +9,10 @@ using static LantaLin.SpecialData;
 public class MetaTests
 {
     const string Pin = "Menu/LevelManager/objectPoolSectionLevels/parentOn/Pin(Clone)", Info = "Menu/ShowInfoSectionLevel/infoLevel_UI_Menu",
-        Shortfall = "Core/core_Ui/core_Ui_Upgrades/donotEnoughCoin", GemShop = "Core/ShowerShopManager/managerIconsInShop/iconGemShop/objPanel",
+        Shortfall = "Core/core_Ui/core_Ui_Upgrades/donotEnoughCoin", Shop = "Core/ShowerShopManager/managerIconsInShop/", GemShop = Shop + "iconGemShop/objPanel",
+        GemPlus = "Menu/ui_Menu/showerEnergyAndCoinAndGem/showerGem_Menu/clickable_Ui_Plus", BoosterBuy = Shop + "iconBoosterShop/objPanel/BoosterShopManager/boosterShopControllers_0/clickable_Ui_Buy",
         EnergyWidget = "Menu/ShowerEnergy", Daily = "Menu/ShowerDailyRewardManager/info",
-        Tasks = "Menu/ShowerDailyTaskManager", Medal = "Menu/showerAchivment/info/itemAchivments_0";
+        Tasks = "Menu/ShowerDailyTaskManager", TasksPage = Tasks + "/showInfo", Medal = "Menu/showerAchivment/info/itemAchivments_0";
 
     static int Count(NameCurrency t) => CurrencyManager.Instance.data.Currencyies[(int)t].CountCurrency();
 
@@ -191,7 +192,7 @@ public class MetaTests
         Run(1);
         Assert.NotNull(Get<Menu>());
         Assert.Null(Find(Info));
-        Click("Menu/ShowInfoSectionLevel/clickable_Ui_PaneMassageNoEnergy_Ok");
+        Click("Menu/ShowInfoSectionLevel/objMassageHaveNotEnergy/clickable_Ui_PaneMassageNoEnergy_Ok");
         Click(EnergyWidget + "/showerInfoBuyEnergy/clickable_Ui_payGem");
         Assert.Equal(0, Count(NameCurrency.Energy));
         Assert.NotNull(Find(GemShop));
@@ -204,21 +205,23 @@ public class MetaTests
         AndroidJavaClass.BazaarPurchaseData = sku => "{\"productId\":\"" + sku + "\"}";
         try
         {
-            Click("Core/Shop/items1.item/buyBtn");
+            Click(GemPlus);
+            Click(Shop + "iconSpecialPackage/clickable_Ui");
+            Click(Shop + "iconSpecialPackage/objPanel/items1.item/buyBtn");
             Run(1);
-            Click("Core/Shop/items1.item/buyBtn");
+            Click(Shop + "iconSpecialPackage/objPanel/items1.item/buyBtn");
             Run(1);
         }
         finally { AndroidJavaClass.BazaarPurchaseData = null; }
         Assert.Equal(250, Count(NameCurrency.Coin));
         Assert.Equal(2, Count(NameCurrency.BoosterClosedRoad));
-        Assert.NotNull(Find("Core/Shop/items1.item/objBought"));
-        Click("Core/ShowerShopManager/managerIconsInShop/iconBoosterShop/clickable_Ui");
-        Click("Core/BoosterShopManager/boosterShopControllers_0/clickable_Ui_Buy");
+        Assert.NotNull(Find(Shop + "iconSpecialPackage/objPanel/items1.item/objBought"));
+        Click(Shop + "iconBoosterShop/clickable_Ui");
+        Click(BoosterBuy);
         Assert.Equal(8, Count(NameCurrency.Gem));
         Assert.Equal(3, Count(NameCurrency.BoosterClosedRoad));
         Click("Menu/ShowerCarShopManager/icon/clickable_Ui");
-        Click("Menu/ShowerCarShopManager/info/showerCarsInShop_0/clickable_Ui_price");
+        Click("Menu/ShowerCarShopManager/info/showerCarsInShop_0/objPrice/clickable_Ui_price");
         Assert.Equal(0, Count(NameCurrency.Eskenas));
         Assert.True(CarShopManager.Instance.ReturnDataTypeVehicle().vipCars[0].isBuy);
         Assert.NotNull(Find("Menu/ShowerCarShopManager/info/showerCarsInShop_0/objBought"));
@@ -229,14 +232,15 @@ public class MetaTests
     public void J20_ShopsRefuseWithoutGemsOrEskenas()
     {
         Start(() => Seed(NameCurrency.Gem, 0));
-        Click("Core/ShowerShopManager/managerIconsInShop/iconBoosterShop/clickable_Ui");
-        Click("Core/BoosterShopManager/boosterShopControllers_0/clickable_Ui_Buy");
+        Click(GemPlus);
+        Click(Shop + "iconBoosterShop/clickable_Ui");
+        Click(BoosterBuy);
         Assert.Equal(1, Count(NameCurrency.BoosterClosedRoad));
         Assert.NotNull(Find("Core/gem/massageDonothaveGem"));
         Click("Menu/ShowerCarShopManager/icon/clickable_Ui");
-        Click("Menu/ShowerCarShopManager/info/showerCarsInShop_0/clickable_Ui_price");
+        Click("Menu/ShowerCarShopManager/info/showerCarsInShop_0/objPrice/clickable_Ui_price");
         Assert.False(CarShopManager.Instance.ReturnDataTypeVehicle().vipCars[0].isBuy);
-        Assert.NotNull(Find("Menu/ShowerCarShopManager/info/showerCurrency/eskenasShop/obj"));
+        Assert.NotNull(Find("Menu/ShowerCarShopManager/info/showerCurrency/eskenasShop"));
         NoErrors();
     }
 
@@ -296,12 +300,12 @@ public class MetaTests
         var first = items[0].ReturnInfo();
         Core.Instance.AddDailyTask(first.typeDailyTask, first.targetValue);
         Click(Tasks + "/clickable_Ui_OnClickIcon");
-        Click(Tasks + "/showItemDailyTasks_0/collect/clickable_Ui");
+        Click(TasksPage + "/showItemDailyTasks_0/collect/clickable_Ui");
         Assert.Equal(11, Count(NameCurrency.Gem)); // a task's reward, as its label says
         Assert.True(items[0].ReturnCollect());
-        Assert.Null(Find(Tasks + "/showItemDailyTasks_0/collect"));
+        Assert.Null(Find(TasksPage + "/showItemDailyTasks_0/collect"));
         var second = items[1].ReturnInfo().typeDailyTask;
-        Click(Tasks + "/showItemDailyTasks_1/refresh/clickable_Ui");
+        Click(TasksPage + "/showItemDailyTasks_1/refresh/clickable_Ui");
         Assert.Equal(9, Count(NameCurrency.Gem));
         Assert.NotEqual(second, items[1].ReturnInfo().typeDailyTask);
         NoErrors();
@@ -314,19 +318,19 @@ public class MetaTests
         var items = DailyTaskManager.Instance.ReturnItemsDailyTask();
         var kept = items[0].ReturnInfo().typeDailyTask;
         Click(Tasks + "/clickable_Ui_OnClickIcon");
-        Click(Tasks + "/showItemDailyTasks_0/refresh/clickable_Ui");
+        Click(TasksPage + "/showItemDailyTasks_0/refresh/clickable_Ui");
         Assert.NotNull(Find("Core/Core_MassageDonotExistAds"));
         PlayerPrefs.SetInt("IndexXhangeDailyTask", 1);
-        Click(Tasks + "/showItemDailyTasks_0/refresh/clickable_Ui");
+        Click(TasksPage + "/showItemDailyTasks_0/refresh/clickable_Ui");
         Assert.NotNull(Find("Core/gem/massageDonothaveGem"));
         Assert.Equal(kept, items[0].ReturnInfo().typeDailyTask);
         for (int i = 0; i < 3; i++)
         {
             Core.Instance.AddDailyTask(items[i].ReturnInfo().typeDailyTask, items[i].ReturnInfo().targetValue);
             Click(Tasks + "/clickable_Ui_OnClickIcon");
-            Click(Tasks + "/showItemDailyTasks_" + i + "/collect/clickable_Ui");
+            Click(TasksPage + "/showItemDailyTasks_" + i + "/collect/clickable_Ui");
         }
-        Click(Tasks + "/tasks/reward/clickable_Ui");
+        Click(TasksPage + "/tasks/reward/obj/clickable_Ui");
         Assert.Equal(5, Count(NameCurrency.Gem)); // a gem a task and two for all three
         Stored("TimerDailyTask", -86400 - 60);
         Scenes.Load(SceneEnum.Menu);

@@ -10,7 +10,7 @@ public class ServicesTests
     const string Settings = "Menu/showerSetting/";
     const string Car = "GamePlay/Ui/hud/showInformationManager/showInformationCar/informationCard/";
     const string Person = "GamePlay/Ui/hud/showInformationManager/showInformationPerson/";
-    const string BuyGems = "Core/Shop/items0.item/buyBtn";
+    const string BuyGems = "Core/ShowerShopManager/managerIconsInShop/iconGemShop/objPanel/items0.item/buyBtn";
     const string Guide = "Core/PersonInTutorialManager/personInTutorial_RightSide/";
     const string NoAd = "Core/Core_MassageDonotExistAds/";
     static int Count(string currency) => System.Array.Find(CurrencyManager.Instance.data.Currencyies, c => c.name == currency).CountCurrency();
@@ -300,6 +300,7 @@ public class ServicesTests
     {
         Start();
         Assert.Null(Find("Core/ErrorBuy"));
+        Click("Menu/ui_Menu/showerEnergyAndCoinAndGem/showerGem_Menu/clickable_Ui_Plus"); // the gem shop
         Click(BuyGems); // the Bazaar activity answers through AndroidBridge.PurhcaseFailed
         Assert.NotNull(Find("Core/ErrorBuy"));
         Assert.Equal(10, Count("Gem"));

@@ -259,7 +259,7 @@ public class SceneBuilder
     }
 
     /// <summary>An object spec: {} (the rule's default), "self" (the owner object), "parent", a prefab name, or
-    /// {"name", "prefab", "add": [types], "pos": [x,y,z], "active": false, "atRoot": bool, "self": bool, "fields": {..}}.</summary>
+    /// {"name", "prefab", "add": [types], "pos": [x,y,z], "active": false, "atRoot": bool, "self": bool, "in": "field", "fields": {..}}.</summary>
     object Obj(JToken spec, Type type, string name, GameObject owner, Scope scope, int depth, bool element)
     {
         if (spec.Type == JTokenType.String)
@@ -271,6 +271,16 @@ public class SceneBuilder
             return Prefab(s, type);
         }
         var o = (JObject)spec;
+        if (o["in"] != null)
+        {
+            // "in": "field": made as the rest says, then, once the scene is built, moved inside what that field of the owner's
+            // component holds ("Class.field": of the scene's Class): a page's part inside the page that the code shows and hides
+            var rest = (JObject)o.DeepClone();
+            rest.Remove("in");
+            var made = Obj(rest, type, name, owner, scope, depth, element);
+            scope.later.Add(() => Into(made, (string)o["in"], owner, scope, depth));
+            return made;
+        }
         if (o["prefab"] != null) return Prefab((string)o["prefab"], type);
         if (!element && o["name"] == null && o["add"] == null && o["pos"] == null && o["active"] == null && o["fields"] == null && o["atRoot"] == null && o["self"] == null)
             return Default(null, type, name, owner, scope, depth);
@@ -289,6 +299,14 @@ public class SceneBuilder
         var comp = result as Component ?? (o["add"] is JArray first ? go.GetComponent(FindType((string)first[0])) : null);
         if (o["fields"] is JObject values && comp != null) Values(values, comp, scope, depth);
         return result;
+    }
+
+    void Into(object made, string into, GameObject owner, Scope scope, int depth)
+    {
+        var holder = into.Contains('.') ? Later(new JObject { ["link"] = into }, typeof(GameObject), into, scope, depth)
+            : owner.GetComponents(typeof(Component)).Select(c => Serialization.Fields(c.GetType()).FirstOrDefault(x => x.Name == into)?.GetValue(c)).First(v => v != null);
+        var go = made as GameObject ?? ((Component)made).gameObject;
+        go.transform.SetParent((holder as GameObject ?? ((Component)holder).gameObject).transform, false);
     }
 
     void Values(JObject values, Component comp, Scope scope, int depth)

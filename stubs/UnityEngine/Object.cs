@@ -158,6 +158,7 @@ namespace UnityEngine
         }
 
         public Component GetComponent(Type type) => comps.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+        public Component[] GetComponents(Type type) => comps.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
 
         // Finds an active object by name, or by path from a root ("Root/Child").
         public static GameObject Find(string name)
