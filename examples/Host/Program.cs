@@ -118,21 +118,17 @@ public static class Program
 
     public static void Show(string prefix)
     {
-        var playing = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && !a.mute).ToList();
-        var sounds = playing.ToLookup(a => a.gameObject, Sound);
-        // a source whose mixer group the settings have put at -80 dB plays but is not heard
-        var silenced = playing.ToLookup(a => a.gameObject, a => a.outputAudioMixerGroup != null
-            && a.outputAudioMixerGroup.audioMixer.GetFloat(a.outputAudioMixerGroup.name, out var db) && db <= -80);
+        var sources = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && !a.mute).ToLookup(a => a.gameObject);
         foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
         {
             var go = t.gameObject;
             bool tap = go.GetComponent<Clickable_Ui>() != null || go.GetComponent<Clickable>() != null || go.GetComponent<Button>() != null;
-            string text = Text(go), plays = string.Join(", ", sounds[go]);
+            string text = Text(go), plays = string.Join(", ", sources[go].Select(Sound));
             if (!tap && string.IsNullOrEmpty(text) && plays.Length == 0) continue;
             string path = SceneBuilder.PathOf(go);
             if (prefix.Length > 0 && !path.StartsWith(prefix)) continue;
             Console.WriteLine("  " + path + (tap ? " [tap]" : "") + (string.IsNullOrEmpty(text) ? "" : " \"" + text.Replace("\n", "\\n") + "\"")
-                + (plays.Length == 0 ? "" : (silenced[go].All(s => s) ? " [silenced " : " [plays ") + plays + "]"));
+                + (plays.Length == 0 ? "" : (sources[go].All(Silenced) ? " [silenced " : " [plays ") + plays + "]"));
         }
     }
 
@@ -145,6 +141,10 @@ public static class Program
                 if (players[c].category.sounds[i].clips.Contains(source.clip)) return (c * 1000 + i).ToString();
         return source.clip.name;
     }
+
+    /// <summary>A source whose mixer group the settings have put at -80 dB: it plays but is not heard.</summary>
+    static bool Silenced(AudioSource source) => source.outputAudioMixerGroup != null
+        && source.outputAudioMixerGroup.audioMixer.GetFloat(source.outputAudioMixerGroup.name, out var db) && db <= -80;
 
     /// <summary>The text the object shows (a UI Text, an RTL text, or a TextMesh).</summary>
     static string Text(GameObject go)
