@@ -11,7 +11,7 @@ public class MetaTests
     const string Pin = "Menu/LevelManager/objectPoolSectionLevels/parentOn/Pin(Clone)", Info = "Menu/ShowInfoSectionLevel/infoLevel_UI_Menu",
         Shortfall = "Core/core_Ui/core_Ui_Upgrades/donotEnoughCoin", Shop = "Core/ShowerShopManager/managerIconsInShop/", GemShop = Shop + "iconGemShop/objPanel",
         GemPlus = "Menu/ui_Menu/showerEnergyAndCoinAndGem/showerGem_Menu/clickable_Ui_Plus", BoosterBuy = Shop + "iconBoosterShop/objPanel/BoosterShopManager/boosterShopControllers_0/clickable_Ui_Buy",
-        EnergyWidget = "Menu/ShowerEnergy", Daily = "Menu/ShowerDailyRewardManager/info",
+        EnergyWidget = "Menu/ShowerEnergy", Daily = "Menu/ShowerDailyRewardManager/info", CarShop = "Menu/ShowerCarShopManager/info/",
         Tasks = "Menu/ShowerDailyTaskManager", TasksPage = Tasks + "/showInfo", Medal = "Menu/showerAchivment/info/itemAchivments_0";
 
     static int Count(NameCurrency t) => CurrencyManager.Instance.data.Currencyies[(int)t].CountCurrency();
@@ -201,7 +201,7 @@ public class MetaTests
     [Fact]
     public void J20_PackPaidOnceOnlyBoosterForGemsVipCarForEskenas()
     {
-        Start(() => Seed(NameCurrency.Eskenas, 5));
+        Start(() => Seed(NameCurrency.Eskenas, 8));
         AndroidJavaClass.BazaarPurchaseData = sku => "{\"productId\":\"" + sku + "\"}";
         try
         {
@@ -221,10 +221,17 @@ public class MetaTests
         Assert.Equal(8, Count(NameCurrency.Gem));
         Assert.Equal(3, Count(NameCurrency.BoosterClosedRoad));
         Click("Menu/ShowerCarShopManager/icon/clickable_Ui");
-        Click("Menu/ShowerCarShopManager/info/showerCarsInShop_0/objPrice/clickable_Ui_price");
+        Click(CarShop + "showerCarsInShop_0/objPrice/clickable_Ui_price");
+        Assert.Equal(5, Count(NameCurrency.Eskenas));
+        Click(CarShop + "objRightArrow/rightArrow");
+        Assert.NotNull(Find(CarShop + "objLeftArrow/leftArrow"));
+        Assert.NotNull(Find(CarShop + "showerCarShop_Circles/objCirclesFull_1"));
+        Assert.Null(Find(CarShop + "showerCarShop_Circles/objCirclesFull_0"));
+        Click(CarShop + "showerCarsInShop_1/objPrice/clickable_Ui_price");
         Assert.Equal(0, Count(NameCurrency.Eskenas));
-        Assert.True(CarShopManager.Instance.ReturnDataTypeVehicle().vipCars[0].isBuy);
-        Assert.NotNull(Find("Menu/ShowerCarShopManager/info/showerCarsInShop_0/objBought"));
+        Assert.True(CarShopManager.Instance.ReturnDataTypeVehicle().vipCars[1].isBuy);
+        Assert.NotNull(Find(CarShop + "showerCarsInShop_0/objBought"));
+        Assert.NotNull(Find(CarShop + "showerCarsInShop_1/objBought"));
         NoErrors();
     }
 
@@ -238,9 +245,9 @@ public class MetaTests
         Assert.Equal(1, Count(NameCurrency.BoosterClosedRoad));
         Assert.NotNull(Find("Core/gem/massageDonothaveGem"));
         Click("Menu/ShowerCarShopManager/icon/clickable_Ui");
-        Click("Menu/ShowerCarShopManager/info/showerCarsInShop_0/objPrice/clickable_Ui_price");
+        Click(CarShop + "showerCarsInShop_0/objPrice/clickable_Ui_price");
         Assert.False(CarShopManager.Instance.ReturnDataTypeVehicle().vipCars[0].isBuy);
-        Assert.NotNull(Find("Menu/ShowerCarShopManager/info/showerCurrency/eskenasShop"));
+        Assert.NotNull(Find(CarShop + "showerCurrency/eskenasShop"));
         NoErrors();
     }
 
