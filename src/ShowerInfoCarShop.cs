@@ -131,6 +131,8 @@ public class ShowerInfoCarShop : MonoBehaviour
             }
         }
         objLeftArrow.SetActive(false);
+        objRightArrow.SetActive(true);
+        SetInfoCircles(_index);
     }
 
 

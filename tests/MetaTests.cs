@@ -248,6 +248,15 @@ public class MetaTests
         Click(CarShop + "showerCarsInShop_0/objPrice/clickable_Ui_price");
         Assert.False(CarShopManager.Instance.ReturnDataTypeVehicle().vipCars[0].isBuy);
         Assert.NotNull(Find(CarShop + "showerCurrency/eskenasShop"));
+        Click(CarShop + "showerCurrency/eskenasShop/clickable_Ui_Exit");
+        Click(CarShop + "objRightArrow/rightArrow");
+        Run(1);
+        Click(CarShop + "objRightArrow/rightArrow");
+        Assert.Null(Find(CarShop + "objRightArrow/rightArrow"));
+        Click(CarShop + "clickable_Ui_exit");
+        Click("Menu/ShowerCarShopManager/icon/clickable_Ui"); // it opens again on the first car
+        Assert.NotNull(Find(CarShop + "objRightArrow/rightArrow"));
+        Assert.NotNull(Find(CarShop + "showerCarShop_Circles/objCirclesFull_0"));
         NoErrors();
     }
 
