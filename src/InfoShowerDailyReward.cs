@@ -31,6 +31,7 @@ public class InfoShowerDailyReward : MonoBehaviour
         buttons.a_onClickClaim += OnClickClaim;
         buttons.a_onClickClaimWithVideo += OnClickClaimVieo;
         buttons.a_onClickOk += OnClickButtonOk;
+        clickable_Ui_Exit.a_onClick += OnClickButtonOk;
     }
 
    
@@ -39,6 +40,7 @@ public class InfoShowerDailyReward : MonoBehaviour
         buttons.a_onClickClaim -= OnClickClaim;
         buttons.a_onClickOk -= OnClickButtonOk;
         buttons.a_onClickClaimWithVideo -= OnClickClaimVieo;
+        clickable_Ui_Exit.a_onClick -= OnClickButtonOk;
 
     }
 

@@ -289,6 +289,9 @@ public class MetaTests
         Click(Daily + "/buttons/objClaim");
         Assert.Equal(11, Count(NameCurrency.Gem));
         Assert.Equal(2, PlayerPrefs.GetInt("IndexPassDay"));
+        Click("Menu/ShowerDailyRewardManager/icon/clickable_Ui");
+        Click(Daily + "/clickable_Ui_Exit");
+        Assert.Null(Find(Daily));
         NoErrors();
     }
 
