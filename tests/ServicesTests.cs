@@ -105,6 +105,17 @@ public class ServicesTests
         Click(Settings + "icon/clickable_Ui");
         Assert.NotNull(Find(Settings + "info/music/offSound"));
         Assert.NotNull(Find(Settings + "info/sfx/onSound"));
+        // a paused category plays on where it was; with all its sources busy one more sound is left out; unmute restores 0 dB
+        var sound = Dalsaza.Client.Sound.SoundController.Instance;
+        sound.PauseAllCategory(LantaLin.SpecialData.Sound.Category.Music);
+        Assert.False(sound.players[1].IsPlayed);
+        sound.UnPause(1001);
+        Assert.True(sound.players[1].IsPlayed);
+        for (int i = 0; i < 4; i++) sound.Play(1000);
+        Assert.DoesNotContain("ERROR", Log.ToString());
+        sound.MuteMasterMixer();
+        sound.UnMuteMasterMixer();
+        Assert.True(sound.mainMixer.GetFloat("Master", out float master) && System.Math.Abs(master) < 0.01f);
     }
 
     [Fact]

@@ -182,7 +182,7 @@ namespace Dalsaza.Client.Sound
         {
             print("StopAllCategory");
             indexCategory = (int)_category;
-            players[indexCategory].StopAll();
+            players[indexCategory].PaueAll();
         }
 
         public void SetMixer(LantaLin.SpecialData.Sound.Category _category, AudioMixerGroup _mixer)
@@ -209,7 +209,8 @@ namespace Dalsaza.Client.Sound
 
         public void UnMuteMasterMixer()
         {
-            SetVolumeMaster(0);
+            // 1.6 * 50 - 80 gives 0 dB, the mixer's own level
+            SetVolumeMaster(1.6f);
         }
 
         /// <summary>
@@ -221,7 +222,7 @@ namespace Dalsaza.Client.Sound
                 players[(int)_category].SetVolume(_volume);
         }
 
-        public void MuteCategoryMixer(LantaLin.SpecialData.Sound.Category _category, int _volume = 0)
+        public void MuteCategoryMixer(LantaLin.SpecialData.Sound.Category _category, int _volume = -80)
         {
             SetVolumeCategoryMixer(_category, _volume);
         }
@@ -312,6 +313,8 @@ namespace Dalsaza.Client.Sound
             public AudioMixerGroup mixer;
             public SoundController.SoundCategory category;
             public AudioSource[] audioSources;
+            // The name of the sound each source last played: the sources share one GameObject, whose name is the last played sound's
+            string[] soundNames;
             int length;
 
             GameObject gameObject;
@@ -380,6 +383,7 @@ namespace Dalsaza.Client.Sound
                 gameObject.transform.parent = _parent;
                 name = gameObject.name = category.name;
                 audioSources = new AudioSource[length];
+                soundNames = new string[length];
                 for (int i = 0; i < length; i++)
                 {
                     audioSources[i] = gameObject.AddComponent<AudioSource>();
@@ -410,7 +414,6 @@ namespace Dalsaza.Client.Sound
             /// </summary>
             public IEnumerator Play(int _index, bool _isDialog = false, float _pitch = -1)
             {
-                timePlayDialog = 0;
                 if (_isDialog)
                 {
                     if (GameManager.ReturnMoodGame() != GameManager.MoodGame.Playing)
@@ -454,6 +457,7 @@ namespace Dalsaza.Client.Sound
                         timePlayDialog = Time.time;
                         SoundController.Instance.players[2].StopAll();
                         Play(_index, _pitch);
+                        audioSourcePlaying = audioSource;
                     }
                     if (audioSourcePlaying != null)
                     {
@@ -475,9 +479,11 @@ namespace Dalsaza.Client.Sound
             /// </summary>
             public void PlayForce(int _index, bool _isDialog = false, float _pitch = -1)
             {
-                audioSource = audioSourceEmpety;
+                // With every source busy the forced line takes the first one
+                audioSource = audioSourceEmpety ?? audioSources[0];
                 audioSource.playOnAwake = false;
                 audioSource.name = category.sounds[_index].name;
+                soundNames[System.Array.IndexOf(audioSources, audioSource)] = category.sounds[_index].name;
                 audioSource.volume = category.sounds[_index].volume;
                 if (_pitch != -1)
                     audioSource.pitch = _pitch;
@@ -495,6 +501,8 @@ namespace Dalsaza.Client.Sound
                         SoundController.Instance.players[2].StopAll();
                     }
                     audioSource.Play();
+                    timePlayDialog = Time.time;
+                    audioSourcePlaying = audioSource;
                 }
                 else
                     audioSource.Play();
@@ -507,12 +515,16 @@ namespace Dalsaza.Client.Sound
             public void Play(int _index, float _pitch = -1)
             {
                 audioSource = audioSourceEmpety;
+                // With every source busy the sound is not played
+                if (audioSource == null)
+                    return;
                 audioSource.playOnAwake = false;
                 // An out of range item returns here, after a free source has been picked but
                 // before it is changed.
                 if (_index >= category.sounds.Length)
                     return;
                 audioSource.name = category.sounds[_index].name;
+                soundNames[System.Array.IndexOf(audioSources, audioSource)] = category.sounds[_index].name;
                 audioSource.volume = category.sounds[_index].volume;
                 if (_pitch != -1)
                     audioSource.pitch = _pitch;
@@ -568,7 +580,7 @@ namespace Dalsaza.Client.Sound
             }
 
             /// <summary>
-            /// Stops a source only if both its name matches the sound (set on play) and its clip is
+            /// Stops a source only if both the sound it last played matches (set on play) and its clip is
             /// one of the sound's clips, so other sounds that share a clip stay untouched.
             /// </summary>
             public void Stop(int _index)
@@ -576,7 +588,7 @@ namespace Dalsaza.Client.Sound
                 print("_index==" + _index);
                 for (int i = 0; i < length; i++)
                 {
-                    if (audioSources[i].name == category.sounds[_index].name)
+                    if (soundNames[i] == category.sounds[_index].name)
                     {
                         for (int j = 0; j < category.sounds[_index].clips.Length; j++)
                         {
