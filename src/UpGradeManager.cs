@@ -503,31 +503,26 @@ public class UpGradeManager : MonoBehaviour
         // therefore persist, and a later run of the same callback starts from the raised level.
         int _index = dataset_LevelUp.city[_indexcity].indexGate;
 
-        // _buy is also captured. It is set to true once per add click, not once per run of the
-        // callback.
-        bool _buy = true;
         // SetInfoPanelInfoItem shows the panel and redraws every row before the player can press
         // buy.
         SetInfoPanelInfoItem(_dataUpGrade, _index, () =>
         {
-            // Costs are checked only below the top level. With Infos.Length 4, levels 0 to 2 pay.
-            // Level 3 skips the loop, keeps _buy true, and the clamp further down holds indexGate
-            // at 3.
-            if (_index < dataset_LevelUp.city[_indexcity].Gates.Infos.Length - 1)
+            // _buy is decided afresh on each press. Costs are checked only below the top level.
+            // With Infos.Length 4, levels 0 to 2 pay. Level 3 starts with _buy false, so nothing
+            // is charged or raised.
+            bool _buy = _index < dataset_LevelUp.city[_indexcity].Gates.Infos.Length - 1;
+            if (_buy)
             {
-                // Walks the cost list for level _index from its last entry to its first. Each
-                // entry is a CurrencyNeeded that ChekCount tests and UseCurrency deducts.
-                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0; i--)
+                // Walks the cost list for level _index from its last entry to its first, until an
+                // entry is short. Each entry is a CurrencyNeeded that ChekCount tests; nothing is
+                // deducted here.
+                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
-                    {
-                        CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies[i]);
-                    }
-                    else
+                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         // For an entry the player cannot cover, the level raise is moved into the
-                        // callback handed to a_DonotEnoughCoin subscribers. That callback repeats
-                        // the success path below: increment, clamp, then BuyAItemUpgrade.
+                        // callback handed to a_DonotEnoughCoin subscribers, which charge for it. That
+                        // callback repeats the raise below: increment, clamp, then BuyAItemUpgrade.
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {
                             // The captured _index and the stored indexGate rise together, so the
@@ -540,24 +535,25 @@ public class UpGradeManager : MonoBehaviour
                             }
                             BuyAItemUpgrade(_dataUpGrade, _index);
                         });
-                        // Any entry that could not be covered stops the immediate raise below, and
-                        // control goes to CanNotBuyItem instead.
+                        // The first entry that could not be covered ends the walk, so a press hands
+                        // out one such callback; it stops the immediate raise below, and control
+                        // goes to CanNotBuyItem instead.
                         _buy = false;
                     }
                 }
             }
 
-            // Example: indexGate is 1, Infos.Length is 4, and every entry is affordable. Each
-            // entry is spent, _index and indexGate become 2, and BuyAItemUpgrade(_dataUpGrade, 2)
-            // shows the panel for level 2 with this same callback, which reads Infos[2] on its
-            // next run.
+            // Example: indexGate is 1, Infos.Length is 4, and every entry is affordable. All the
+            // entries are spent together, _index and indexGate become 2, and
+            // BuyAItemUpgrade(_dataUpGrade, 2) shows the panel for level 2 with this same callback,
+            // which reads Infos[2] on its next run.
             if (_buy)
             {
+                CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies.ToArray());
                 _index++;
                 dataset_LevelUp.city[_indexcity].indexGate++;
 
-                // The clamp keeps indexGate at most Infos.Length - 1, even when the purchase was
-                // made at the top level.
+                // The clamp keeps indexGate at most Infos.Length - 1.
                 if (dataset_LevelUp.city[_indexcity].indexGate > dataset_LevelUp.city[_indexcity].Gates.Infos.Length - 1)
                 {
                     dataset_LevelUp.city[_indexcity].indexGate = dataset_LevelUp.city[_indexcity].Gates.Infos.Length - 1;
@@ -567,8 +563,8 @@ public class UpGradeManager : MonoBehaviour
             }
             else
             {
-                // Reached when at least one cost entry was short; any raise is left to the
-                // a_DonotEnoughCoin callback.
+                // Reached at the top level, or when a cost entry was short; then any raise is
+                // left to the a_DonotEnoughCoin callback.
                 CanNotBuyItem();
             }
         });
@@ -595,20 +591,16 @@ public class UpGradeManager : MonoBehaviour
         // The current trunk-check level, captured so the buy callback can advance it across
         // repeated presses on the panel.
         int _index = dataset_LevelUp.city[_indexcity].indexCheckTrunk;
-        bool _buy = true;
         SetInfoPanelInfoItem(_dataUpGrade, _index, () =>
         {
-            // With a single level (Infos.Length 1) the test 0 < 0 fails, so nothing is charged,
-            // and the clamp below returns indexCheckTrunk to 0.
-            if (_index < dataset_LevelUp.city[_indexcity].CheckTrunkSoldier.Infos.Length - 1)
+            // With a single level (Infos.Length 1) the test 0 < 0 fails, so _buy is false and
+            // nothing is charged or raised.
+            bool _buy = _index < dataset_LevelUp.city[_indexcity].CheckTrunkSoldier.Infos.Length - 1;
+            if (_buy)
             {
-                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0; i--)
+                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
-                    {
-                        CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies[i]);
-                    }
-                    else
+                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         // The deferred raise for a short currency advances indexCheckTrunk and
                         // then refreshes, just like the branch at 463.
@@ -629,6 +621,7 @@ public class UpGradeManager : MonoBehaviour
 
             if (_buy)
             {
+                CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies.ToArray());
                 _index++;
                 dataset_LevelUp.city[_indexcity].indexCheckTrunk++;
 
@@ -665,20 +658,16 @@ public class UpGradeManager : MonoBehaviour
         }
 
         int _index = dataset_LevelUp.city[_indexcity].indexInquirySoldier;
-        bool _buy = true;
         SetInfoPanelInfoItem(_dataUpGrade, _index, () =>
         {
             // The bound comes from the city's InquirySoldier levels, while the costs come from the
             // passed _dataUpGrade at the same _index.
-            if (_index < dataset_LevelUp.city[_indexcity].InquirySoldier.Infos.Length - 1)
+            bool _buy = _index < dataset_LevelUp.city[_indexcity].InquirySoldier.Infos.Length - 1;
+            if (_buy)
             {
-                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0; i--)
+                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
-                    {
-                        CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies[i]);
-                    }
-                    else
+                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {
@@ -697,6 +686,7 @@ public class UpGradeManager : MonoBehaviour
 
             if (_buy)
             {
+                CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies.ToArray());
                 _index++;
                 dataset_LevelUp.city[_indexcity].indexInquirySoldier++;
 
@@ -731,18 +721,14 @@ public class UpGradeManager : MonoBehaviour
         }
 
         int _index = dataset_LevelUp.city[_indexcity].indexGateSoldier;
-        bool _buy = true;
         SetInfoPanelInfoItem(_dataUpGrade, _index, () =>
         {
-            if (_index < dataset_LevelUp.city[_indexcity].GateSoldier.Infos.Length - 1)
+            bool _buy = _index < dataset_LevelUp.city[_indexcity].GateSoldier.Infos.Length - 1;
+            if (_buy)
             {
-                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0; i--)
+                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
-                    {
-                        CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies[i]);
-                    }
-                    else
+                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {
@@ -759,10 +745,11 @@ public class UpGradeManager : MonoBehaviour
                 }
             }
 
-            // Example: indexGateSoldier is 2 and GateSoldier.Infos.Length is 3. No cost is
-            // checked, _index becomes 3, indexGateSoldier becomes 3 and is clamped back to 2.
+            // Example: indexGateSoldier is 2 and GateSoldier.Infos.Length is 3. _buy starts
+            // false, so no cost is checked and indexGateSoldier stays 2.
             if (_buy)
             {
+                CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies.ToArray());
                 _index++;
                 dataset_LevelUp.city[_indexcity].indexGateSoldier++;
                 if (dataset_LevelUp.city[_indexcity].indexGateSoldier > dataset_LevelUp.city[_indexcity].GateSoldier.Infos.Length - 1)
@@ -797,21 +784,17 @@ public class UpGradeManager : MonoBehaviour
 
 
         int _index = dataset_LevelUp.city[_indexcity].indexPenalty;
-        bool _buy = true;
         SetInfoPanelInfoItem(_dataUpGrade, _index, () =>
         {
-            if (_index < dataset_LevelUp.city[_indexcity].Penalty.Infos.Length - 1)
+            bool _buy = _index < dataset_LevelUp.city[_indexcity].Penalty.Infos.Length - 1;
+            if (_buy)
             {
-                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0; i--)
+                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
+                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
-                        CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies[i]);
-                    }
-                    else
-                    {
-                        // The callback is built once for each short entry, and every one of them
-                        // raises indexPenalty by one step when run.
+                        // The callback is built for the first short entry only, and it raises
+                        // indexPenalty by one step when run.
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {
                             _index++;
@@ -829,6 +812,7 @@ public class UpGradeManager : MonoBehaviour
 
             if (_buy)
             {
+                CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies.ToArray());
                 _index++;
                 dataset_LevelUp.city[_indexcity].indexPenalty++;
                 if (dataset_LevelUp.city[_indexcity].indexPenalty > dataset_LevelUp.city[_indexcity].Penalty.Infos.Length - 1)
@@ -864,19 +848,15 @@ public class UpGradeManager : MonoBehaviour
 
 
         int _index = dataset_LevelUp.city[_indexcity].indexPoliceStation;
-        bool _buy = true;
 
         SetInfoPanelInfoItem(_dataUpGrade, _index, () =>
         {
-            if (_index < dataset_LevelUp.city[_indexcity].policeStation.Infos.Length - 1)
+            bool _buy = _index < dataset_LevelUp.city[_indexcity].policeStation.Infos.Length - 1;
+            if (_buy)
             {
-                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0; i--)
+                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
-                    {
-                        CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies[i]);
-                    }
-                    else
+                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {
@@ -897,6 +877,7 @@ public class UpGradeManager : MonoBehaviour
             // next level's details.
             if (_buy)
             {
+                CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies.ToArray());
                 _index++;
                 dataset_LevelUp.city[_indexcity].indexPoliceStation++;
                 if (dataset_LevelUp.city[_indexcity].indexPoliceStation > dataset_LevelUp.city[_indexcity].policeStation.Infos.Length - 1)
@@ -929,21 +910,17 @@ public class UpGradeManager : MonoBehaviour
 
 
         int _index = dataset_LevelUp.city[_indexcity].indexPoliceCar;
-        bool _buy = true;
 
         SetInfoPanelInfoItem(_dataUpGrade, _index, () =>
         {
-            if (_index < dataset_LevelUp.city[_indexcity].policeCar.Infos.Length - 1)
+            bool _buy = _index < dataset_LevelUp.city[_indexcity].policeCar.Infos.Length - 1;
+            if (_buy)
             {
-                // Each affordable police-car cost is deducted as soon as it is found, inside the
-                // loop.
-                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0; i--)
+                // The police-car costs are only checked inside the loop; they are deducted
+                // together below, once all of them are covered.
+                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
-                    {
-                        CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies[i]);
-                    }
-                    else
+                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {
@@ -963,6 +940,7 @@ public class UpGradeManager : MonoBehaviour
 
             if (_buy)
             {
+                CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies.ToArray());
                 _index++;
                 dataset_LevelUp.city[_indexcity].indexPoliceCar++;
                 if (dataset_LevelUp.city[_indexcity].indexPoliceCar > dataset_LevelUp.city[_indexcity].policeCar.Infos.Length - 1)
@@ -996,19 +974,15 @@ public class UpGradeManager : MonoBehaviour
         }
 
         int _index = dataset_LevelUp.city[_indexcity].indexDog;
-        bool _buy = true;
 
         SetInfoPanelInfoItem(_dataUpGrade, _index, () =>
         {
-            if (_index < dataset_LevelUp.city[_indexcity].dog.Infos.Length - 1)
+            bool _buy = _index < dataset_LevelUp.city[_indexcity].dog.Infos.Length - 1;
+            if (_buy)
             {
-                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0; i--)
+                for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
-                    {
-                        CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies[i]);
-                    }
-                    else
+                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {
@@ -1026,10 +1000,11 @@ public class UpGradeManager : MonoBehaviour
                 }
             }
 
-            // When every entry was covered, or at the top level, the dog level advances and the
-            // panel shows the next level.
+            // When every entry was covered below the top level, the costs are spent, the dog
+            // level advances and the panel shows the next level.
             if (_buy)
             {
+                CurrencyManager.Instance.UseCurrency(_dataUpGrade.Infos[_index].currencies.ToArray());
                 _index++;
                 dataset_LevelUp.city[_indexcity].indexDog++;
                 if (dataset_LevelUp.city[_indexcity].indexDog > dataset_LevelUp.city[_indexcity].dog.Infos.Length - 1)

@@ -151,6 +151,31 @@ public class MetaTests
     }
 
     [Fact]
+    public void J18_APriceIsSpentWholeOrNotAtAll_AShortPressOffersOneRaise_APressOnceItIsCoveredBuys()
+    {
+        Start(() => { Seed(NameCurrency.Coin, 0); Seed(NameCurrency.Gem, 0); });
+        Dataset_LevelUp.Instance.city[0].dog.Infos[0].currencies.Add(new CurrencyManager.CurrencyNeeded { type = NameCurrency.Gem, count = 5 }); // a price in two currencies
+        const string Buy = "Core/UpGradeManager/panelInfoItem/coin/objValue";
+        Click(Pin + "/clickable_Ui");
+        Click(Info + "/upgradeButton");
+        int offers = 0;
+        Get<UpGradeManager>().a_DonotEnoughCoin += (need, raise) => offers++;
+        Click("Core/UpGradeManager/dog/button");
+        Click(Buy);
+        Assert.Equal(1, offers); // both currencies short
+        Click(Shortfall + "/clickable_Ui_Exit");
+        CurrencyManager.Instance.AddCurrency(NameCurrency.Coin, 40);
+        Click(Buy);
+        Assert.Equal(40, Count(NameCurrency.Coin)); // the gems are still short
+        Click(Shortfall + "/clickable_Ui_Exit");
+        CurrencyManager.Instance.AddCurrency(NameCurrency.Gem, 5);
+        Click(Buy);
+        Assert.Equal(1, Dataset_LevelUp.Instance.city[0].indexDog);
+        Assert.Equal(0, Count(NameCurrency.Coin) + Count(NameCurrency.Gem));
+        NoErrors();
+    }
+
+    [Fact]
     public void J19_EnergyRefillsOverTimeAndIsBoughtWithGems()
     {
         Start(() => { Seed(NameCurrency.Energy, 1); Stored("TimerEnergy", -590); });
