@@ -97,7 +97,7 @@ public class UpGradeManager : MonoBehaviour
     private Dataset_LevelUp dataset_LevelUp;
     /// <summary>
     /// While set, this wins over indexCity in every add handler and in SetInfoPanelInfoItem, as
-    /// their null checks show; OnClickUpgradeStation clears it. The lower handlers read it directly.
+    /// their null checks show; OnClickUpgradeStation clears it. The lower handlers read indexCity.
     /// </summary>
     private MetaLevels.SectionLevels sectionLevel;
     /// <summary>
@@ -106,7 +106,8 @@ public class UpGradeManager : MonoBehaviour
     private MetaLevels.SectionLevels.Level level;
 
     /// <summary>
-    /// City index set by OnClickUpgradeStation. It is read only when sectionLevel is null.
+    /// City index set by OnClickUpgradeStation, and by SetInformationLevel from its cityType. The
+    /// lower handlers always read it; the others read it only when sectionLevel is null.
     /// </summary>
     private int indexCity;
     private bool setIndexCity;
@@ -215,11 +216,12 @@ public class UpGradeManager : MonoBehaviour
     public void SetInformationLevel(MetaLevels.SectionLevels _sectionLevel, Dataset_LevelUp _dataLevelUp,
                                     MetaLevels.SectionLevels.Level _level)
     {
-        // These three fields are kept so that later clicks and refreshes know which dataset and
-        // which city to act on.
+        // These fields are kept so that later clicks and refreshes know which dataset and which
+        // city to act on.
         dataset_LevelUp = _dataLevelUp;
         level = _level;
         sectionLevel = _sectionLevel;
+        indexCity = (int)_sectionLevel.cityType;
         // Rows are filled before the background is swapped. Both read the same city entry,
         // city[(int)cityType].
         SetInformationItems(_sectionLevel, _dataLevelUp, _level);
@@ -368,19 +370,19 @@ public class UpGradeManager : MonoBehaviour
 
     #region OnClickLow
     /// <summary>
-    /// Lowering takes the city from sectionLevel.cityType, decrements its gate level, and clamps at
+    /// Lowering takes the city from indexCity, decrements its gate level, and clamps at
     /// zero: 3 becomes 2, and 0 becomes -1 and then 0. No currency changes hands, and the rows are
     /// not redrawn here.
     /// </summary>
     public void OnClickLowNumberGate()
     {
-        dataset_LevelUp.city[(int)sectionLevel.cityType].indexGate--;
+        dataset_LevelUp.city[indexCity].indexGate--;
 
         // The test uses <= so a level already pushed below zero is also brought back to 0, not
         // only the step from 0 to -1.
-        if (dataset_LevelUp.city[(int)sectionLevel.cityType].indexGate <= 0)
+        if (dataset_LevelUp.city[indexCity].indexGate <= 0)
         {
-            dataset_LevelUp.city[(int)sectionLevel.cityType].indexGate = 0;
+            dataset_LevelUp.city[indexCity].indexGate = 0;
         }
     }
 
@@ -390,11 +392,11 @@ public class UpGradeManager : MonoBehaviour
     /// </summary>
     public void OnClickLowCheckTrunkSoldier()
     {
-        dataset_LevelUp.city[(int)sectionLevel.cityType].indexCheckTrunk--;
+        dataset_LevelUp.city[indexCity].indexCheckTrunk--;
 
-        if (dataset_LevelUp.city[(int)sectionLevel.cityType].indexCheckTrunk <= 0)
+        if (dataset_LevelUp.city[indexCity].indexCheckTrunk <= 0)
         {
-            dataset_LevelUp.city[(int)sectionLevel.cityType].indexCheckTrunk = 0;
+            dataset_LevelUp.city[indexCity].indexCheckTrunk = 0;
         }
     }
 
@@ -403,11 +405,11 @@ public class UpGradeManager : MonoBehaviour
     /// </summary>
     public void OnClickLowInquireSoldier()
     {
-        dataset_LevelUp.city[(int)sectionLevel.cityType].indexInquirySoldier--;
+        dataset_LevelUp.city[indexCity].indexInquirySoldier--;
 
-        if (dataset_LevelUp.city[(int)sectionLevel.cityType].indexInquirySoldier <= 0)
+        if (dataset_LevelUp.city[indexCity].indexInquirySoldier <= 0)
         {
-            dataset_LevelUp.city[(int)sectionLevel.cityType].indexInquirySoldier = 0;
+            dataset_LevelUp.city[indexCity].indexInquirySoldier = 0;
         }
     }
 
@@ -416,11 +418,11 @@ public class UpGradeManager : MonoBehaviour
     /// </summary>
     public void OnClickLowGateSoldier()
     {
-        dataset_LevelUp.city[(int)sectionLevel.cityType].indexGateSoldier--;
+        dataset_LevelUp.city[indexCity].indexGateSoldier--;
 
-        if (dataset_LevelUp.city[(int)sectionLevel.cityType].indexGateSoldier <= 0)
+        if (dataset_LevelUp.city[indexCity].indexGateSoldier <= 0)
         {
-            dataset_LevelUp.city[(int)sectionLevel.cityType].indexGateSoldier = 0;
+            dataset_LevelUp.city[indexCity].indexGateSoldier = 0;
         }
     }
 
@@ -429,11 +431,11 @@ public class UpGradeManager : MonoBehaviour
     /// </summary>
     public void OnClickLowPenalty()
     {
-        dataset_LevelUp.city[(int)sectionLevel.cityType].indexPenalty--;
+        dataset_LevelUp.city[indexCity].indexPenalty--;
 
-        if (dataset_LevelUp.city[(int)sectionLevel.cityType].indexPenalty <= 0)
+        if (dataset_LevelUp.city[indexCity].indexPenalty <= 0)
         {
-            dataset_LevelUp.city[(int)sectionLevel.cityType].indexPenalty = 0;
+            dataset_LevelUp.city[indexCity].indexPenalty = 0;
         }
     }
 
@@ -442,11 +444,11 @@ public class UpGradeManager : MonoBehaviour
     /// </summary>
     public void OnClickLowPoliceStation()
     {
-        dataset_LevelUp.city[(int)sectionLevel.cityType].indexPoliceStation--;
+        dataset_LevelUp.city[indexCity].indexPoliceStation--;
 
-        if (dataset_LevelUp.city[(int)sectionLevel.cityType].indexPoliceStation <= 0)
+        if (dataset_LevelUp.city[indexCity].indexPoliceStation <= 0)
         {
-            dataset_LevelUp.city[(int)sectionLevel.cityType].indexPoliceStation = 0;
+            dataset_LevelUp.city[indexCity].indexPoliceStation = 0;
         }
     }
 
@@ -455,11 +457,11 @@ public class UpGradeManager : MonoBehaviour
     /// </summary>
     public void OnClickLowPoliceCar()
     {
-        dataset_LevelUp.city[(int)sectionLevel.cityType].indexPoliceCar--;
+        dataset_LevelUp.city[indexCity].indexPoliceCar--;
 
-        if (dataset_LevelUp.city[(int)sectionLevel.cityType].indexPoliceCar <= 0)
+        if (dataset_LevelUp.city[indexCity].indexPoliceCar <= 0)
         {
-            dataset_LevelUp.city[(int)sectionLevel.cityType].indexPoliceCar = 0;
+            dataset_LevelUp.city[indexCity].indexPoliceCar = 0;
         }
     }
 
@@ -468,11 +470,11 @@ public class UpGradeManager : MonoBehaviour
     /// </summary>
     public void OnClickLowDog()
     {
-        dataset_LevelUp.city[(int)sectionLevel.cityType].indexDog--;
+        dataset_LevelUp.city[indexCity].indexDog--;
 
-        if (dataset_LevelUp.city[(int)sectionLevel.cityType].indexDog <= 0)
+        if (dataset_LevelUp.city[indexCity].indexDog <= 0)
         {
-            dataset_LevelUp.city[(int)sectionLevel.cityType].indexDog = 0;
+            dataset_LevelUp.city[indexCity].indexDog = 0;
         }
     }
     #endregion

@@ -356,5 +356,7 @@ public class ServicesTests
         Click("Core/UpGradeManager/panelInfoItem/coin/objValue");
         Assert.Equal(1, Dataset_LevelUp.Instance.city[1].indexGate); // the station's own city
         Assert.Equal(0, Dataset_LevelUp.Instance.city[0].indexGate);
+        Click("Core/UpGradeManager/numberGate/script_indexUpGrade/bttn_Low"); // the row's lower arrow, on the station's city
+        Assert.Equal(0, Dataset_LevelUp.Instance.city[1].indexGate);
     }
 }
