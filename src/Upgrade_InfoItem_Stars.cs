@@ -40,7 +40,7 @@ public class UpGrade_InfoItem_Stars : MonoBehaviour
             offStars[i].SetActive(false);
         }
 
-        for(int i = offStars.Length-1; i > _index; i--)
+        for(int i = offStars.Length-1; i >= _index; i--)
         {
             offStars[i].SetActive(true);
         }

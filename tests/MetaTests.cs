@@ -115,6 +115,7 @@ public class MetaTests
         Click(Pin + "/clickable_Ui");
         Click(Info + "/upgradeButton");
         Click("Core/UpGradeManager/numberGate/button");
+        Assert.NotNull(Find("Core/UpGradeManager/panelInfoItem/image/stars/offStars_0")); // level 0: no star filled, the first one empty
         Click("Core/UpGradeManager/panelInfoItem/coin/objValue");
         Assert.Equal(40, Count(NameCurrency.Coin));
         Assert.Equal("1", Text("Core/UpGradeManager/numberGate/script_indexUpGrade/showIndex"));
