@@ -166,6 +166,11 @@ public class MetaLevels : ScriptableObject
     }
     public void AddIndexLevelInSectionLevels(int _indexSection)
     {
+        // A finished section keeps IndexLevel at levels.Count, which LevelManager reads as finished.
+        if (sectionLevels[_indexSection].IndexLevel >= sectionLevels[_indexSection].levels.Count)
+        {
+            return;
+        }
         sectionLevels[_indexSection].levels[sectionLevels[_indexSection].IndexLevel].finished=true;
         sectionLevels[_indexSection].IndexLevel++;
     }

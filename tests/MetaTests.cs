@@ -69,6 +69,17 @@ public class MetaTests
     }
 
     [Fact]
+    public void J16_ASectionsLastLevelWonTwiceLeavesTheSectionFinished()
+    {
+        Start(() => PlayerPrefs.SetInt("IndexLevelInSectionSection_00", 2));
+        Click(Pin + "/clickable_Ui");
+        Core.Instance.EndGamePlay(true);
+        Core.Instance.EndGamePlay(true); // the same level won again
+        Assert.Equal(3, MetaLevels.Instance.sectionLevels[0].IndexLevel);
+        Assert.True(MetaLevels.Instance.sectionLevels[0].levels[2].finished);
+    }
+
+    [Fact]
     public void J16_LostLevelOpensNothingAndTheLastSectionStaysTheLast()
     {
         const int last = 8; // Section_08
