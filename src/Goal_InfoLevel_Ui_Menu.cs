@@ -25,27 +25,25 @@ public class Goal_InfoLevel_Ui_Menu : SectionLevelInfo
             txtInfo.text = infoLevel.goalData.textes[(int)_dataLevel.goal.goalType];
             txt_Value.text = _dataLevel.goal.Value.ToString();
 
-        }
+            if (_dataLevel.goal.goalType == Dataset_Level.GoalType.Coin)
+            {
+                showerInfo.SetInfo(DataShowerInfoByClick.Type.Goal_Coin, _dataLevel.goal.Value);
+            }
+            else if (_dataLevel.goal.goalType == Dataset_Level.GoalType.ConsentUnit)
+            {
+                showerInfo.SetInfo(DataShowerInfoByClick.Type.Goal_ConsentUnit, _dataLevel.goal.Value);
 
+            }
+            else if (_dataLevel.goal.goalType == Dataset_Level.GoalType.RecordTrubledUnits)
+            {
+                showerInfo.SetInfo(DataShowerInfoByClick.Type.Goal_RecordTrubledUnits, _dataLevel.goal.Value);
 
-        if (_dataLevel.goal.goalType == Dataset_Level.GoalType.Coin)
-        {
-            showerInfo.SetInfo(DataShowerInfoByClick.Type.Goal_Coin, _dataLevel.goal.Value);
-        }
-        else if (_dataLevel.goal.goalType == Dataset_Level.GoalType.ConsentUnit)
-        {
-            showerInfo.SetInfo(DataShowerInfoByClick.Type.Goal_ConsentUnit, _dataLevel.goal.Value);
+            }
+            else if (_dataLevel.goal.goalType == Dataset_Level.GoalType.UnitPass)
+            {
+                showerInfo.SetInfo(DataShowerInfoByClick.Type.Goal_UnitPass, _dataLevel.goal.Value);
 
-        }
-        else if (_dataLevel.goal.goalType == Dataset_Level.GoalType.RecordTrubledUnits)
-        {
-            showerInfo.SetInfo(DataShowerInfoByClick.Type.Goal_RecordTrubledUnits, _dataLevel.goal.Value);
-
-        }
-        else if (_dataLevel.goal.goalType == Dataset_Level.GoalType.UnitPass)
-        {
-            showerInfo.SetInfo(DataShowerInfoByClick.Type.Goal_UnitPass, _dataLevel.goal.Value);
-
+            }
         }
     }
 
