@@ -87,8 +87,8 @@ public class InfoLevel_UI_Menu : MonoBehaviour
     public bool CheckEnergy = false;
 
     /// <summary>
-    /// A video is offered only while this is zero. It becomes 1 when a video starts, and the video
-    /// callback resets it to zero only once it exceeds 3.
+    /// A video is offered only while this is zero. It becomes 1 when a video starts, each later
+    /// start without a video counts it up, and once it exceeds 3 it goes back to zero.
     /// </summary>
     private int _indexCountPlayVidio = 0;
 
@@ -129,6 +129,8 @@ public class InfoLevel_UI_Menu : MonoBehaviour
         upgradeButton.a_onClick -= OnClickButtonUpgrade;
         exitButton.a_onClick -= OnClickExitButton;
         buttonBlackPage.a_onClick -= OnClickExitButton;
+        sectionLevels_Levels.a_OnClickAddIndexLevel -= OnClickAddIndexLevel;
+        sectionLevels_Levels.a_OnClickLowIndexLevel -= OnClickLowIndexLevel;
         winInfo.LoadingBeforeEndGame();
         conditionInfo.LoadingBeforeEndGame();
         goalInfo.LoadingBeforeEndGame();
@@ -234,6 +236,10 @@ public class InfoLevel_UI_Menu : MonoBehaviour
                 }
                 else
                 {
+                    if (_indexCountPlayVidio > 0 && ++_indexCountPlayVidio > 3)
+                    {
+                        _indexCountPlayVidio = 0;
+                    }
                     StartGamePlay();
                 }
             }
