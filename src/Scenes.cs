@@ -144,7 +144,7 @@ public static class Scenes
                 result = "GamePlay";
                 break;
             case SceneEnum.EditorFace:
-                result = "Menu";
+                result = "EditorFace";
                 break;
         }
         return result;
