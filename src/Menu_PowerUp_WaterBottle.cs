@@ -154,6 +154,7 @@ public class Menu_PowerUp_WaterBottle : MonoBehaviour
         {
             CurrencyManager.Instance.UseCurrency(dataWaterBottle.dataCapacities[dataWaterBottle.indexDataCapecity].currencyNeeded);
             dataWaterBottle.indexDataCapecity++;
+            shower.ShowCapecity(dataWaterBottle.dataCapacities[dataWaterBottle.indexDataCapecity].Capecity);
         }
 
     }

@@ -75,6 +75,7 @@ public class ObjectPoolSectionLevels : MonoBehaviour {
     /// </summary>
     public void MakeObjectPool(Action<MetaLevels.SectionLevels, DataCity, int> a_OnClickLevel) {
         scripPools_On.Clear();
+        scripPools_off.Clear();
         GameObject obj = null;
         GameObject obj1 = null;
         PrefabOn.SetActive(false);
