@@ -69,6 +69,17 @@ public class MetaTests
     }
 
     [Fact]
+    public void J16_ASectionsLastLevelWonTwiceLeavesTheSectionFinished()
+    {
+        Start(() => PlayerPrefs.SetInt("IndexLevelInSectionSection_00", 2));
+        Click(Pin + "/clickable_Ui");
+        Core.Instance.EndGamePlay(true);
+        Core.Instance.EndGamePlay(true); // the same level won again
+        Assert.Equal(3, MetaLevels.Instance.sectionLevels[0].IndexLevel);
+        Assert.True(MetaLevels.Instance.sectionLevels[0].levels[2].finished);
+    }
+
+    [Fact]
     public void J16_LostLevelOpensNothingAndTheLastSectionStaysTheLast()
     {
         const int last = 8; // Section_08
@@ -115,6 +126,7 @@ public class MetaTests
         Click(Pin + "/clickable_Ui");
         Click(Info + "/upgradeButton");
         Click("Core/UpGradeManager/numberGate/button");
+        Assert.NotNull(Find("Core/UpGradeManager/panelInfoItem/image/stars/offStars_0")); // level 0: no star filled, the first one empty
         Click("Core/UpGradeManager/panelInfoItem/coin/objValue");
         Assert.Equal(40, Count(NameCurrency.Coin));
         Assert.Equal("1", Text("Core/UpGradeManager/numberGate/script_indexUpGrade/showIndex"));
@@ -148,6 +160,31 @@ public class MetaTests
         Assert.Null(Find("Core/UpGradeManager/panelInfoItem/coin/objValue")); // the top tier has no Buy to tap
         Assert.Equal(1, Dataset_LevelUp.Instance.city[0].indexGate);
         Assert.Equal(0, Count(NameCurrency.Coin) + Count(NameCurrency.Gem));
+    }
+
+    [Fact]
+    public void J18_APriceIsSpentWholeOrNotAtAll_AShortPressOffersOneRaise_APressOnceItIsCoveredBuys()
+    {
+        Start(() => { Seed(NameCurrency.Coin, 0); Seed(NameCurrency.Gem, 0); });
+        Dataset_LevelUp.Instance.city[0].dog.Infos[0].currencies.Add(new CurrencyManager.CurrencyNeeded { type = NameCurrency.Gem, count = 5 }); // a price in two currencies
+        const string Buy = "Core/UpGradeManager/panelInfoItem/coin/objValue";
+        Click(Pin + "/clickable_Ui");
+        Click(Info + "/upgradeButton");
+        int offers = 0;
+        Get<UpGradeManager>().a_DonotEnoughCoin += (need, raise) => offers++;
+        Click("Core/UpGradeManager/dog/button");
+        Click(Buy);
+        Assert.Equal(1, offers); // both currencies short
+        Click(Shortfall + "/clickable_Ui_Exit");
+        CurrencyManager.Instance.AddCurrency(NameCurrency.Coin, 40);
+        Click(Buy);
+        Assert.Equal(40, Count(NameCurrency.Coin)); // the gems are still short
+        Click(Shortfall + "/clickable_Ui_Exit");
+        CurrencyManager.Instance.AddCurrency(NameCurrency.Gem, 5);
+        Click(Buy);
+        Assert.Equal(1, Dataset_LevelUp.Instance.city[0].indexDog);
+        Assert.Equal(0, Count(NameCurrency.Coin) + Count(NameCurrency.Gem));
+        NoErrors();
     }
 
     [Fact]
