@@ -193,7 +193,6 @@ public class TutorialManager_Test : MonoBehaviour
         if (_dialog != null)
         {
             ShowPersonManager(_dialog, _a_onClickOk);
-            Core.Instance.FrizeTime();
         }
         else
         {

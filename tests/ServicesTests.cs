@@ -119,6 +119,7 @@ public class ServicesTests
         Ok();
         Assert.Equal("Tap the driver to see his ID card.", Text(Guide + "txtBubble"));
         Assert.Null(Find(Guide + "obj_Ok")); // the step waits for the tap on the driver, where the hand points
+        Assert.Equal(1f, Time.timeScale); // a dialog with no OK leaves the game running
         Assert.True(HandOn(Unit + "driver"));
         Click(Unit + "driver");
         Run(3);
