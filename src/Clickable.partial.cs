@@ -84,7 +84,11 @@ public class Clickable : MonoBehaviour
     public void SetClickInTutorial(bool _bool, System.Action _a_onclickInTutorial)
     {
         SetEnableCollider(_bool);
-        a_OnClickUp += _a_onclickInTutorial;
+        a_OnClickUp -= _a_onclickInTutorial;
+        if (_bool)
+        {
+            a_OnClickUp += _a_onclickInTutorial;
+        }
     }
 
     public int ReturnOverLap()

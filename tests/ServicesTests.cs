@@ -218,6 +218,27 @@ public class ServicesTests
         Assert.Equal("Check each car as before, the plate first.", Text(Guide + "txtBubble"));
     }
 
+    [Fact]
+    public void Tutorial_ACallbackGivenAClickableInTheTutorialRunsOncePerTap_AndNoMoreOnceTheTutorialTurnsItOff()
+    {
+        const string Gate = "GamePlay/SoliderManager/m_GuardSoldier/clickable";
+        Start();
+        Click(Pin);
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton");
+        Run(5);
+        var clickable = Find(Gate).GetComponent<Clickable>();
+        int calls = 0;
+        System.Action onTap = () => calls++;
+        clickable.SetClickInTutorial(true, onTap);
+        clickable.SetClickInTutorial(true, onTap);
+        Click(Gate);
+        Assert.Equal(1, calls);
+        clickable.SetClickInTutorial(false, onTap);
+        clickable.SetEnableCollider(true); // a later step turns it on by itself (TutorialController.SetActiveClickableAfterClickOk)
+        Click(Gate);
+        Assert.Equal(1, calls);
+    }
+
     static void Ok()
     {
         Run(1);
