@@ -18,7 +18,7 @@ public class PersonInTutorialManager : MonoBehaviour
     {
         personInTutorial_LeftSide.SetActive(false);
         personInTutorial_RightSide.SetActive(false);
-
+        personInTutorial_customPos.SetActive(false);
     }
 
     public void LoadingBeforeEndGame()
