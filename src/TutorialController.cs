@@ -94,7 +94,7 @@ public class TutorialController : MonoBehaviour
         {
             clickableUiHand.a_onClick_Tutorial -= OnClickItemHand;
         }
-        else if (clickableHand != null)
+        if (clickableHand != null)
         {
             clickableHand.a_OnClickUp_Tutorial -= OnClickItemHand;
         }
@@ -197,7 +197,7 @@ public class TutorialController : MonoBehaviour
         {
             clickableUiHand.a_onClick_Tutorial -= OnClickItemHand;
         }
-        else if (clickableHand != null)
+        if (clickableHand != null)
         {
             clickableHand.a_OnClickUp_Tutorial -= OnClickItemHand;
         }
