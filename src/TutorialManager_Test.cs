@@ -472,6 +472,7 @@ public class TutorialManager_Test : MonoBehaviour
         if (indexRunFinishContinuousTutorial <= 0 && indexTutorial > 19)
         {
             Core.Instance.FinishContinuousTutorial();
+            indexRunFinishContinuousTutorial = 1;
         }
 
         MainManager.Instance.SetMoodGame(MainManager.MoodGame.normalGame);
