@@ -193,7 +193,6 @@ public class TutorialManager_Test : MonoBehaviour
         if (_dialog != null)
         {
             ShowPersonManager(_dialog, _a_onClickOk);
-            Core.Instance.FrizeTime();
         }
         else
         {
@@ -473,6 +472,7 @@ public class TutorialManager_Test : MonoBehaviour
         if (indexRunFinishContinuousTutorial <= 0 && indexTutorial > 19)
         {
             Core.Instance.FinishContinuousTutorial();
+            indexRunFinishContinuousTutorial = 1;
         }
 
         MainManager.Instance.SetMoodGame(MainManager.MoodGame.normalGame);

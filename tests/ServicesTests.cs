@@ -130,6 +130,7 @@ public class ServicesTests
         Ok();
         Assert.Equal("Tap the driver to see his ID card.", Text(Guide + "txtBubble"));
         Assert.Null(Find(Guide + "obj_Ok")); // the step waits for the tap on the driver, where the hand points
+        Assert.Equal(1f, Time.timeScale); // a dialog with no OK leaves the game running
         Assert.True(HandOn(Unit + "driver"));
         Click(Unit + "driver");
         Run(3);
@@ -226,6 +227,27 @@ public class ServicesTests
         Assert.Equal("Your Give More Coins booster is on: every car you let through pays more.", Text(Guide + "txtBubble"));
         Ok();
         Assert.Equal("Check each car as before, the plate first.", Text(Guide + "txtBubble"));
+    }
+
+    [Fact]
+    public void Tutorial_ACallbackGivenAClickableInTheTutorialRunsOncePerTap_AndNoMoreOnceTheTutorialTurnsItOff()
+    {
+        const string Gate = "GamePlay/SoliderManager/m_GuardSoldier/clickable";
+        Start();
+        Click(Pin);
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton");
+        Run(5);
+        var clickable = Find(Gate).GetComponent<Clickable>();
+        int calls = 0;
+        System.Action onTap = () => calls++;
+        clickable.SetClickInTutorial(true, onTap);
+        clickable.SetClickInTutorial(true, onTap);
+        Click(Gate);
+        Assert.Equal(1, calls);
+        clickable.SetClickInTutorial(false, onTap);
+        clickable.SetEnableCollider(true); // a later step turns it on by itself (TutorialController.SetActiveClickableAfterClickOk)
+        Click(Gate);
+        Assert.Equal(1, calls);
     }
 
     static void Ok()
