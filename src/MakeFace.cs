@@ -204,7 +204,7 @@ public class MakeFace : MonoBehaviour
                                         }
                                         if (_person.indexFaces.infoFace[k].changeOffset == true)
                                         {
-                                            if (_person.indexFaces.infoFace[k].offsetCorrupted == Vector3.zero)
+                                            if (_person.indexFaces.infoFace[k].offset == Vector3.zero)
                                             {
                                                 if (_person.dataComponentFace.infoComponentFace[j].changeByOffset == true)
                                                 {
@@ -292,7 +292,7 @@ public class MakeFace : MonoBehaviour
                         {
                             if (_dataPerson.dataComponentFace.infoComponentFace[j].typeComponentFace == TypeComponentFace.ClosedEyes)
                             {
-                                if (_dataPerson.dataComponentFace.infoComponentFace[j].infos.Count > 0)
+                                if (_dataPerson.dataComponentFace.infoComponentFace[j].infos.Count > 0 && _dataPerson.indexFaces.infoFace[i].indexCorrect != -1)
                                 {
                                     correctFace.infos[k].sprite = _dataPerson.dataComponentFace.infoComponentFace[j].infos[_dataPerson.indexFaces.infoFace[i].indexCorrect].Sprite;
                                 }
@@ -327,9 +327,12 @@ public class MakeFace : MonoBehaviour
                                 {
                                     if(_dataPerson.indexFaces.infoFace[i].Iscorrupted == true)
                                     {
-                                        sprite = _dataPerson.dataComponentFace.infoComponentFace[j].infos[_dataPerson.indexFaces.infoFace[i].indexCurrpted].Sprite;
+                                        if (_dataPerson.indexFaces.infoFace[i].indexCurrpted != -1)
+                                        {
+                                            sprite = _dataPerson.dataComponentFace.infoComponentFace[j].infos[_dataPerson.indexFaces.infoFace[i].indexCurrpted].Sprite;
+                                        }
                                     }
-                                    else
+                                    else if (_dataPerson.indexFaces.infoFace[i].indexCorrect != -1)
                                     {
                                         sprite = _dataPerson.dataComponentFace.infoComponentFace[j].infos[_dataPerson.indexFaces.infoFace[i].indexCorrect].Sprite;
                                     }

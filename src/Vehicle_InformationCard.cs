@@ -19,6 +19,8 @@ public class Vehicle_InformationCard : MonoBehaviour
     private Text txt_codePlaque_vehicle;
     [SerializeField]
     private Text txt_Plaque_vehicle;
+    [SerializeField]
+    private Text txt_model_vehicle;
 
     [SerializeField]
     private MakePlaque makePlaque;
@@ -125,7 +127,7 @@ public class Vehicle_InformationCard : MonoBehaviour
             codePlaque = codePlaque_Corupted.ToString();
         }
 
-        this.model.text = modelName;
+        this.txt_model_vehicle.text = modelName;
         string plaque = firstPlaque + " " + wordType + " " + lastPlaque;
         this.txt_Plaque_vehicle.text = plaque;
         this.txt_codePlaque_vehicle.text = codePlaque;

@@ -249,10 +249,37 @@ public class ServicesTests
         Assert.NotEqual(Plate("codePlaque", "plaue"), Plate("txt_codePlaque_vehicle", "txt_Plaque_vehicle")); // a corrupted one
     }
 
+    [Fact]
+    public void J30_AnUnsetEyeIndexLeavesTheEyesOut_AnHonestPartKeepsItsOffset_TheCardKeepsItsModelBesideTheCars()
+    {
+        Start(() =>
+        {
+            PlayerPrefs.SetInt("IndexLevelInSectionSection_00", 1);
+            var eyes = Resources.Load<Dataset_Person>("DataBases/Persons/Man_X").indexFaces.infoFace;
+            eyes[1].indexCorrect = eyes[1].indexCurrpted = -1; // his eyes: index unset on the card and on him
+            eyes[0].changeOffset = true; eyes[0].offset = new Vector3(0, 5, 0); // his face, honest, moved on both
+            var car = Resources.Load<Dataset_Vehicle>("DataBases/Cars/Car_OK");
+            car.IsCorrupedModel = true; car.corruptedModelType = 2;
+        });
+        Click(Pin);
+        Random.Reseed(2); // as in J30: Unit_2 is Car_OK with Man_X
+        Click("Menu/ShowInfoSectionLevel/infoLevel_UI_Menu/startButton");
+        Run(5);
+        Click("GamePlay/UnitManager/Unit_2/pointsManager/plaque");
+        Run(3);
+        Assert.Equal(new[] { "1", "2" }, new[] { Text(Car + "model"), Text(Car + "txt_model_vehicle") });
+        Click("GamePlay/Ui/hud/showInformationManager/showInformationCar/B_Confirmation");
+        Click("GamePlay/UnitManager/Unit_2/pointsManager/driver");
+        Run(3);
+        Assert.Equal(new[] { "face1", null, null }, Face("card"));
+        Assert.Equal(new[] { "face1", null, null }, Face("informationPerson"));
+        Assert.Equal(new Vector3(0, 5, 0), MakeFace.Instance.corruptedFace.infos[0].pos);
+    }
+
     static string Plate(string code, string number) => Text(Car + code) + Text(Car + number).Replace(" ", "");
 
     static string[] Face(string panel) => Find(Person + panel + "/assembleFace").GetComponent<AssembleFace>()
-        .componentFace.itemFaces.ConvertAll(i => i.image.sprite.name).ToArray();
+        .componentFace.itemFaces.ConvertAll(i => i.image.sprite?.name).ToArray();
 
     [Fact]
     public void J31_TheRatePromptShowsOnItsCountAndStopsForGoodOnceRated()
