@@ -118,7 +118,7 @@ public class GuardSoldier : MonoBehaviour
         }
         spineController = Instantiate(_spineController, trSpine);
         spineController.transform.localPosition = Vector3.zero;
-        layerSetting.SetMeshRenderer(_spineController.ReturnMeshRenderer());
+        layerSetting.SetMeshRenderer(spineController.ReturnMeshRenderer());
         layerSetting.SetFirstOrderLayer();
     }
     public void OpenDoor()

@@ -180,6 +180,7 @@ public class GameplayTests
             Assert.Null(Find(points + point));
         }
         Assert.NotNull(Find(Marks + "objTrue")); // the trunk hid something: the car is rightly reported
+        Assert.NotNull(Find("GamePlay/SoliderManager/m_Dog/TrSpine2/Spine(Clone)")); // the dog's keeper, in the city's skin
     }
 
     static int Bars() => Object.FindObjectsOfType<Hud_Loading>().Count(h => h.name == "HudLoading(Clone)"); // the pooled bars
@@ -246,6 +247,8 @@ public class GameplayTests
     {
         Play(0, 1); // Level_01: three cars in the pool, two lanes, the soldier stays awake 20 s
         Until(() => Waiting().Length == 2);
+        Assert.Same(Find(Guard + "trSpine/Spine(Clone)").GetComponent<SpineController>().ReturnMeshRenderer(),
+            Find(Guard + "layerSetting").GetComponent<LayerSetting>().meshRenderer); // his layer order sorts the skin he shows
         Run(4);
         var units = ActiveUnits();
         Assert.Equal(2, units.Length); // the third car waits: no place is free
