@@ -112,7 +112,7 @@ public class Police : MonoBehaviour
             spineController_1.LoadingBeforeStartGame();
             layerSetting.SetMeshRenderer(spineController_1.ReturnMeshRenderer());
 
-            if (spineController_2 != null && _spineController_SoldierKeeperDog != null)
+            if (_spineController_SoldierKeeperDog != null)
             {
                 spineController_2 = Instantiate(_spineController_SoldierKeeperDog, TrSpine2);
                 spineController_2.transform.localPosition = Vector3.zero;
