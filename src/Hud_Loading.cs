@@ -2,7 +2,7 @@
  * One pooled world-space progress bar. Active ties it to a point, places it and starts its timer.
  * When the timer ends, the bar runs its stored callback once and returns to the pool by clearing
  * point and isActive. Update switches the timer off whenever the game mood is not Playing. It
- * switches the timer back on the next time the timer reports inactive while the flag is set.
+ * switches the timer back on once the mood is Playing again while the flag is set.
  */
 using UnityEngine;
 
@@ -31,7 +31,7 @@ public class Hud_Loading : MonoBehaviour
         }
         else
         {
-            if (_checkActivePorigressBar)
+            if (_checkActivePorigressBar && GameManager.ReturnMoodGame() == GameManager.MoodGame.Playing)
             {
                 ui_WorldSpace_Progress.SetActiveTimer(true);
                 _checkActivePorigressBar = false;

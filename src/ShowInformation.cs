@@ -70,7 +70,7 @@ public class ShowInformation : MonoBehaviour
         }
         else
         {
-            if(_checkActivePorigressBar)
+            if(_checkActivePorigressBar && GameManager.ReturnMoodGame() == GameManager.MoodGame.Playing)
             {
                 ui_WorldSpace_Progress.SetActiveTimer(true);
                 _checkActivePorigressBar = false;
