@@ -45,7 +45,7 @@ public class Patience : MonoBehaviour
         progressBarController.SetActive(_bool);
         if (goalIsHappy)
         {
-            patience_ManagerHappies.SetActive(true);
+            patience_ManagerHappies.SetActive(_bool);
         }
     }
 
