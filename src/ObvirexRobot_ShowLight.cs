@@ -34,6 +34,7 @@ public class ObvirexRobot_ShowLight : MonoBehaviour {
             StartCoroutine(DeActiveLight());
         }
         else {
+            StopAllCoroutines();
             gameObject.SetActive(_bool);
         }
     }

@@ -298,6 +298,7 @@ namespace UnityEngine
 
         public static void print(object message) => Debug.Log(message);
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StopAllCoroutines() => StopAll();
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
     }
 
