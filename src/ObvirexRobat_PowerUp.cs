@@ -198,7 +198,7 @@ public class ObvirexRobat_PowerUp : MonoBehaviour {
     #endregion
 
     public void ActiveObvirexRobot() {
-        StartCoroutine(ActiveSound());
+        Dalsaza.Client.Sound.SoundController.Instance.StartCoroutine(ActiveSound());
         isActive = false;
         if (gameObject.activeSelf) {
             isActive = true;
@@ -210,6 +210,7 @@ public class ObvirexRobat_PowerUp : MonoBehaviour {
         Dalsaza.Client.Sound.SoundController.Instance.Stop((int)nowSfx);
         Dalsaza.Client.Sound.SoundController.Instance.Stop((int)activeDeron);
         Dalsaza.Client.Sound.SoundController.Instance.Play((int)deactiveDeron);
+        nowSfx = deactiveDeron;
         gameObject.SetActive(isActive);
     }
 
