@@ -23,7 +23,7 @@ public class TestObstacle : MonoBehaviour
     void Update()
     {
         if(Input.GetMouseButtonDown(0)) {
-            Physics2D.RaycastAll(transform.position , objTarget.transform.position);
+            Physics2D.RaycastAll(transform.position , objTarget.transform.position - transform.position);
         }
     }
 }
