@@ -75,8 +75,8 @@ public class DailyAwardManager : MonoBehaviour
             if (r)
             {
                 print("trueAds");
-                dataDailyReward.rewards[dataDailyReward.indexPassDay].currencyNeeded.count = Mathf.FloorToInt(dataDailyReward.rewards[dataDailyReward.indexPassDay].currencyNeeded.count * dataDailyReward.ratioRewardByVideo);
-                CurrencyManager.Instance.AddCurrency(dataDailyReward.rewards[dataDailyReward.indexPassDay].currencyNeeded, true, true, _trStartShowReward, _trParentShowReward, true);
+                CurrencyManager.CurrencyNeeded reward = dataDailyReward.rewards[dataDailyReward.indexPassDay].currencyNeeded;
+                CurrencyManager.Instance.AddCurrency(new CurrencyManager.CurrencyNeeded { type = reward.type, count = Mathf.FloorToInt(reward.count * dataDailyReward.ratioRewardByVideo) }, true, true, _trStartShowReward, _trParentShowReward, true);
                 dataDailyReward.indexPassDay++;
             }
             else

@@ -311,6 +311,18 @@ public class MetaTests
     }
 
     [Fact]
+    public void J22_AWatchedVideoDoublesTheDaysRewardOnceAndTheLastDayStartsOver()
+    {
+        Start(() => { PlayerPrefs.SetInt("IndexPassDay", 1); Stored("TimerDailyReward", -86400 - 60); });
+        var listener = AdiveryUnity.Adivery.Listeners[^1];
+        Click(Daily + "/buttons/objClaimVedio"); // no ad: the plain reward of day 2, a gem
+        listener.OnRewardedAdClosed(null, new AdiveryUnity.AdiveryReward { IsRewarded = true }); // then one watched: day 3's 30 coins twice
+        Assert.Equal(11, Count(NameCurrency.Gem));
+        Assert.Equal(110, Count(NameCurrency.Coin));
+        Assert.Equal(30, DailyAwardManager.Instance.ReturnData().rewards[2].currencyNeeded.count);
+    }
+
+    [Fact]
     public void J23_DailyTaskProgressedFromPlayIsCollectedAndRefreshedForGems()
     {
         Start();
