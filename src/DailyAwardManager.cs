@@ -85,11 +85,11 @@ public class DailyAwardManager : MonoBehaviour
                 CurrencyManager.Instance.AddCurrency(dataDailyReward.rewards[dataDailyReward.indexPassDay].currencyNeeded, true, true, _trStartShowReward, _trParentShowReward, true);
                 dataDailyReward.indexPassDay++;
             }
+            if (dataDailyReward.indexPassDay >= dataDailyReward.rewards.Length)
+            {
+                dataDailyReward.indexPassDay = 0;
+            }
         });
-        if (dataDailyReward.indexPassDay >= dataDailyReward.rewards.Length)
-        {
-            dataDailyReward.indexPassDay = 0;
-        }
         timer.Save();
     }
 

@@ -320,6 +320,7 @@ public class MetaTests
         Assert.Equal(11, Count(NameCurrency.Gem));
         Assert.Equal(110, Count(NameCurrency.Coin));
         Assert.Equal(30, DailyAwardManager.Instance.ReturnData().rewards[2].currencyNeeded.count);
+        Assert.Equal(0, PlayerPrefs.GetInt("IndexPassDay")); // the last day's claim starts the days over
     }
 
     [Fact]
