@@ -88,6 +88,7 @@ public class Timer : MonoBehaviour
     {
         a_EndTimer = _a_EndTime;
         a_showTimerByHour = _a_showTime;
+        a_timeCache = _a_timeCache;
         DateTime CurDateTime = MidaLia.Time.Instance.GetNow(); ;
         // check if there is data and close game time
         if (PlayerPrefs.GetString("OldTime" + this.name) == string.Empty)
@@ -102,6 +103,9 @@ public class Timer : MonoBehaviour
             }
         
         timeCash = periodSecond - (float)ts.TotalSeconds;
+        // the whole days gone were run above: a new day starts now
+        if (timeCash < 0)
+            timeCash = periodSecond;
 
         saveTimeInEnd = false;
         active = true;

@@ -324,6 +324,17 @@ public class MetaTests
     }
 
     [Fact]
+    public void J22_AfterALongGapTheDayTimerEndsOnce()
+    {
+        int ends = 0;
+        Start(() => Stored("TimerDailyReward", -86400 - 3600), seconds: 0);
+        Run(Frame); // Core is built; its timers start on the next frame
+        DailyAwardManager.Instance.a_EndTimer += n => ends++;
+        Run(3);
+        Assert.Equal(1, ends);
+    }
+
+    [Fact]
     public void J23_DailyTaskProgressedFromPlayIsCollectedAndRefreshedForGems()
     {
         Start();
