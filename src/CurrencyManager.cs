@@ -155,13 +155,13 @@ public class CurrencyManager : MonoBehaviour
         public int count;
         public bool Chek(bool _callNoEvent = true)
         {
-            return CurrencyManager.instance.data.Currencyies[(int)type].ChekCount(count, _callNoEvent);
+            return CurrencyManager.Instance.data.Currencyies[(int)type].ChekCount(count, _callNoEvent);
         }
         public bool Use(LantaLin.SpecialData.Reason _reson)
         {
             if (Chek())
             {
-                CurrencyManager.instance.data.Currencyies[(int)type].UseCurrency(count, _reson);
+                CurrencyManager.Instance.data.Currencyies[(int)type].UseCurrency(count, _reson);
                 return true;
             }
             return false;
@@ -169,7 +169,7 @@ public class CurrencyManager : MonoBehaviour
 
         public void Add(LantaLin.SpecialData.Reason _reson)
         {
-            CurrencyManager.instance.data.Currencyies[(int)type].AddCurrency(count, _reson);
+            CurrencyManager.Instance.data.Currencyies[(int)type].AddCurrency(count, _reson);
         }
     }
 
@@ -395,9 +395,10 @@ public class CurrencyManager : MonoBehaviour
         }
         if (_trPosActive != null)
         {
-            if (GetTrClosedCurrency(_name, GetCurrency(_name), _activeShowCoin, _activeShowerGem) != null)
+            Transform trTarget = GetTrClosedCurrency(_name, GetCurrency(_name), _activeShowCoin, _activeShowerGem);
+            if (trTarget != null)
             {
-                showerCurrenciesManager.Show(_name, _trPosActive.position, GetTrClosedCurrency(_name, GetCurrency(_name), _activeShowCoin, _activeShowerGem).position, _isUiPosStart, true, EventWhenReciveTarget_ShowAddCurrency, _trParent);
+                showerCurrenciesManager.Show(_name, _trPosActive.position, trTarget.position, _isUiPosStart, true, EventWhenReciveTarget_ShowAddCurrency, _trParent);
             }
         }
     }

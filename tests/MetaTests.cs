@@ -276,6 +276,19 @@ public class MetaTests
     }
 
     [Fact]
+    public void J21_ACurrencyAddedFromAPlaceFliesToItsTrackOnce()
+    {
+        Start();
+        var bag = Get<BagManager>();
+        CurrencyManager.Instance.data.Currencyies[(int)NameCurrency.Key].dataTrCurrencies.Add(new CurrencyShowerController.DataTr { bagManager = bag });
+        CurrencyManager.Instance.AddCurrency(new CurrencyManager.CurrencyNeeded { type = NameCurrency.Key, count = 1 }, false, false, bag.transform);
+        Assert.Equal(1, bag.indexAddCurrency); // one icon on its way to the bag
+        Run(3);
+        Assert.Equal(0, bag.indexAddCurrency);
+        NoErrors();
+    }
+
+    [Fact]
     public void J22_DailyRewardClaimedOnceADayAndTheNextDaysRewardTheDayAfter()
     {
         Start();
