@@ -27,10 +27,10 @@ public class ShowerDailyTaskManager : MonoBehaviour
         clickable_Ui_OnClickExit.a_onClick += OnClickExit;
         clickable_Ui_BlackPage.a_onClick += OnClickExit;
         tasks.a_OnClickReward += OnClickRewardTasks;
-        tasks.d_existReward += InfoManager.CheckFullTasks;
 
         if (InfoManager != null)
         {
+            tasks.d_existReward += InfoManager.CheckFullTasks;
             InfoManager.a_ChangeAllItems += ChangeAllItems;
         }
         CheckActiveReadyColectDailyTask(SetInfoForCheckActiveCollect());
@@ -42,11 +42,11 @@ public class ShowerDailyTaskManager : MonoBehaviour
         clickable_Ui_OnClickExit.a_onClick -= OnClickExit;
         clickable_Ui_BlackPage.a_onClick -= OnClickExit;
         tasks.a_OnClickReward -= OnClickRewardTasks;
-        tasks.d_existReward -= InfoManager.CheckFullTasks;
 
 
         if (InfoManager != null)
         {
+            tasks.d_existReward -= InfoManager.CheckFullTasks;
             InfoManager.a_ChangeAllItems -= ChangeAllItems;
         }
     }

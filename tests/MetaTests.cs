@@ -348,6 +348,15 @@ public class MetaTests
     }
 
     [Fact]
+    public void J23_TheMenuStartedBeforeCoreShowsTheTasksPage()
+    {
+        Start(scene: "Menu");
+        NoErrors();
+        Click(Tasks + "/clickable_Ui_OnClickIcon");
+        Assert.NotNull(Find(TasksPage + "/showItemDailyTasks_0"));
+    }
+
+    [Fact]
     public void J23_DailyTaskProgressedFromPlayIsCollectedAndRefreshedForGems()
     {
         Start();
