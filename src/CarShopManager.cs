@@ -2,7 +2,7 @@
  * Holds the premium vehicle list and carries out purchases. A purchase asks CurrencyManager
  * whether the vehicle's currencyNeed is covered; if so, it deducts the price, sets isBuy and
  * reports true, otherwise it reports false and changes nothing. listVipVehicle stays empty until
- * LoadingBeforeStartGame runs.
+ * LoadingBeforeStartGame runs, and LoadingBeforeEndGame empties it again.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -39,7 +39,7 @@ public class CarShopManager : MonoBehaviour
     public void LoadingBeforeStartGame()
     {
 
-        // Appends to what the list already holds, so each call adds the vipCars entries again.
+        // Appends to what the list holds; LoadingBeforeEndGame empties it, so each game start holds the vipCars once.
         listVipVehicle.AddRange(dataTypeVehicle.vipCars);
 
     }
@@ -47,7 +47,7 @@ public class CarShopManager : MonoBehaviour
     public void LoadingBeforeEndGame() 
     {
 
-
+        listVipVehicle.Clear();
 
     }
 
