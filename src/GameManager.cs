@@ -194,7 +194,7 @@ public class GameManager : SceneController
 
     /// <summary>
     /// Reported as the level's earned coins at the end. LoadingBeforeLoadGame resets it to 0 and
-    /// AddCoinCore overwrites it.
+    /// AddCoinCore adds to it.
     /// </summary>
     private int EarnedCoinsInLevel;
 
@@ -607,14 +607,12 @@ public class GameManager : SceneController
         ActiveRefrenceObjects_ObvirexRobot();
     }
     /// <summary>
-    /// Core receives every amount, but the level total is replaced rather than added to. For
-    /// example, calls with 5 then 8 leave 8 for the end panel, while both 5 and 8 are passed to
-    /// Core.
+    /// Core receives every amount, and the level total adds them up. For example, calls with 5
+    /// then 8 leave 13 for the end panel, as both 5 and 8 are passed to Core.
     /// </summary>
     public void AddCoinCore(int _value)
     {
-        EarnedCoinsInLevel = 0;
-        EarnedCoinsInLevel = _value;
+        EarnedCoinsInLevel += _value;
         Core.Instance.AddMainCoin(_value);
     }
     public void EndSearchSoldier()
