@@ -103,6 +103,7 @@ public class ManagerVitualGetRewards : MonoBehaviour
 
         yield return new WaitForSeconds(1);
 
+        trStart = _trStart.position;
         trTarget = _trTarget;
 
 
