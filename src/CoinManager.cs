@@ -162,7 +162,7 @@ public class CoinManager : MonoBehaviour
 
     public void SetCheckShowCoin(bool _bool)
     {
-        CheckShowCoin = true;
+        CheckShowCoin = _bool;
 
     }
 

@@ -51,7 +51,6 @@ public class Core_MassageDoNotHaveGem : MonoBehaviour {
 
         if (buy != null) 
         {
-            buy.a_OnClick += OnClickBuy;
             buy.LoadingBeforeStartGame();
         }
 

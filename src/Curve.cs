@@ -57,6 +57,7 @@ public class Curve : MonoBehaviour
     {
         this.startPos = _startPos;
         this.TargetPos = _targetPOs;
+        this.timeMove = _time;
         this.action = _action;
         tr.position = startPos;
     }

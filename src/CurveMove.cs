@@ -64,8 +64,8 @@ public class CurveMove : MonoBehaviour
             _startPoint.y + (_targetPoint.y - _startPoint.y) / 2,
             startPoint.z);
 
-        middlePoint = new Vector3(middlePoint.x, middlePoint.y + heightMiddlePoint, middlePoint.z);
         this.SetHeightMiddle(_startPoint, _targetPoint);
+        middlePoint = new Vector3(middlePoint.x, middlePoint.y + heightMiddlePoint, middlePoint.z);
         return middlePoint;
     }
     public void SetHeightMiddle(Vector3 _start, Vector3 _target)

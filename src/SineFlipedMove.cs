@@ -85,8 +85,8 @@ public class SineFlipedMove : MonoBehaviour
             factingUp = false;
         }
 
-        if ((factingUp && localScale.y < 0) || (!factingUp && localScale.x > 0))
-            localScale.x *= -1;
+        if ((factingUp && localScale.y < 0) || (!factingUp && localScale.y > 0))
+            localScale.y *= -1;
 
         transform.localScale = localScale;
     }

@@ -102,6 +102,7 @@ public class VitualReciveReward : MonoBehaviour
 
     public void StartMove()
     {
+        fMove = tMove = 0;
         timeMove = timeFirstMove;
         targetPos = firstTarget;
         permissionMove = true;

@@ -53,6 +53,7 @@ public class ZigZagMove : MonoBehaviour
         sr.sprite = _sprite;
         sr.preserveAspect = true;
         t = f = 0;
+        factingUp = true;
         isActive = true;
     }
 
@@ -70,9 +71,9 @@ public class ZigZagMove : MonoBehaviour
             factingUp = false;
         }
 
-        if (factingUp && localScale.y < 0f || !factingUp && localScale.x > 0f)
+        if (factingUp && localScale.y < 0f || !factingUp && localScale.y > 0f)
         {
-            localScale.x *= -1f;
+            localScale.y *= -1f;
         }
 
         tr.localScale = localScale;
