@@ -313,6 +313,19 @@ public class MetaTests
     }
 
     [Fact]
+    public void J21_ACurrencyAddedFromAPlaceFliesToItsTrackOnce()
+    {
+        Start();
+        var bag = Get<BagManager>();
+        CurrencyManager.Instance.data.Currencyies[(int)NameCurrency.Key].dataTrCurrencies.Add(new CurrencyShowerController.DataTr { bagManager = bag });
+        CurrencyManager.Instance.AddCurrency(new CurrencyManager.CurrencyNeeded { type = NameCurrency.Key, count = 1 }, false, false, bag.transform);
+        Assert.Equal(1, bag.indexAddCurrency); // one icon on its way to the bag
+        Run(3);
+        Assert.Equal(0, bag.indexAddCurrency);
+        NoErrors();
+    }
+
+    [Fact]
     public void J22_DailyRewardClaimedOnceADayAndTheNextDaysRewardTheDayAfter()
     {
         Start();
@@ -345,6 +358,39 @@ public class MetaTests
         Run(3);
         Assert.Null(Find(Daily + "/buttons/objClaim"));
         NoErrors();
+    }
+
+    [Fact]
+    public void J22_AWatchedVideoDoublesTheDaysRewardOnceAndTheLastDayStartsOver()
+    {
+        Start(() => { PlayerPrefs.SetInt("IndexPassDay", 1); Stored("TimerDailyReward", -86400 - 60); });
+        var listener = AdiveryUnity.Adivery.Listeners[^1];
+        Click(Daily + "/buttons/objClaimVedio"); // no ad: the plain reward of day 2, a gem
+        listener.OnRewardedAdClosed(null, new AdiveryUnity.AdiveryReward { IsRewarded = true }); // then one watched: day 3's 30 coins twice
+        Assert.Equal(11, Count(NameCurrency.Gem));
+        Assert.Equal(110, Count(NameCurrency.Coin));
+        Assert.Equal(30, DailyAwardManager.Instance.ReturnData().rewards[2].currencyNeeded.count);
+        Assert.Equal(0, PlayerPrefs.GetInt("IndexPassDay")); // the last day's claim starts the days over
+    }
+
+    [Fact]
+    public void J22_AfterALongGapTheDayTimerEndsOnce()
+    {
+        int ends = 0;
+        Start(() => Stored("TimerDailyReward", -86400 - 3600), seconds: 0);
+        Run(Frame); // Core is built; its timers start on the next frame
+        DailyAwardManager.Instance.a_EndTimer += n => ends++;
+        Run(3);
+        Assert.Equal(1, ends);
+    }
+
+    [Fact]
+    public void J23_TheMenuStartedBeforeCoreShowsTheTasksPage()
+    {
+        Start(scene: "Menu");
+        NoErrors();
+        Click(Tasks + "/clickable_Ui_OnClickIcon");
+        Assert.NotNull(Find(TasksPage + "/showItemDailyTasks_0"));
     }
 
     [Fact]
