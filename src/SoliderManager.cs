@@ -197,8 +197,10 @@ public class SoliderManager : MonoBehaviour
                 EventManager.Instance.ClickUp_PointDog(listPointForSoldierDog[0]);
                 listPointForSoldierDog.RemoveAt(0);
             }
-
-            m_Dog.BackToFirstPos();
+            else
+            {
+                m_Dog.BackToFirstPos();
+            }
         }
 
         if (m_policeMan.IsBusy() && m_policeMan.ReturnVehicle() == _vehicle)

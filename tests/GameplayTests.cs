@@ -210,6 +210,17 @@ public class GameplayTests
         Assert.Null(Find(Marks + "ArrowHand(Clone)"));
         Click(Units + full[1] + "/pointsManager/trunk"); // now the trunk soldier comes
         Until(() => Bars() == 1, 5);
+
+        Play(1, 1, seed: 2, prefs: () => PlayerPrefs.SetInt("indexGateCity_02", 1));
+        Until(() => Waiting().Count(u => Find(Units + u + "/pointsManager/dog") != null) == 2, 15);
+        full = Waiting().Where(u => Find(Units + u + "/pointsManager/dog") != null).ToArray();
+        Click(Units + full[0] + "/pointsManager/dog");
+        Until(() => Bars() == 1, 5);
+        var dog = SoliderManager.Instance.ReturnDog().transform; var waiting = PointOf(full[1], "dog").transform.position;
+        SoliderManager.Instance.AddListUnitCheckByDog(PointOf(full[1], "dog")); // a second dog point waits its turn
+        Decide(full[0], "plaque", "B_Trobled"); // the report calls off the dog's task there: he goes to the waiting point
+        Until(() => Bars() == 1, 5);
+        Assert.Equal(waiting, dog.position); // he searches there, not from where he stood first
     }
 
     [Fact]
