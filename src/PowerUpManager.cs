@@ -263,7 +263,7 @@ public class PowerUpManager : MonoBehaviour
     public void ReportIsRedSituationIdentificationCard(Point _point)
     {
         ui.RedSituationIdentificationCardUnit();
-        GameManager.Instance.ReportTroubled(_point.ReturnUnit());
+        GameManager.Instance.ReportRedSituation(_point.ReturnUnit());
     }
 
     public void LoadingBeforeStartGame_CarCard()
@@ -321,10 +321,10 @@ public class PowerUpManager : MonoBehaviour
         }
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.Seller.currencyName, 1))
         {
-            UsePowerUp(dataPowerUp.Seller.currencyName.type.ToString());
             UnitManager _unitManager = UnitManager.Instance;
             if (_unitManager.IsExistFindImpatienceVehicle())
             {
+                UsePowerUp(dataPowerUp.Seller.currencyName.type.ToString());
                 CurrencyManager.Instance.UseCurrency(dataPowerUp.Seller.currencyName, 1);
                 UnitManager.Instance.FullPatienceImpatientVehicle();
                 {
@@ -478,9 +478,9 @@ public class PowerUpManager : MonoBehaviour
             return false;
         }
     }
-    public ExtraTime_PowerUp ReturnAgainPowerUp()
+    public Again_PowerUp ReturnAgainPowerUp()
     {
-        return extraTime;
+        return againPowerUp;
     }
     public void CheckActivePowerUps(PowerUpsAndBoosters.DataActivePowerUp[] _dataActivePowerUps)
     {

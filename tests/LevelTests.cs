@@ -194,6 +194,17 @@ public class LevelTests
         Assert.Equal(9, Count(NameCurrency.Gem));
         Assert.Equal(1, Count(NameCurrency.PowerUpAgain));
         Assert.False(Shown(PowerUps + "panelBuyPowerUpInLevel"));
+
+        Play(1, 0); // Level_10: the computer's hint first, no car yet; the wanted car comes second
+        Click(Info + "showInformtionComputer/clickable_Ui");
+        Click(PowerUps + "seller/clickable"); // no driver waits: nothing is used, nothing counted
+        Assert.DoesNotContain(GameAnalyticsSDK.GameAnalytics.Events, e => e.Contains("PowerUp :PowerUpSeller"));
+        Run(5);
+        Assert.True(Point("Unit_1", "driver").ReturnRedSituation());
+        Click(Units + "Unit_1/pointsManager/driver");
+        Run(3);
+        Click(Info + "showInformationPerson/identificationCardMatching_PowerUp/button");
+        Assert.True(Shown("GamePlay/MarksManager/objRedSituation")); // the wanted driver is marked red, not troubled
     }
 
     [Fact]
