@@ -54,6 +54,6 @@ public class SpecialGuardManager : MonoBehaviour
         
     }
     public void PlaySoundsDialogs(LantaLin.SpecialData.Sound.Dialogs _dialog){
-        SoundController.Instance.Play((int)_dialog);
+        SoundController.Instance.PlayDialog((int)_dialog);
     }
 }
