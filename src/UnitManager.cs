@@ -428,7 +428,7 @@ public class UnitManager : MonoBehaviour
                     {
                         int randomNumber = UnityEngine.Random.Range(0, colors.Length);
                         dataVehicle.corruptedColor = colors[randomNumber];
-                        UnityEngine.Random.Range(0, colors.Length);
+                        randomNumber = UnityEngine.Random.Range(0, colors.Length);
                         dataVehicle.color = colors[randomNumber];
                     }
                 }
@@ -841,7 +841,8 @@ public class UnitManager : MonoBehaviour
 
             yield return new WaitForSeconds(timeEmptyEscapeVehicle);
 
-            DoNullEscapeVehicle();
+            if (escapeVehicle == null || escapeVehicle == _escapeVehicle)
+                DoNullEscapeVehicle();
 
         }
     }
