@@ -86,12 +86,12 @@ public class PoliceMan : Police
     public void RedSituation(Point _point, ShowInformation.TypeShowInformation _typeShow,bool _playDialog)
     {
 
-        if (scapeVehicle)
+        if (_playDialog && scapeVehicle)
         {
             PlayDialogs(dialog_CallPoliceCar);
         }
 
-        else
+        else if (_playDialog)
         {
             PlayDialogs(dialog_CallSpecialGuard);
         }
