@@ -1,7 +1,7 @@
 /*
  * Selectable level button that holds one level's data, its DataCity and its index, and reports all
  * three through a_onClick when clicked. LoadingBeforeStartMenu wires whichever of the two click
- * sources is assigned and clears Used. SetInfotmation fills in the data and sets Used.
+ * sources is assigned and clears Used. SetInformation fills in the data and sets Used.
  * LoadingBeforeEndGame unwires the clicks.
  */
 using UnityEngine;
@@ -18,7 +18,7 @@ public class Level : MonoBehaviour
     [SerializeField] private TextMesh textMesh;
     [SerializeField] private int indexLevel;
     /// <summary>
-    /// True only after SetInfotmation has run since the last LoadingBeforeStartMenu; ReturnUsed
+    /// True only after SetInformation has run since the last LoadingBeforeStartMenu; ReturnUsed
     /// exposes it.
     /// </summary>
     bool Used;
@@ -57,7 +57,7 @@ public class Level : MonoBehaviour
         transform.position = _pos;
     }
 
-    public void SetInfotmation(MetaLevels.SectionLevels.Level _dataLevel, DataCity _dataCity, int _indexLevel)
+    public void SetInformation(MetaLevels.SectionLevels.Level _dataLevel, DataCity _dataCity, int _indexLevel)
     {
         dataLevel = _dataLevel;
         dataCity = _dataCity;
@@ -68,7 +68,7 @@ public class Level : MonoBehaviour
 
     public void OnClick()
     {
-        // Before SetInfotmation is called, this passes the serialized inspector values.
+        // Before SetInformation is called, this passes the serialized inspector values.
         a_onClick?.Invoke(dataLevel, dataCity, indexLevel);
     }
 

@@ -70,7 +70,7 @@ public class LevelManager : MonoBehaviour {
     /// </summary>
     public void LoadingBeforeEndMenu() {
         menu_PlaceManager.LoadingBeforeEndGame();
-        objPoolLevelManager.LoadingBefotreEndMenu();
+        objPoolLevelManager.LoadingBeforeEndMenu();
     }
 
     #region PrepareForProgres

@@ -1,5 +1,5 @@
 /*
- * Drives one section entry in a level-select list. The menu fills it through SetInfotmation, which
+ * Drives one section entry in a level-select list. The menu fills it through SetInformation, which
  * stores the section, city and level index, marks the entry as used, records the active bin, and
  * refreshes the stars and the key-reward marker. LoadingBeforeStartMenu and LoadingBeforeEndMenu
  * must bracket its use: they subscribe and unsubscribe OnClick on the clickable and start and end
@@ -44,7 +44,7 @@ public class Menu_TotalLevels_SectionLevels : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets used, so ReturnUsed is true only after a later SetInfotmation call.
+    /// Resets used, so ReturnUsed is true only after a later SetInformation call.
     /// </summary>
     public void LoadingBeforeStartMenu()
     {
@@ -102,7 +102,7 @@ public class Menu_TotalLevels_SectionLevels : MonoBehaviour
         transform.position = _pos;
     }
 
-    public void SetInfotmation(MetaLevels.SectionLevels _dataSectionsLevel, DataCity _dataCity, int _indexLevel, BinData _binData, int _indexBin)
+    public void SetInformation(MetaLevels.SectionLevels _dataSectionsLevel, DataCity _dataCity, int _indexLevel, BinData _binData, int _indexBin)
     {
         dataSectionsLevel = _dataSectionsLevel;
         dataCity = _dataCity;

@@ -41,7 +41,7 @@ public class ObjectPoolLevelManager : MonoBehaviour {
     /// <summary>
     /// จบ load
     /// </summary>
-    public void LoadingBefotreEndMenu() {
+    public void LoadingBeforeEndMenu() {
         for (int i = 0; i < lengthObjectPool ; i++) {
             scripPools[i].LoadingBeforeEndGame();
         }
@@ -77,7 +77,7 @@ public class ObjectPoolLevelManager : MonoBehaviour {
 
         for (int i = 0; i < scripPools.Count; i++) {
             if (!scripPools[i].ReturnUsed()) {
-                scripPools[i].SetInfotmation (_dataLevel, _datacity, _indexLevel);
+                scripPools[i].SetInformation (_dataLevel, _datacity, _indexLevel);
                 scripPools[i].SetTextMesh(_indexLevel.ToString());
                 scripPools[i].SetActive(true);
                 return;

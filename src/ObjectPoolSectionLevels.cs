@@ -57,15 +57,15 @@ public class ObjectPoolSectionLevels : MonoBehaviour {
     /// <summary>
     /// เริ่ม loading before start menu หลังทำserfces
     /// </summary>
-    public void LoadingBeforeStartMenuAfterMake(int _indexActiveSection, int _lenghtLevel) {
-        SetInformation(_indexActiveSection, _lenghtLevel);
+    public void LoadingBeforeStartMenuAfterMake(int _indexActiveSection, int _lengthLevel) {
+        SetInformation(_indexActiveSection, _lengthLevel);
     }
 
 
     /// <summary>
     /// จบ loading
     /// </summary>
-    public void LoadingBefotreEndMenu() {
+    public void LoadingBeforeEndMenu() {
         for (int i = 0; i < lengthObjectPool; i++) {
             scripPools_On[i].LoadingBeforeEndMenu();
         }
@@ -76,19 +76,19 @@ public class ObjectPoolSectionLevels : MonoBehaviour {
     public void MakeObjectPool(Action<MetaLevels.SectionLevels, DataCity, int> a_OnClickLevel) {
         scripPools_On.Clear();
         scripPools_off.Clear();
-        GameObject obj = null;
-        GameObject obj1 = null;
+        GameObject objOn = null;
+        GameObject objOff = null;
         PrefabOn.SetActive(false);
         PrefabOff.SetActive(false);
         for (int i = 0; i < lengthObjectPool; i++) {
-            obj = GameObject.Instantiate(PrefabOn, parentOn);
-            obj1 = GameObject.Instantiate(PrefabOff, parentOff);
+            objOn = GameObject.Instantiate(PrefabOn, parentOn);
+            objOff = GameObject.Instantiate(PrefabOff, parentOff);
 
-            obj.SetActive(false);
-            obj1.SetActive(false);
+            objOn.SetActive(false);
+            objOff.SetActive(false);
 
-            scripPools_On.Add(obj.GetComponent<Menu_TotalLevels_SectionLevels>());
-            scripPools_off.Add(obj1.GetComponent<Menu_TotalLevels_SectionLevels>());
+            scripPools_On.Add(objOn.GetComponent<Menu_TotalLevels_SectionLevels>());
+            scripPools_off.Add(objOff.GetComponent<Menu_TotalLevels_SectionLevels>());
 
             scripPools_On[scripPools_On.Count - 1].a_OnClick += a_OnClickLevel;
             scripPools_On[scripPools_On.Count - 1].LoadingBeforeStartMenu();
@@ -103,8 +103,8 @@ public class ObjectPoolSectionLevels : MonoBehaviour {
     public void GetDataSectionLevels(MetaLevels.SectionLevels _dataSectionLevels, DataCity _datacity, Transform _pos, int _indexLevel, BinData _binData, int _indexBin) {
         for (int i = 0; i < scripPools_On.Count; i++) {
             if (!scripPools_On[i].ReturnUsed()) {
-                scripPools_On[i].SetInfotmation(_dataSectionLevels, _datacity, _indexLevel, _binData, _indexBin);
-                scripPools_off[i].SetInfotmation(_dataSectionLevels, _datacity, _indexLevel, _binData, _indexBin);
+                scripPools_On[i].SetInformation(_dataSectionLevels, _datacity, _indexLevel, _binData, _indexBin);
+                scripPools_off[i].SetInformation(_dataSectionLevels, _datacity, _indexLevel, _binData, _indexBin);
 
                 scripPools_On[i].SetPosition(_pos.position);
                 scripPools_off[i].SetPosition(_pos.position);
