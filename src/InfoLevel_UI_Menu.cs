@@ -134,7 +134,7 @@ public class InfoLevel_UI_Menu : MonoBehaviour
         winInfo.LoadingBeforeEndGame();
         conditionInfo.LoadingBeforeEndGame();
         goalInfo.LoadingBeforeEndGame();
-        sectionLevels_Levels.LoadingBeforeEndMnu();
+        sectionLevels_Levels.LoadingBeforeEndMenu();
     }
 
     public void SetActive(bool _bool)
@@ -280,10 +280,10 @@ public class InfoLevel_UI_Menu : MonoBehaviour
     /// Both indices arrive zero-based and are shown one-based: section index 2 and level index 0
     /// give "3-1".
     /// </summary>
-    public void SetTextShowIndexLevel(int _indexSrctionLevels, int _IndexLevel)
+    public void SetTextShowIndexLevel(int _indexSectionLevels, int _IndexLevel)
     {
         int levelIndex = _IndexLevel + 1;
-        int sectionLevelIndex = _indexSrctionLevels + 1;
+        int sectionLevelIndex = _indexSectionLevels + 1;
         txtShowIndexLevel.text = sectionLevelIndex.ToString() + "-" + levelIndex.ToString();
     }
 

@@ -77,8 +77,8 @@ public class Menu : SceneController
         }
         ui_Menu.a_UseBooster += UseBooster;
         levelDataManager_Menu.a_OnClickUpgradeButton += OnClickUpgrade;
-        levelDataManager_Menu.a_OnCllickAddIndexLevelSectionLevel += OnClickAddIndexLevelInSectionLevel;
-        levelDataManager_Menu.a_OnCllickLowIndexLevelSectionLevel += OnClickLowIndexLevelInSectionLevel;
+        levelDataManager_Menu.a_OnClickAddIndexLevelSectionLevel += OnClickAddIndexLevelInSectionLevel;
+        levelDataManager_Menu.a_OnClickLowIndexLevelSectionLevel += OnClickLowIndexLevelInSectionLevel;
         if (Core.Instance != null)
         {
             Core.Instance.a_RunWhenFinishContinuousTutorial += RunWhenFinishContinuousTutorial;
@@ -94,8 +94,8 @@ public class Menu : SceneController
     {
         ui_Menu.a_UseBooster -= UseBooster;
         levelDataManager_Menu.a_OnClickUpgradeButton -= OnClickUpgrade;
-        levelDataManager_Menu.a_OnCllickAddIndexLevelSectionLevel -= OnClickAddIndexLevelInSectionLevel;
-        levelDataManager_Menu.a_OnCllickLowIndexLevelSectionLevel -= OnClickLowIndexLevelInSectionLevel;
+        levelDataManager_Menu.a_OnClickAddIndexLevelSectionLevel -= OnClickAddIndexLevelInSectionLevel;
+        levelDataManager_Menu.a_OnClickLowIndexLevelSectionLevel -= OnClickLowIndexLevelInSectionLevel;
         if (Core.Instance != null)
         {
             Core.Instance.a_RunWhenFinishContinuousTutorial -= RunWhenFinishContinuousTutorial;
@@ -206,7 +206,7 @@ public class Menu : SceneController
     {
         Core.Instance.SetInfoUpgrade_Station(_indexCity, _dataLevelUp);
     }
-    public int ReturnInexLevel()
+    public int ReturnIndexLevel()
     {
         return indexLevel;
     }
@@ -214,9 +214,9 @@ public class Menu : SceneController
     public void RunWhenFinishContinuousTutorial()
     {
         showerDailyReward.WhenFinishContinuousTutorial();
-        MustPlayedLevelsInTotorial();
+        MustPlayedLevelsInTutorial();
     }
-    public void MustPlayedLevelsInTotorial()
+    public void MustPlayedLevelsInTutorial()
     {
         for (int i = 0; i < countLevelPlayInTotial; i++)
         {

@@ -34,8 +34,8 @@ public class Menu_Environment : MonoBehaviour
 
     public void SetInfoLevel(int _IndexLevel)
     {
-        city_01.SetinfoLevel(_IndexLevel);
-        city_02.SetinfoLevel(_IndexLevel);
+        city_01.SetInfoLevel(_IndexLevel);
+        city_02.SetInfoLevel(_IndexLevel);
     }
 
 

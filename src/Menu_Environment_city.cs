@@ -25,7 +25,7 @@ public class Menu_Environment_city : MonoBehaviour
         LoadingBeforeEndGame_Istgah();
     }
 
-    public void SetinfoLevel(int _indexLevel)
+    public void SetInfoLevel(int _indexLevel)
     {
         istgah.SetInfoLevel(_indexLevel);
     }

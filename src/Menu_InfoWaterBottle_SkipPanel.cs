@@ -1,7 +1,7 @@
 /*
  * Popup for skipping the wait early. It hides itself on setup, shows the gem price and currency
  * icon taken from the data's skip settings, and shows a remaining-time string. It re-raises its
- * gem button's click as a_OnCkickGem for the owning menu to handle.
+ * gem button's click as a_OnClickGem for the owning menu to handle.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -26,7 +26,7 @@ public class Menu_InfoWaterBottle_SkipPanel : MonoBehaviour
     /// <summary>
     /// Raised when the gem button is clicked; the panel itself spends nothing and changes no data.
     /// </summary>
-    public event Action a_OnCkickGem;
+    public event Action a_OnClickGem;
     public void LoadingBeforeStartMenu()
     {
         clickable_Ui_Gem.a_onClick += OnClickGem;
@@ -60,9 +60,9 @@ public class Menu_InfoWaterBottle_SkipPanel : MonoBehaviour
     }
     public void OnClickGem()
     {
-        if(a_OnCkickGem != null)
+        if(a_OnClickGem != null)
         {
-            a_OnCkickGem();
+            a_OnClickGem();
         }
         
     }

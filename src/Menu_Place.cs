@@ -15,7 +15,7 @@ public class Menu_Place : MonoBehaviour
     {
         return _use;
     }
-    public Transform RetunLocalPos()
+    public Transform ReturnLocalPos()
     {
         _use = true;
         return transform;

@@ -25,7 +25,7 @@ public class Menu_PlaceManager : MonoBehaviour
         {
             if (!trPlaces[i].ReturnUse())
             {
-                return trPlaces[i].RetunLocalPos();
+                return trPlaces[i].ReturnLocalPos();
             }
         }
         return null;

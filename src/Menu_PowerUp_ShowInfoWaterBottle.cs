@@ -38,17 +38,17 @@ public class Menu_PowerUp_ShowInfoWaterBottle : MonoBehaviour
         upgradeButton.LoadingBeforeStartMenu();
         skipButton.a_OnClick +=OnClickSkipButton;
         skipButton.LoadingBeforeStartMenu();
-        skipPanel.a_OnCkickGem += OnClickGemInSkipPanel;
+        skipPanel.a_OnClickGem += OnClickGemInSkipPanel;
         skipPanel.LoadingBeforeStartMenu();
         getButton.a_OnClick += OnClickGetButton;
         getButton.LoadingBeforeStartMenu();
     }
     public void LoadingBeforeEndMenu()
     {
-        upgradeButton.LodingBeforeEndMenu();
+        upgradeButton.LoadingBeforeEndMenu();
         upgradeButton.a_OnClick -= OnClickUpgrade;
         skipButton.a_OnClick -= OnClickSkipButton;
-        skipPanel.a_OnCkickGem -= OnClickGemInSkipPanel;
+        skipPanel.a_OnClickGem -= OnClickGemInSkipPanel;
         skipButton.LoadingBeforeEndMenu();
         skipPanel.LoadingBeforeEndMenu();
         getButton.a_OnClick -= OnClickGetButton;
@@ -80,17 +80,17 @@ public class Menu_PowerUp_ShowInfoWaterBottle : MonoBehaviour
  
     public void SetInfoUpgrade(DataWaterBattle _dataWaterBottle)
     {
-        upgradeButton.SetInformtion(_dataWaterBottle);
+        upgradeButton.SetInformation(_dataWaterBottle);
     }
     public void OnClickSkipButton()
     {
         // timeCache / 60 is integer division, so partial minutes drop out before the float math:
         // 659 s becomes 10 minutes, and with unitMinute 5 and amountCurrencyPerMinute 3 the cost
         // is 10 / 5 * 3 = 6.
-        float time = timeCache / 60 * 1f / dataWaterBattle.dataSkips.unitMinute * 1f * dataWaterBattle.dataSkips.amountCurrencyPerMinute;
+        float skipCost = timeCache / 60 * 1f / dataWaterBattle.dataSkips.unitMinute * 1f * dataWaterBattle.dataSkips.amountCurrencyPerMinute;
         // The floored cost is written into the data object that SetActiveSkipPanel then hands to
         // the panel for display.
-        dataWaterBattle.dataSkips.countCurrency = (int)Mathf.Floor(time);
+        dataWaterBattle.dataSkips.countCurrency = (int)Mathf.Floor(skipCost);
         SetActiveSkipPanel(true);
        
     }

@@ -91,9 +91,9 @@ public class Menu_PowerUp_WaterBottle : MonoBehaviour
 
     public void OnClickIcon()
     {
-        float skyp = timeCache / 60 * 1.0f / dataWaterBottle.dataSkips.unitMinute * 1.0f * dataWaterBottle.dataSkips.amountCurrencyPerMinute;
+        float skipCost = timeCache / 60 * 1.0f / dataWaterBottle.dataSkips.unitMinute * 1.0f * dataWaterBottle.dataSkips.amountCurrencyPerMinute;
 
-        dataWaterBottle.dataSkips.countCurrency = Mathf.FloorToInt(skyp);
+        dataWaterBottle.dataSkips.countCurrency = Mathf.FloorToInt(skipCost);
     }
 
     public void CheckActiveShower(int _indexTutorial)

@@ -25,7 +25,7 @@ public class Menu_WaterBottle_UpgradeButton : MonoBehaviour
         clickable_Ui.a_onClick += OnClick;
     }
 
-    public void LodingBeforeEndMenu()
+    public void LoadingBeforeEndMenu()
     {
         clickable_Ui.a_onClick -= OnClick;
     }
@@ -35,7 +35,7 @@ public class Menu_WaterBottle_UpgradeButton : MonoBehaviour
         if (a_OnClick != null)
         {
             a_OnClick();
-            SetInformtion(dataWaterBattle);
+            SetInformation(dataWaterBattle);
         }
     }
 
@@ -44,7 +44,7 @@ public class Menu_WaterBottle_UpgradeButton : MonoBehaviour
         objButtonUpgrade.SetActive(_bool);
     }
 
-    public void SetInformtion(DataWaterBattle _dataWaterBottle)
+    public void SetInformation(DataWaterBattle _dataWaterBottle)
     {
         dataWaterBattle = _dataWaterBottle;
         ShowNeedCurrency(dataWaterBattle);

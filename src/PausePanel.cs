@@ -79,10 +79,10 @@ public class PausePanel : MonoBehaviour
 
     }
 
-    public void SetTextNumberLevel(int _indexSrctionLevels, int _IndexLevel)
+    public void SetTextNumberLevel(int _indexSectionLevels, int _IndexLevel)
     {
         int indexLevel = _IndexLevel + 1;
-        int index_Section = _indexSrctionLevels + 1;
+        int index_Section = _indexSectionLevels + 1;
         txtIndexLevel.text = index_Section.ToString() + "-" + indexLevel.ToString();
     }
 

@@ -31,7 +31,7 @@ public class SectionLevels_Levels : MonoBehaviour
 
         choiceIndexLevel.SetInformation(_sectionLevel);
     }
-    public void LoadingBeforeEndMnu()
+    public void LoadingBeforeEndMenu()
     {
         choiceIndexLevel.a_OnClickAdd -= AddIndex;
         choiceIndexLevel.a_OnClickLow -= LowIndex;

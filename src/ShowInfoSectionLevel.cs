@@ -46,8 +46,8 @@ public class ShowInfoSectionLevel : MonoBehaviour {
 
 
     #region Action
-    public event Action a_OnCllickAddIndexLevelSectionLevel;
-    public event Action a_OnCllickLowIndexLevelSectionLevel;
+    public event Action a_OnClickAddIndexLevelSectionLevel;
+    public event Action a_OnClickLowIndexLevelSectionLevel;
     public event Action a_OnClickUpgradeButton;
     #endregion
     private void OnEnable()
@@ -67,11 +67,11 @@ public class ShowInfoSectionLevel : MonoBehaviour {
     public void LoadingBeforeStartMenu() {
         infoLevel_UI_Menu.a_onclickStartButton += OnclickStartButton;
         infoLevel_UI_Menu.a_onclickUpgradeButton += OnClickUpgradeButton;
-		infoLevel_UI_Menu.a_OnClickAddIndexLevel += OnCLickAddIndexSectionLevel;
+		infoLevel_UI_Menu.a_OnClickAddIndexLevel += OnClickAddIndexSectionLevel;
 		infoLevel_UI_Menu.a_OnClickLowIndexLevel += OnClickLowIndexSectionLevel;
         infoLevel_UI_Menu.a_DonotHaveEnergy += DonotHaveEnergyForPlay;
 
-        clickable_Ui_PaneMassageNoEnergy_Ok.a_onClick += OnCkickOkInMassageBox;
+        clickable_Ui_PaneMassageNoEnergy_Ok.a_onClick += OnClickOkInMassageBox;
         SetActiveMassegePanelForNoEnergy(false);
         infoLevel_UI_Menu.LoadingBeforeStartMenu();
     }
@@ -80,11 +80,11 @@ public class ShowInfoSectionLevel : MonoBehaviour {
     /// ใส่รายละเอียดความพยายามของด่านก่อนจบ
     /// </summary>
     public void LoadingBeforeEndGame() {
-        clickable_Ui_PaneMassageNoEnergy_Ok.a_onClick -= OnCkickOkInMassageBox;
+        clickable_Ui_PaneMassageNoEnergy_Ok.a_onClick -= OnClickOkInMassageBox;
         infoLevel_UI_Menu.a_DonotHaveEnergy -= DonotHaveEnergyForPlay;
         infoLevel_UI_Menu.a_onclickUpgradeButton -= OnClickUpgradeButton;
         infoLevel_UI_Menu.a_onclickStartButton -= OnclickStartButton;
-        infoLevel_UI_Menu.a_OnClickAddIndexLevel -= OnCLickAddIndexSectionLevel;
+        infoLevel_UI_Menu.a_OnClickAddIndexLevel -= OnClickAddIndexSectionLevel;
         infoLevel_UI_Menu.a_OnClickLowIndexLevel -= OnClickLowIndexSectionLevel;
 		
         infoLevel_UI_Menu.LoadingBeforeEndMenu();
@@ -144,17 +144,17 @@ public class ShowInfoSectionLevel : MonoBehaviour {
     /// <summary>
     /// เมือ่คลิกปุ่ม บวก
     /// </summary>
-    public void OnCLickAddIndexSectionLevel() {
-        if (a_OnCllickAddIndexLevelSectionLevel != null) {
-            a_OnCllickAddIndexLevelSectionLevel();
+    public void OnClickAddIndexSectionLevel() {
+        if (a_OnClickAddIndexLevelSectionLevel != null) {
+            a_OnClickAddIndexLevelSectionLevel();
         }
     }
     /// <summary>
     /// เมือ่คลิกปุ่ม ลบ
     /// </summary>
     public void OnClickLowIndexSectionLevel() {
-        if (a_OnCllickLowIndexLevelSectionLevel != null) {
-            a_OnCllickLowIndexLevelSectionLevel();
+        if (a_OnClickLowIndexLevelSectionLevel != null) {
+            a_OnClickLowIndexLevelSectionLevel();
         }
     }
 
@@ -176,7 +176,7 @@ public class ShowInfoSectionLevel : MonoBehaviour {
         objMassageHaveNotEnergy.SetActive(_bool);
 
     }
-    public void OnCkickOkInMassageBox() {
+    public void OnClickOkInMassageBox() {
         showerEnergy.DonotHaveEnergyforStart();
         SetActiveMassegePanelForNoEnergy(false);
     }
