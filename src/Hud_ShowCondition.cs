@@ -27,12 +27,12 @@ public class Hud_ShowCondition : MonoBehaviour
     }
     public void SetInformation(Dataset_Level.ConditionType _conditionType)
     {
-        // EndPatienceUnit goes through SetInformationAngryUnit, which turns on objEndPatienceUnit,
-        // while AngryUnit uses SetInformatioAngryUnit to turn on objAngryUnit. Any other condition
+        // EndPatienceUnit goes through SetInformationEndPatienceUnit, which turns on objEndPatienceUnit,
+        // while AngryUnit uses SetInformationAngryUnit to turn on objAngryUnit. Any other condition
         // type changes nothing.
         if(_conditionType == Dataset_Level.ConditionType.EndPatienceUnit)
         {
-            SetInformationAngryUnit();
+            SetInformationEndPatienceUnit();
             // The helper always gets 0 here, unlike the goal display, which passes its target.
             showerInfo.SetInfo(DataShowerInfoByClick.Type.Codition_EndPatienceUnit,0);
         }
@@ -43,18 +43,18 @@ public class Hud_ShowCondition : MonoBehaviour
         }
         else if(_conditionType == Dataset_Level.ConditionType.FindSpecialUnit)
         {
-            SetInformatioFindSpecialUnit();
+            SetInformationFindSpecialUnit();
             showerInfo.SetInfo(DataShowerInfoByClick.Type.Condition_FindSpecialUnit, 0);
         }
 
         else if(_conditionType == Dataset_Level.ConditionType.AngryUnit)
         {
-            SetInformatioAngryUnit();
+            SetInformationAngryUnit();
             showerInfo.SetInfo(DataShowerInfoByClick.Type.Condition_AngryUnit, 0);
         }
     }
 
-    public void SetInformationAngryUnit()
+    public void SetInformationEndPatienceUnit()
     {
         objEndPatienceUnit.SetActive(true);
     }
@@ -62,11 +62,11 @@ public class Hud_ShowCondition : MonoBehaviour
     {
         objWrongDiagnosis.SetActive(true);
     }
-    public void SetInformatioFindSpecialUnit()
+    public void SetInformationFindSpecialUnit()
     {
         objFindSpecialUnit.SetActive(true);
     }
-    public void SetInformatioAngryUnit()
+    public void SetInformationAngryUnit()
     {
         objAngryUnit.SetActive(true);
     }

@@ -116,16 +116,16 @@ public class Hud_ShowGoal : MonoBehaviour
 
     public void SetInformationProgressBar(float _firstValue, float _secondValue)
     {
-        float _firstPrepresentValue = 0;
+        float _firstRepresentValue = 0;
         float _secondRepresentValue = 0;
         // A zero target leaves both fractions at 0 instead of dividing by zero. Counts beyond the
         // target give fractions above 1, which are passed on without clamping.
         if (mainValueGoal != 0)
         {
-            _firstPrepresentValue = (float)_firstValue / mainValueGoal;
+            _firstRepresentValue = (float)_firstValue / mainValueGoal;
             _secondRepresentValue = (float)_secondValue / mainValueGoal;
         }
-        progressBar.SetFirstScaleAndTargetScale(_firstPrepresentValue, _secondRepresentValue);
+        progressBar.SetFirstScaleAndTargetScale(_firstRepresentValue, _secondRepresentValue);
         progressBar.Information(timeReciveProgressBar, 1.2f, false, null, null);
     }
 }

@@ -48,7 +48,7 @@ public class LevelInfo : MonoBehaviour
     private Unit unitRunCondition;
     private float ratioGiveMoreCoin;
     private int mainValueWin;
-    private bool giveChangeAgain;
+    private bool giveChanceAgain;
     private float timeDelayForCheckEndGame;
     public int valueCoinGetInLevel;
     private Dataset_Level.WinType _winTypeLevel;
@@ -126,18 +126,18 @@ public class LevelInfo : MonoBehaviour
         _winTypeLevel = _winType;
         if (ReciveAllGoal() == false)
         {
-            StartCoroutine(CheckAndGiveChangeAgainWhenEndGame());
+            StartCoroutine(CheckAndGiveChanceAgainWhenEndGame());
             return;
         }
         if (a_endWin != null) a_endWin(_winType);
     }
-    public IEnumerator CheckAndGiveChangeAgainWhenEndGame()
+    public IEnumerator CheckAndGiveChanceAgainWhenEndGame()
     {
         yield return new WaitForSeconds(0);
         if (ReciveAllGoal() == false)
         {
             Core.Instance.FrizeTime();
-            giveChangeAgain = true;
+            giveChanceAgain = true;
             if (a_PauseGame != null) a_PauseGame();
             Ui.Instance.SetInformationForChanceAgainEndWin(winLevel.WinType, GameInfo.Instance.ReturnAddWinCoins(), OnClickExitInChanceAgainWhenEndWinButDoNotCompleteGoal, OnClickContinueGameInChanceAgainWhenEndWinButDoNotCompleteGoal);
         }

@@ -15,7 +15,7 @@ public class LevelInfo_Win : MonoBehaviour
     Dataset_Level.WinType winType;
     bool checkUseExtra_PowerUp;
     public event Action a_useExtra_powerUp;
-    public event Action < Dataset_Level.WinType > a_entWin;
+    public event Action < Dataset_Level.WinType > a_endWin;
 
     public bool endGame;
     public void LoadingBeforeStartGame()
@@ -66,7 +66,7 @@ public class LevelInfo_Win : MonoBehaviour
 
 
 
-        a_entWin = _a_endWin;
+        a_endWin = _a_endWin;
     }
 
     public void SetInformationTimer(int _value)
@@ -83,9 +83,9 @@ public class LevelInfo_Win : MonoBehaviour
     {
         if (timerGame <= 0)
         {
-            if (a_entWin != null)
+            if (a_endWin != null)
             {
-                a_entWin(winType);
+                a_endWin(winType);
              
             }
             timerGame = 0;
@@ -128,7 +128,7 @@ public class LevelInfo_Win : MonoBehaviour
             if(endGame == false && numberUnits <= 0)
             {
                 endGame = true;
-                a_entWin(winType);
+                a_endWin(winType);
             }
            else  if (checkUseExtra_PowerUp == false && numberUnits <= ReturnDifferenceValueWinByValueAddWin())
             {

@@ -35,12 +35,12 @@ public class PanelChanceAgain : MonoBehaviour
     {
         chanceAgainWhenRunCondition.SetInformation(_conditionType, _valueCoin, _clickExit, _clickCoin);
         // Data is set before activation, so the panel first appears with the new values.
-        chanceAgainWhenRunCondition.SetAvtive(true);
+        chanceAgainWhenRunCondition.SetActive(true);
     }
 
     public void SetInformationForRunEndWinButDonotCompleteGoal(Dataset_Level.WinType _winType, int _valueCoin, System.Action _clickExit, System.Action _clickCountinue)
     {
         panelChanceAgainWhenEnd.SetInformation(_winType, _valueCoin, _clickExit, _clickCountinue);
-        panelChanceAgainWhenEnd.SetAvtive(true);
+        panelChanceAgainWhenEnd.SetActive(true);
     }
 }

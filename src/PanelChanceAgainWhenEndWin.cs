@@ -31,7 +31,7 @@ public class PanelChanceAgainWhenEndWin : MonoBehaviour
     }
 
     public void LoadingBeforeStartGame(){
-        SetAvtive(false);
+        SetActive(false);
         powerUps.LoadingBeforeStartGame();
     }
 
@@ -39,7 +39,7 @@ public class PanelChanceAgainWhenEndWin : MonoBehaviour
         powerUps.LoadingBeforeEndGame();
     }
 
-    public void SetAvtive(bool _bool){
+    public void SetActive(bool _bool){
         gameObject.SetActive(_bool);
     }
     private int valueCoin;
@@ -68,12 +68,12 @@ public class PanelChanceAgainWhenEndWin : MonoBehaviour
 
     public void OnClickExit() {        
         if(a_clickExit != null) a_clickExit();
-        SetAvtive(false);
+        SetActive(false);
     }
 
     public void OnClickCoin(){
         if(a_Countinue != null) a_Countinue();
-        SetAvtive(false);
+        SetActive(false);
     }
 
     public void SetInformationPowerUp(Dataset_Level.WinType _winType){
@@ -81,7 +81,7 @@ public class PanelChanceAgainWhenEndWin : MonoBehaviour
     }
     public void OnClickPowerUp(){
         if(a_Countinue != null) a_Countinue();
-        SetAvtive(false);
+        SetActive(false);
     }
 
 }

@@ -34,14 +34,14 @@ public class PanelChanceCountinueWhenRunCondition : MonoBehaviour
     
 
     public void LoadingBeforeStartGame(){
-        SetAvtive(false);
+        SetActive(false);
     }
 
     public void LoadingBeforeEndGame() {
         
     }
 
-    public void SetAvtive(bool _bool){
+    public void SetActive(bool _bool){
         gameObject.SetActive(_bool);
     }
 
@@ -62,17 +62,17 @@ public class PanelChanceCountinueWhenRunCondition : MonoBehaviour
 
     public void OnClickExit() {        
         if(a_clickExit != null) a_clickExit();
-        SetAvtive(false);
+        SetActive(false);
     }
 
     public void OnClickCoin(){
         if(a_clickCoin != null) a_clickCoin();
-        SetAvtive(false);
+        SetActive(false);
     }
 
     public void OnClickPowerUp() {
         if(a_clickCoin != null) a_clickCoin();
-        SetAvtive(false);
+        SetActive(false);
     }
 
     public void ShowConditionRuned(Dataset_Level.ConditionType _conditionType){

@@ -81,7 +81,7 @@ public class PanelRetry_EndPanel : MonoBehaviour
             PlaySoundLose();
         }
     }
-    public void SetInformaton_Text(Dataset_Level.Goal _goalLevel)
+    public void SetInformation_Text(Dataset_Level.Goal _goalLevel)
     {
         // This stays null for any goal type outside the four handled below, and that null is
         // passed to the text field as it is.
@@ -152,7 +152,7 @@ public class PanelRetry_EndPanel : MonoBehaviour
     }
     public void SetInformation(Dataset_Level.Goal _goalLevel, bool _succeeded, int _nowValueGoal, int _valueReward, int _indexLevel, MetaLevels _metaLevel)
     {
-        SetInformaton_Text(_goalLevel);
+        SetInformation_Text(_goalLevel);
         SetInfoLevel(_nowValueGoal, _goalLevel.Value);
         SetInfoReward(_valueReward);
         SetInfoNumberLevel(_indexLevel, _metaLevel);

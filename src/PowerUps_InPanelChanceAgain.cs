@@ -28,14 +28,14 @@ public class PowerUps_InPanelChanceAgain : MonoBehaviour {
     public void LoadingBeforeStartGame () {
         // Both power-up objects are hidden and the whole group is switched off until
         // SetInformation picks one.
-        DeactiveAllPowwerUps ();
+        DeactiveAllPowerUps ();
         extraUnit.LoadingBeforeStartGame ();
         extraTime.LoadingBeforeStartGame ();
         SetActive (false);
     }
     public void LoadingBeforeEndGame () {
     }
-    public void DeactiveAllPowwerUps () {
+    public void DeactiveAllPowerUps () {
         SetActiveObjExtraTime (false);
         SetActiveObjExtraUnit (false);
     }
@@ -46,24 +46,24 @@ public class PowerUps_InPanelChanceAgain : MonoBehaviour {
     }
 
     public void OnClickPowerUp () {
-        // The count is read before the manager's click call, so succesed records whether a
+        // The count is read before the manager's click call, so succeeded records whether a
         // power-up was on hand at the moment of the click. The manager call itself runs either
         // way.
-        bool succesed = false;
+        bool succeeded = false;
         if (winType == Dataset_Level.WinType.Time) {
             if (powerUpManager.IsExistCountExtraTime ()) {
-                succesed = true;
+                succeeded = true;
             }
             powerUpManager.OnClickExtraTime ();
         } else if (winType == Dataset_Level.WinType.UnitPass) {
             if (powerUpManager.IsExistCountExtraUnit ()) {
-                succesed = true;
+                succeeded = true;
             }
             powerUpManager.OnClickExtraUnit ();
         }
         // For a win type other than Time or UnitPass, neither branch runs and a_OnClick is not
         // raised.
-        if (succesed & a_OnClick != null) {
+        if (succeeded & a_OnClick != null) {
             a_OnClick ();
         }
 
@@ -71,7 +71,7 @@ public class PowerUps_InPanelChanceAgain : MonoBehaviour {
     public void SetInformation (Dataset_Level.WinType _winType, System.Action _a_OnClickPowerUp) {
         winType = _winType;
         // Hiding both first means a win type other than Time or UnitPass shows neither object.
-        DeactiveAllPowwerUps ();
+        DeactiveAllPowerUps ();
         if (_winType == Dataset_Level.WinType.Time) {
             SetActiveObjExtraTime (true);
             currencyName = extraTime.ReturnCurrencyName ();
