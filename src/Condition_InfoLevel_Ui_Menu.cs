@@ -42,9 +42,9 @@ public class Condition_InfoLevel_Ui_Menu : SectionLevelInfo
                         showerInfo.SetInfo(DataShowerInfoByClick.Type.Condition_FindSpecialUnit);
                         break;
                 }
-                int t_int = (int)_dataLevel.m_conditionType - 1;
+                int conditionIndex = (int)_dataLevel.m_conditionType - 1;
 
-                if (t_int < 0)
+                if (conditionIndex < 0)
                 {
                     image.sprite = null;
                     txtInfo.text = null;
@@ -53,8 +53,8 @@ public class Condition_InfoLevel_Ui_Menu : SectionLevelInfo
                 }
                 else
                 {
-                    image.sprite = infoLevel.conditionData.sprites[t_int];
-                    txtInfo.text = infoLevel.conditionData.textes[t_int];
+                    image.sprite = infoLevel.conditionData.sprites[conditionIndex];
+                    txtInfo.text = infoLevel.conditionData.textes[conditionIndex];
                 }
             }
         }

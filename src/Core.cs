@@ -135,7 +135,7 @@ public class Core : SceneController
         mainCoin.LoadingBeforeStartCore();
         powerupsAndBoosters.LoadingBeforeLoadSceneCore();
         LoadingBeforeStartGame();
-        LoadingBeforeStartGame_Enery();
+        LoadingBeforeStartGame_Energy();
         gem.LoadingBeforeStartGame();
         _managerVitualGetRewards.LoadingBeforeStartGame();
     }
@@ -171,12 +171,12 @@ public class Core : SceneController
         powerupsAndBoosters.LoadingAfterSelectLevel(dataSet_Level);
         core_Ui.SetInformation(_sectionLevel, _dataset_level, _dataCity, _indexLevel);
     }
-    public void SetBoosters(List<Booster> _boosteersActived)
+    public void SetBoosters(List<Booster> _boostersActived)
     {
         boostersActiveInLevel.Clear();
-        if (_boosteersActived.Count > 0)
+        if (_boostersActived.Count > 0)
         {
-            boostersActiveInLevel.AddRange(_boosteersActived);
+            boostersActiveInLevel.AddRange(_boostersActived);
         }
     }
     public void AddAchivment(AchivmentsData.TypeAchivment _typeAchivment, int _count)
@@ -314,7 +314,7 @@ public class Core : SceneController
         OnClickUpgrade();
     }
 
-    public void LoadingBeforeStartGame_Enery()
+    public void LoadingBeforeStartGame_Energy()
     {
         energyManager.LoadingBeforeStartGame();
     }
@@ -368,11 +368,11 @@ public class Core : SceneController
                     break;
                 }
             }
-            CheckFullEnegyForTutorial();
+            CheckFullEnergyForTutorial();
             Scenes.LoadStartScene(SceneEnum.Menu);
         }
     }
-    public void CheckFullEnegyForTutorial()
+    public void CheckFullEnergyForTutorial()
     {
         if (tutorialManager.indexTutorial <= indexTutorialNeedFullEnergy)
         {
@@ -384,7 +384,7 @@ public class Core : SceneController
         tutorialManager.ActiveDefultUnit(_unit, _bool);
     }
 
-    public bool ReturrnIsTutorial()
+    public bool ReturnIsTutorial()
     {
         return playTutorial;
     }

@@ -22,7 +22,7 @@ public class Core_Ui : MonoBehaviour
     public void LoadingBeforeEndGame()
     {
         core_Ui_Upgrades.a_BuyAItem -= BuyAItemInUpgrade;
-        core_Ui_Upgrades.LoadingeforeEndGame();
+        core_Ui_Upgrades.LoadingBeforeEndGame();
     }
 
 

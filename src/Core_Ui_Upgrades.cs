@@ -15,12 +15,12 @@ public class Core_Ui_Upgrades : MonoBehaviour
     private void OnEnable()
     {
         upGradeManager.a_DonotEnoughCoin += DonotEnoughCoin;
-        donotEnoughCoin.a_canNotUpgradeItem += CaNotUpgradeItemByGemAndCoin;
+        donotEnoughCoin.a_canNotUpgradeItem += CanNotUpgradeItemByGemAndCoin;
     }
     private void OnDisable()
     {
         upGradeManager.a_DonotEnoughCoin -= DonotEnoughCoin;
-        donotEnoughCoin.a_canNotUpgradeItem -= CaNotUpgradeItemByGemAndCoin;
+        donotEnoughCoin.a_canNotUpgradeItem -= CanNotUpgradeItemByGemAndCoin;
     }
 
     public void LoadingBeforeStartGame()
@@ -32,7 +32,7 @@ public class Core_Ui_Upgrades : MonoBehaviour
 
         donotEnoughCoin.LoadingBeforeStartGame();
     }
-    public void LoadingeforeEndGame()
+    public void LoadingBeforeEndGame()
     {
         upGradeManager.a_OnClickButtonExit -= OnClickExitUpGrade;
         upGradeManager.a_UpgradeItem -= BuyAItemInUpgrade;
@@ -68,13 +68,13 @@ public class Core_Ui_Upgrades : MonoBehaviour
     }
     public void DonotEnoughCoin(CurrencyManager.CurrencyNeeded _currencyNeed, Action _a_BuyItem)
     {
-        ClaculateNeedGem(_currencyNeed);
+        CalculateNeedGem(_currencyNeed);
         CalculateNeedCoin(_currencyNeed);
 
-        donotEnoughCoin.SetInfo(CalculateNeedCoin(_currencyNeed), ClaculateNeedGem(_currencyNeed), _a_BuyItem);
+        donotEnoughCoin.SetInfo(CalculateNeedCoin(_currencyNeed), CalculateNeedGem(_currencyNeed), _a_BuyItem);
         donotEnoughCoin.SetActive(true);
     }
-    public void CaNotUpgradeItemByGemAndCoin()
+    public void CanNotUpgradeItemByGemAndCoin()
     {
         if (a_CanNotUpgradeItemByGem != null)
         {
@@ -82,7 +82,7 @@ public class Core_Ui_Upgrades : MonoBehaviour
         }
     }
 
-    public int ClaculateNeedGem(CurrencyManager.CurrencyNeeded _currencyNeed)
+    public int CalculateNeedGem(CurrencyManager.CurrencyNeeded _currencyNeed)
     {
         return
         Mathf.FloorToInt(

@@ -223,7 +223,7 @@ public class GameManager : SceneController
         }
 
         levelInfo.a_GetAllGoal += GetAllGoals;
-        ui.a_OnClickVideo += OnCkickVedio_EndPanel;
+        ui.a_OnClickVideo += OnClickVedio_EndPanel;
         ui.a_ClosedPageShowInformationComputer += ClosedPageShowInformationComputer;
         unitManager.a_ActiveDefultUnit += ActiveDefultUnitInUnitManager;
         unitManager.a_ActiveSpecialUnit += ActiveSpecialUnit;
@@ -233,7 +233,7 @@ public class GameManager : SceneController
     private void OnDisable()
     {
         levelInfo.a_GetAllGoal -= GetAllGoals;
-        ui.a_OnClickVideo -= OnCkickVedio_EndPanel;
+        ui.a_OnClickVideo -= OnClickVedio_EndPanel;
         ui.a_ClosedPageShowInformationComputer -= ClosedPageShowInformationComputer;
         unitManager.a_ActiveDefultUnit -= ActiveDefultUnitInUnitManager;
         unitManager.a_ActiveSpecialUnit -= ActiveSpecialUnit;
@@ -300,7 +300,7 @@ public class GameManager : SceneController
         policeManager.LoadingBeforeStartGame_Main();
         placeManager.LoadingBeforeStartGame_Main(dataset_LevelUp_city);
     }
-    public void LoadingBeForeStartGame()
+    public void LoadingBeforeStartGame()
     {
         environment.LoadingBeforeStartGame();
         placeManager.LoadingBeforeStartGame();
@@ -433,7 +433,7 @@ public class GameManager : SceneController
         dataset_LevelUp_city = dataset_LevelUp.city[(int)Core.Instance.ReturnSectionLevel().cityType];
         powerUpManager.SetInfoLevel(nowDataCity, nowSectionLevel, nowLevel);
         unitManager.SetInfoLevel(nowDataCity, nowSectionLevel, nowLevel);
-        LoadingBeForeStartGame();
+        LoadingBeforeStartGame();
         LoadingBeforeLoadCity(nowDataCity);
         LoadingBeforeLoadLevel(nowSectionLevel, nowLevel);
         ui.ActiveBoosters(boostersActivedInMenu);
@@ -441,7 +441,7 @@ public class GameManager : SceneController
         // For special levels, the tutorial checks wait until the computer page is closed.
         if (nowLevel.level.Special.Count <= 0)
         {
-            CheckActiveTutorialMisDiagnodsisCondition();
+            CheckActiveTutorialMisDiagnosisCondition();
             CheckActiveTutorialPatienceCondition();
         }
     }
@@ -681,7 +681,7 @@ public class GameManager : SceneController
     /// <summary>
     /// Coins equal to the level's coin value are added only when the video callback reports true.
     /// </summary>
-    public void OnCkickVedio_EndPanel()
+    public void OnClickVedio_EndPanel()
     {
         VidioManager.Instance.PlayVideo((bool r) =>
         {
@@ -693,7 +693,7 @@ public class GameManager : SceneController
     }
     public void ClosedPageShowInformationComputer()
     {
-        CheckActiveTutorialMisDiagnodsisCondition();
+        CheckActiveTutorialMisDiagnosisCondition();
         CheckActiveTutorialPatienceCondition();
     }
     /// <summary>
@@ -761,7 +761,7 @@ public class GameManager : SceneController
             });
         }
     }
-    public void CheckActiveTutorialMisDiagnodsisCondition()
+    public void CheckActiveTutorialMisDiagnosisCondition()
     {
         if (index_tutorial_condotion_misDiagnosis == 0 && nowLevel.level.m_conditionType == Dataset_Level.ConditionType.DoNotWrong)
         {
@@ -772,7 +772,7 @@ public class GameManager : SceneController
             });
         }
     }
-    public void CorrectDignosisRedSituation()
+    public void CorrectDiagnosisRedSituation()
     {
         ui.CorrectDiagnosisRedSituation();
     }

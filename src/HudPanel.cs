@@ -27,9 +27,9 @@ public class HudPanel : MonoBehaviour
     /// </summary>
     public Transform trGoal;
 
-    public event System.Action a_OnClickInformationCompeter;
+    public event System.Action a_OnClickInformationComputer;
     public event System.Action<ShowInformation, Unit, Point, bool, bool> a_CheckCondition;
-    public event System.Action<Point, ShowInformation.TypeShowInformation, bool> a_onClickButtonRedSituration;
+    public event System.Action<Point, ShowInformation.TypeShowInformation, bool> a_onClickButtonRedSituation;
     public event System.Action<Point, ShowInformation.TypeShowInformation, bool> a_onClickButtonConfirmation;
     public event System.Action<Point, ShowInformation.TypeShowInformation, bool> a_OnClickButtonTroubled;
     public event System.Action a_OnclickButtons_Informations;
@@ -146,11 +146,11 @@ public class HudPanel : MonoBehaviour
     /// The handlers from here down to OnClickButtonInInformation only raise the information
     /// manager's events again, and do nothing when no listener is attached.
     /// </summary>
-    public void CheckCondition(ShowInformation _showInformation, Unit _unit, Point _point, bool _reportCroppted, bool _reportRedSituation)
+    public void CheckCondition(ShowInformation _showInformation, Unit _unit, Point _point, bool _reportCorrupted, bool _reportRedSituation)
     {
         if (a_CheckCondition != null)
         {
-            a_CheckCondition(_showInformation, _unit, _point, _reportCroppted, _reportRedSituation);
+            a_CheckCondition(_showInformation, _unit, _point, _reportCorrupted, _reportRedSituation);
         }
     }
     public void OnClickButtonConfirmationInInformation(Point _point, ShowInformation.TypeShowInformation _typeShowInfo, bool _playDialog)
@@ -162,9 +162,9 @@ public class HudPanel : MonoBehaviour
     }
     public void OnClickButtonRedSituationInInformation(Point _point, ShowInformation.TypeShowInformation _typeShowInfo, bool _playDialog)
     {
-        if (a_onClickButtonRedSituration != null)
+        if (a_onClickButtonRedSituation != null)
         {
-            a_onClickButtonRedSituration(_point, _typeShowInfo, _playDialog);
+            a_onClickButtonRedSituation(_point, _typeShowInfo, _playDialog);
         }
     }
     public void OnClickButtonTroubleInInformation(Point _point, ShowInformation.TypeShowInformation _typeShowInfo, bool _playDialog)
@@ -211,7 +211,7 @@ public class HudPanel : MonoBehaviour
     }
     /// <summary>
     /// Shows _text on the information manager's computer page. Clicks that open and close that page
-    /// come back through a_OnClickInformationCompeter and a_ClosedPageShowInformationComputer.
+    /// come back through a_OnClickInformationComputer and a_ClosedPageShowInformationComputer.
     /// </summary>
     public void ActiveComputer(string _text)
     {
@@ -219,9 +219,9 @@ public class HudPanel : MonoBehaviour
     }
     public void OnClickShowInformationComputer()
     {
-        if (a_OnClickInformationCompeter != null)
+        if (a_OnClickInformationComputer != null)
         {
-            a_OnClickInformationCompeter();
+            a_OnClickInformationComputer();
         }
     }
     public void ClosedPageShowInformationComputer()

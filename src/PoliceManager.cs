@@ -315,7 +315,7 @@ public class PoliceManager : MonoBehaviour
     }
     public void CorrectDiagnosisRedSituation(Unit _unit, ShowInformation.TypeShowInformation _typeShow)
     {
-        GameManager.Instance.CorrectDignosisRedSituation();
+        GameManager.Instance.CorrectDiagnosisRedSituation();
         GameManager.Instance.AddAchivment(AchivmentsData.TypeAchivment.GetSpecialUnit, 1);
         if (!_unit.escape)
         {

@@ -157,7 +157,7 @@ public class TutorialManager_Test : MonoBehaviour
         if (Core.Instance.checkTutorial)
         {
             changedIndexTutorial = false;
-            Core.Instance.CheckFullEnegyForTutorial();
+            Core.Instance.CheckFullEnergyForTutorial();
             tutorials[indexTutorial].Active(_managerTutorialController, _managerTutorialController.tutorialControllers,
                 _changeMoodGame);
             if (_changeMoodGame)
@@ -173,7 +173,7 @@ public class TutorialManager_Test : MonoBehaviour
         {
             changedIndexTutorial = true;
             indexTutorialBeChanged = _indexTutorial;
-            Core.Instance.CheckFullEnegyForTutorial();
+            Core.Instance.CheckFullEnergyForTutorial();
             tutorials[indexTutorialBeChanged].Active(_managerTutorialController, 
                 _managerTutorialController.tutorialControllers, _changeMoodGame);
            

@@ -40,11 +40,11 @@ public class Ui : MonoBehaviour
         startPanel.a_onClickStart += StartGame;
         hud.a_OnclickButtons_Informations += OnClickButtonsInInformations;
         hud.a_onClickButtonConfirmation += OnClickButtonConfirmationInInformations;
-        hud.a_onClickButtonRedSituration += OnClickButtonRedSituationInInformations;
+        hud.a_onClickButtonRedSituation += OnClickButtonRedSituationInInformations;
         hud.a_CheckCondition += CheckCondition;
         hud.a_OnClickButtonTroubled += OnClickButtonTruobleInInformations;
         hud.a_OnClickButtonPause += OnClickButtonPause;
-        hud.a_OnClickInformationCompeter += OnClickInformationComputer;
+        hud.a_OnClickInformationComputer += OnClickInformationComputer;
         hud.a_ClosedPageShowInformationComputer += ClosedPageShowInformationComputer;
 
         pausePanel.a_onClickButtonBackToMenu += BackToMenu;
@@ -63,11 +63,11 @@ public class Ui : MonoBehaviour
         startPanel.a_onClickStart -= StartGame;
         hud.a_OnclickButtons_Informations -= OnClickButtonsInInformations;
         hud.a_onClickButtonConfirmation -= OnClickButtonConfirmationInInformations;
-        hud.a_onClickButtonRedSituration -= OnClickButtonRedSituationInInformations;
+        hud.a_onClickButtonRedSituation -= OnClickButtonRedSituationInInformations;
         hud.a_CheckCondition -= CheckCondition;
         hud.a_OnClickButtonTroubled -= OnClickButtonTruobleInInformations;
         hud.a_OnClickButtonPause -= OnClickButtonPause;
-        hud.a_OnClickInformationCompeter -= OnClickInformationComputer;
+        hud.a_OnClickInformationComputer -= OnClickInformationComputer;
         hud.a_ClosedPageShowInformationComputer -= ClosedPageShowInformationComputer;
 
         pausePanel.a_onClickButtonBackToMenu -= BackToMenu;
@@ -198,13 +198,13 @@ public class Ui : MonoBehaviour
     #endregion
 
 
-    public void CheckCondition(ShowInformation _showInformation, Unit _unit, Point _point, bool _reportCrupted, bool _reportRedSitution)
+    public void CheckCondition(ShowInformation _showInformation, Unit _unit, Point _point, bool _reportCorrupted, bool _reportRedSituation)
     {
         if (_point.ReturnRedSituation())
         {
-            if (_reportRedSitution == false)
+            if (_reportRedSituation == false)
             {
-                if (_reportCrupted)
+                if (_reportCorrupted)
                 {
                     LevelInfo.Instance.CheckCondition(_showInformation, Dataset_Level.ConditionType.FindSpecialUnit, _unit, _point, false);
                     LevelInfo.Instance.CheckCondition(_showInformation, Dataset_Level.ConditionType.DoNotWrong, _unit, _point, false);
@@ -218,13 +218,13 @@ public class Ui : MonoBehaviour
         }
         else if (_point.ReturnIsCorrupted())
         {
-            if (_reportRedSitution)
+            if (_reportRedSituation)
             {
                 LevelInfo.Instance.CheckCondition(_showInformation, Dataset_Level.ConditionType.DoNotWrong, _unit, _point, false);
             }
             else
             {
-                if (_reportCrupted == false)
+                if (_reportCorrupted == false)
                 {
                     LevelInfo.Instance.CheckCondition(_showInformation, Dataset_Level.ConditionType.DoNotWrong, _unit, _point, false);
                 }
@@ -232,13 +232,13 @@ public class Ui : MonoBehaviour
         }
         else
         {
-            if (_reportRedSitution)
+            if (_reportRedSituation)
             {
                 LevelInfo.Instance.CheckCondition(_showInformation, Dataset_Level.ConditionType.DoNotWrong, _unit, _point, false);
             }
             else
             {
-                if (_reportCrupted)
+                if (_reportCorrupted)
                 {
                     LevelInfo.Instance.CheckCondition(_showInformation, Dataset_Level.ConditionType.DoNotWrong, _unit, _point, false);
                 }

@@ -14,7 +14,7 @@ public class Upgrade_InfoItem_Image : MonoBehaviour
         stars.LoadingBeforeStartGame();
         SetImage(null);
     }
-    public void LoadingBoforeEndGame()
+    public void LoadingBeforeEndGame()
     {
         stars.LoadingBeforeEndGame();
     }
