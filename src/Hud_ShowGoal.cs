@@ -122,8 +122,8 @@ public class Hud_ShowGoal : MonoBehaviour
         // target give fractions above 1, which are passed on without clamping.
         if (mainValueGoal != 0)
         {
-            _firstRepresentValue = (float)_firstValue / mainValueGoal;
-            _secondRepresentValue = (float)_secondValue / mainValueGoal;
+            _firstRepresentValue = _firstValue / mainValueGoal;
+            _secondRepresentValue = _secondValue / mainValueGoal;
         }
         progressBar.SetFirstScaleAndTargetScale(_firstRepresentValue, _secondRepresentValue);
         progressBar.Information(timeReciveProgressBar, 1.2f, false, null, null);

@@ -76,9 +76,7 @@ public class PanelChanceCountinueWhenRunCondition : MonoBehaviour
     }
 
     public void ShowConditionRuned(Dataset_Level.ConditionType _conditionType){
-        int intType;
-        intType = (int)_conditionType - 1;
-        txt_showConditionRuned.text = PersianLang.Instance.GetLines(stringConditionRuned[intType]);
+        txt_showConditionRuned.text = PersianLang.Instance.GetLines(stringConditionRuned[(int)_conditionType - 1]);
     }
     public LantaLin.SpecialData.Sound.Sfx ClickChanceAgain;
 }

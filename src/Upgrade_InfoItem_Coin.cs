@@ -62,8 +62,7 @@ public class UpGrade_InfoItem_Coin : MonoBehaviour
         var item = _dataUpGrade.Infos[_index].currencies[0];
         txt_ValueCoin.text = item.count.ToString();
 
-        var currency = CurrencyManager.Instance.GetCurrency(item, false, false);
-        image.sprite = currency.sprite;
+        image.sprite = CurrencyManager.Instance.GetCurrency(item, false, false).sprite;
     }
 
     public void SetActiveObjMax(bool _bool)

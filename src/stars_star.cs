@@ -38,8 +38,7 @@ public class stars_star : MonoBehaviour
     }
     public void SetText(int _IndexLevel)
     {
-        int lev = _IndexLevel + 1;
-        text.text = lev.ToString();
+        text.text = (_IndexLevel + 1).ToString();
     }
 
     public bool ReturnIsActive()
