@@ -1,5 +1,5 @@
 // Stands in for the Adivery ads SDK (namespace AdiveryUnity): no ad is ever available.
-// AdiveryError and AdiveryReward come from src/AdiveryUnity/___AdiveryError.cs.
+// AdiveryError and AdiveryReward come from src/AdiveryUnity/AdiveryError.cs.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
