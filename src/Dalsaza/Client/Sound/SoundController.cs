@@ -182,7 +182,7 @@ namespace Dalsaza.Client.Sound
         {
             print("StopAllCategory");
             indexCategory = (int)_category;
-            players[indexCategory].PaueAll();
+            players[indexCategory].PauseAll();
         }
 
         public void SetMixer(LantaLin.SpecialData.Sound.Category _category, AudioMixerGroup _mixer)
@@ -355,7 +355,7 @@ namespace Dalsaza.Client.Sound
             /// <summary>
             /// Returns the first source not playing, or null when all length sources are busy.
             /// </summary>
-            public AudioSource audioSourceEmpety
+            public AudioSource audioSourceEmpty
             {
                 get
                 {
@@ -480,7 +480,7 @@ namespace Dalsaza.Client.Sound
             public void PlayForce(int _index, bool _isDialog = false, float _pitch = -1)
             {
                 // With every source busy the forced line takes the first one
-                audioSource = audioSourceEmpety ?? audioSources[0];
+                audioSource = audioSourceEmpty ?? audioSources[0];
                 audioSource.playOnAwake = false;
                 audioSource.name = category.sounds[_index].name;
                 soundNames[System.Array.IndexOf(audioSources, audioSource)] = category.sounds[_index].name;
@@ -514,7 +514,7 @@ namespace Dalsaza.Client.Sound
             /// </summary>
             public void Play(int _index, float _pitch = -1)
             {
-                audioSource = audioSourceEmpety;
+                audioSource = audioSourceEmpty;
                 // With every source busy the sound is not played
                 if (audioSource == null)
                     return;
@@ -658,7 +658,7 @@ namespace Dalsaza.Client.Sound
                         audioSources[i].Stop();
                 }
             }
-            public void PaueAll()
+            public void PauseAll()
             {
                 for (int i = 0; i < length; i++)
                 {
