@@ -455,7 +455,7 @@ namespace Dalsaza.Client.Sound
                         // Start time of this line, used below to work out how much of a clip is
                         // left.
                         timePlayDialog = Time.time;
-                        SoundController.Instance.players[2].StopAll();
+                        SoundController.Instance.players[(int)LantaLin.SpecialData.Sound.Category.Dialogs].StopAll();
                         Play(_index, _pitch);
                         audioSourcePlaying = audioSource;
                     }
@@ -498,7 +498,7 @@ namespace Dalsaza.Client.Sound
                         return;
                     if (IsPlayed)
                     {
-                        SoundController.Instance.players[2].StopAll();
+                        SoundController.Instance.players[(int)LantaLin.SpecialData.Sound.Category.Dialogs].StopAll();
                     }
                     audioSource.Play();
                     timePlayDialog = Time.time;
