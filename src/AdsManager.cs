@@ -70,10 +70,10 @@ public class AdsManager : MonoBehaviour
         Debug.Log("placement: " + args.PlacementId + " error: " + args.Reason);
     }
     #endregion
-    public void Play(Action _a_GetReward, Action _a_Cancle, Action _a_DonotEisxt)
+    public void Play(Action _a_GetReward, Action _a_Cancle, Action _a_DonotExist)
     {
         a_GetReward = _a_GetReward;
-        a_DonotExistAd = _a_DonotEisxt;
+        a_DonotExistAd = _a_DonotExist;
         a_Cancle = _a_Cancle;
 
         if (Adivery.IsLoaded(rewarded_id))

@@ -24,13 +24,13 @@ public class Core_MassageDonotExistAds : MonoBehaviour
     }
     void OnEnable()
     {
-        okClick.a_onClick += OnClickExis;
-        clickEnvornment.a_onClick += OnClickExis;
+        okClick.a_onClick += OnClickExit;
+        clickEnvornment.a_onClick += OnClickExit;
     }
     void OnDisable()
     {
-        okClick.a_onClick -= OnClickExis;
-        clickEnvornment.a_onClick -= OnClickExis;
+        okClick.a_onClick -= OnClickExit;
+        clickEnvornment.a_onClick -= OnClickExit;
     }
     public void Active()
     {
@@ -40,7 +40,7 @@ public class Core_MassageDonotExistAds : MonoBehaviour
     {
         obj.SetActive(false);
     }
-    public void OnClickExis()
+    public void OnClickExit()
     {
         Deactive();
     }

@@ -56,7 +56,7 @@ public class DailyAwardManager : MonoBehaviour
     }
     public int ReturnDiffrenceDay()
     {
-        return timer.ReturnDiffrenceNowAndOldDay();
+        return timer.ReturnDifferenceNowAndOldDay();
     }
     public void OnClickClaim(Transform _trStartShowReward, Transform _trParentShowReward)
     {

@@ -37,11 +37,11 @@ public class Timer : MonoBehaviour
     {
         periodSecond = _timePeriod;
     }
-    public void InitHour(System.Action<int> _a_EndTime,System.Action<string> _a_showTimeByHour, System.Action<string> _a_showTimeWhitHour = null, System.Action<int> _a_timeCache = null)
+    public void InitHour(System.Action<int> _a_EndTime,System.Action<string> _a_showTimeByHour, System.Action<string> _a_showTimeWithHour = null, System.Action<int> _a_timeCache = null)
     {
         a_EndTimer = _a_EndTime;
         a_showTimerByHour = _a_showTimeByHour;
-        a_showTimerWithHour = _a_showTimeWhitHour;
+        a_showTimerWithHour = _a_showTimeWithHour;
         a_timeCache = _a_timeCache;
         DateTime CurDateTime =MidaLia.Time.Instance.GetNow();
         // check if there is data and close game time
@@ -111,7 +111,7 @@ public class Timer : MonoBehaviour
         active = true;
 
     }
-    public int ReturnDiffrenceNowAndOldDay()
+    public int ReturnDifferenceNowAndOldDay()
     {
         DateTime CurDateTime = MidaLia.Time.Instance.GetNow(); ;
         // check if there is data and close game time
