@@ -123,9 +123,9 @@ public class Timer : MonoBehaviour
         
             return ts.Days;
     }
-    public void RunFunction(int _int, bool _save)
+    public void RunFunction(int _countRun, bool _save)
     {
-        a_EndTimer(_int);
+        a_EndTimer(_countRun);
         if(_save == true)
         Save();
         
@@ -150,15 +150,15 @@ public class Timer : MonoBehaviour
         int m = (_timeCash % 3600) / 60;
         int s = (_timeCash % 3600) % 60;
 
-        string ShowTextPSH = String.Empty;
+        string timeText = String.Empty;
         if (h > 0)
-            ShowTextPSH = string.Format("{0:00}:{1:00}:{2:00}", h, m, s);
+            timeText = string.Format("{0:00}:{1:00}:{2:00}", h, m, s);
 
         else if (h <= 0)
-            ShowTextPSH = string.Format("{0:00}:{1:00}", m, s);
+            timeText = string.Format("{0:00}:{1:00}", m, s);
 
         if (a_showTimerByHour != null)
-            a_showTimerByHour(ShowTextPSH);
+            a_showTimerByHour(timeText);
 
         if (a_timeCache != null)
             a_timeCache(_timeCash);
@@ -169,13 +169,13 @@ public class Timer : MonoBehaviour
         int m = (_timeCash % 3600) / 60;
         int s = (_timeCash % 3600) % 60;
 
-        string ShowTextPSH = String.Empty;
+        string timeText = String.Empty;
         
 
-            ShowTextPSH = string.Format("{0:00}:{1:00}", m, s);
+            timeText = string.Format("{0:00}:{1:00}", m, s);
 
        if(a_showTimerWithHour != null)
-            a_showTimerWithHour(ShowTextPSH);
+            a_showTimerWithHour(timeText);
 
         if (a_timeCache != null)
             a_timeCache(_timeCash);

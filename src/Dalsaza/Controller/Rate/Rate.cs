@@ -73,12 +73,12 @@ namespace Dalsaza.Controller.Rate
 
             try
             {
-                AndroidJavaClass toast = new AndroidJavaClass("android.content.Intent");
+                AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
                 AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent");
 
-                AndroidJavaClass urIclass = new AndroidJavaClass("android.net.Uri");
-                intent.Call<AndroidJavaObject>("setAction", toast.GetStatic<string>("ACTION_VIEW"));
-                intent.Call<AndroidJavaObject>("setData", urIclass.CallStatic<AndroidJavaObject>("parse", path));
+                AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+                intent.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_VIEW"));
+                intent.Call<AndroidJavaObject>("setData", uriClass.CallStatic<AndroidJavaObject>("parse", path));
                 var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject context = unity.GetStatic<AndroidJavaObject>("currentActivity");
                 context.Call("startActivity", intent);
