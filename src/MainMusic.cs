@@ -19,9 +19,9 @@ public class MainMusic : MonoBehaviour
     private bool isLerping = false;
     private float target = 0;
     private float startValue;
-    private float t = 0;
-    private float f = 0;
-    private float d = 0;
+    private float elapsed = 0;
+    private float progress = 0;
+    private float duration = 0;
 
     
 
@@ -62,8 +62,8 @@ public class MainMusic : MonoBehaviour
         startValue = MyAudioSource.volume;
         target = MaxVolume;
 
-        t = 0;
-        d = FadeTime;
+        elapsed = 0;
+        duration = FadeTime;
 
         isLerping = true;
     }
@@ -75,8 +75,8 @@ public class MainMusic : MonoBehaviour
         startValue = MyAudioSource.volume;
         target = 0;
 
-        t = 0;
-        d = FadeTime;
+        elapsed = 0;
+        duration = FadeTime;
 
         isLerping = true;
     }
@@ -84,10 +84,10 @@ public class MainMusic : MonoBehaviour
     private void Update() {
         if (isLerping)
         {
-            t += Time.deltaTime;
-            f = t / d;
+            elapsed += Time.deltaTime;
+            progress = elapsed / duration;
 
-            if (f >= 1f)
+            if (progress >= 1f)
             {
                 MyAudioSource.volume = target;
 
@@ -97,7 +97,7 @@ public class MainMusic : MonoBehaviour
                 return;
             }
 
-            MyAudioSource.volume = Mathf.Lerp(startValue, target, f);
+            MyAudioSource.volume = Mathf.Lerp(startValue, target, progress);
         }
     }
 } 
