@@ -37,11 +37,11 @@ public class Timer : MonoBehaviour
     {
         periodSecond = _timePeriod;
     }
-    public void InitHour(System.Action<int> _a_EndTime,System.Action<string> _a_showTimeByHour, System.Action<string> _a_showTimeWhitHour = null, System.Action<int> _a_timeCache = null)
+    public void InitHour(System.Action<int> _a_EndTime,System.Action<string> _a_showTimeByHour, System.Action<string> _a_showTimeWithHour = null, System.Action<int> _a_timeCache = null)
     {
         a_EndTimer = _a_EndTime;
         a_showTimerByHour = _a_showTimeByHour;
-        a_showTimerWithHour = _a_showTimeWhitHour;
+        a_showTimerWithHour = _a_showTimeWithHour;
         a_timeCache = _a_timeCache;
         DateTime CurDateTime =MidaLia.Time.Instance.GetNow();
         // check if there is data and close game time
@@ -111,7 +111,7 @@ public class Timer : MonoBehaviour
         active = true;
 
     }
-    public int ReturnDiffrenceNowAndOldDay()
+    public int ReturnDifferenceNowAndOldDay()
     {
         DateTime CurDateTime = MidaLia.Time.Instance.GetNow(); ;
         // check if there is data and close game time
@@ -123,9 +123,9 @@ public class Timer : MonoBehaviour
         
             return ts.Days;
     }
-    public void RunFunction(int _int, bool _save)
+    public void RunFunction(int _countRun, bool _save)
     {
-        a_EndTimer(_int);
+        a_EndTimer(_countRun);
         if(_save == true)
         Save();
         
@@ -150,15 +150,15 @@ public class Timer : MonoBehaviour
         int m = (_timeCash % 3600) / 60;
         int s = (_timeCash % 3600) % 60;
 
-        string ShowTextPSH = String.Empty;
+        string timeText = String.Empty;
         if (h > 0)
-            ShowTextPSH = string.Format("{0:00}:{1:00}:{2:00}", h, m, s);
+            timeText = string.Format("{0:00}:{1:00}:{2:00}", h, m, s);
 
         else if (h <= 0)
-            ShowTextPSH = string.Format("{0:00}:{1:00}", m, s);
+            timeText = string.Format("{0:00}:{1:00}", m, s);
 
         if (a_showTimerByHour != null)
-            a_showTimerByHour(ShowTextPSH);
+            a_showTimerByHour(timeText);
 
         if (a_timeCache != null)
             a_timeCache(_timeCash);
@@ -169,13 +169,13 @@ public class Timer : MonoBehaviour
         int m = (_timeCash % 3600) / 60;
         int s = (_timeCash % 3600) % 60;
 
-        string ShowTextPSH = String.Empty;
+        string timeText = String.Empty;
         
 
-            ShowTextPSH = string.Format("{0:00}:{1:00}", m, s);
+            timeText = string.Format("{0:00}:{1:00}", m, s);
 
        if(a_showTimerWithHour != null)
-            a_showTimerWithHour(ShowTextPSH);
+            a_showTimerWithHour(timeText);
 
         if (a_timeCache != null)
             a_timeCache(_timeCash);
