@@ -76,7 +76,7 @@ public class GuardSoldier : MonoBehaviour
     {
 
     }
-    public void LoaingBeforeStartGame_Main(float _timeAwake)
+    public void LoadingBeforeStartGame_Main(float _timeAwake)
     {
         m_TimeAwake = _timeAwake;
     }
@@ -153,7 +153,7 @@ public class GuardSoldier : MonoBehaviour
         }
         return awake;
     }
-    public void SetAlwayesAwakeInLevel()
+    public void SetAlwaysAwakeInLevel()
     {
         alwaysAwake = true;
         if (alwaysAwake)

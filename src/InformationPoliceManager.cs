@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class InformationPoliceManager : MonoBehaviour
 {
-    PoliceCar policecCar;
+    PoliceCar policeCar;
     SoliderManager soliderManager;
     PoliceStation policeStation;
     Penalty penalty;
@@ -59,7 +59,7 @@ public class InformationPoliceManager : MonoBehaviour
 
     public void SetPoliceCarAndSoldierManager(PoliceCar _policeCar, SoliderManager _soliderManager, PoliceStation _policeStation, Penalty _penalty)
     {
-        policecCar = _policeCar;
+        policeCar = _policeCar;
         soliderManager = _soliderManager;
         policeStation = _policeStation;
         penalty = _penalty;
@@ -165,7 +165,7 @@ public class InformationPoliceManager : MonoBehaviour
 
     public void GetInformationCity(InformationData_City _infoCity)
     {
-        policecCar.SetInformation(_infoCity.levelPoliceCar);
+        policeCar.SetInformation(_infoCity.levelPoliceCar);
         soliderManager.SetInformationSolidersInCity(_infoCity);
         policeStation.SetInformation(_infoCity.timeAddPatiencePoliceStation);
         penalty.SetInformation(_infoCity.valuePenalty);
@@ -173,7 +173,7 @@ public class InformationPoliceManager : MonoBehaviour
 
     public void GetInformationSpecialCity_booster(InformationData_City _infoCity, InformationSpecialData_City _specialInformation)
     {
-        policecCar.SetInformation(_infoCity.levelPoliceCar);
+        policeCar.SetInformation(_infoCity.levelPoliceCar);
 
         _infoCity.timeCheckTrunkSoldier = _specialInformation.timeCheckTrunkSoldier;
         _infoCity.timeCheckInquireSoldier = _specialInformation.timeCheckInquireSoldier;

@@ -28,7 +28,7 @@ public class Police : MonoBehaviour
     public Unit vehicle;
     protected bool busy;
     protected Vector3 target;
-    bool checkWhenChanceAgain;
+    bool checkWhenChangeAgain;
     bool isActiveExclamationMark;
     public bool scapeVehicle;
 
@@ -37,7 +37,7 @@ public class Police : MonoBehaviour
     {
         if (GameManager.ReturnMoodGame() != GameManager.MoodGame.Playing)
         {
-            checkWhenChanceAgain = true;
+            checkWhenChangeAgain = true;
 
             personGfx.SetBoolMoving(false);
 
@@ -61,18 +61,18 @@ public class Police : MonoBehaviour
 
         else
         {
-            if (checkWhenChanceAgain)
+            if (checkWhenChangeAgain)
             {
                 exclamationMark.CheckActive_ChangeAgain();
                 if (spineController_1 != null)
                 {
-                    spineController_1.ChangeAgian_PlayGame();
+                    spineController_1.ChangeAgain_PlayGame();
                 }
                 if (spineController_2 != null)
                 {
-                    spineController_2.ChangeAgian_PlayGame();
+                    spineController_2.ChangeAgain_PlayGame();
                 }
-                checkWhenChanceAgain = false;
+                checkWhenChangeAgain = false;
             }
         }
     }
@@ -209,7 +209,7 @@ public class Police : MonoBehaviour
         }
     }
 
-    public IEnumerator ActiveMintueExclamationMark()
+    public IEnumerator ActiveMinuteExclamationMark()
     {
         if (exclamationMark.IsActive())
         {

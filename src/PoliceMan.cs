@@ -107,7 +107,7 @@ public class PoliceMan : Police
        
     }
 
-    public void Truobled(Point _point, ShowInformation.TypeShowInformation _typeShow,bool _playDialog)
+    public void Troubled(Point _point, ShowInformation.TypeShowInformation _typeShow,bool _playDialog)
     {
         if (_playDialog)
         {
@@ -139,19 +139,19 @@ public class PoliceMan : Police
     }
 
 
-    public void CorrectDiagnosis(ShowInformation.TypeShowInformation _typeShowInformtion)
+    public void CorrectDiagnosis(ShowInformation.TypeShowInformation _typeShowInformation)
     {
         if (a_CorrectDiagnosis != null)
         {
-            a_CorrectDiagnosis(_typeShowInformtion);
+            a_CorrectDiagnosis(_typeShowInformation);
         }
     }
 
-    public void CorrectDiagnosisRedSituation(Unit _unit, ShowInformation.TypeShowInformation _typeShowInformtion)
+    public void CorrectDiagnosisRedSituation(Unit _unit, ShowInformation.TypeShowInformation _typeShowInformation)
     {
         if (a_CorrectDiagnosisRedSituation != null)
         {
-            a_CorrectDiagnosisRedSituation(_unit, _typeShowInformtion);
+            a_CorrectDiagnosisRedSituation(_unit, _typeShowInformation);
         }
     }
 

@@ -28,7 +28,7 @@ public class PoliceManager : MonoBehaviour
     [SerializeField] private Computer computer;
     private UnitManager unitManager { get { return UnitManager.Instance; } }
     private Unit unitEscape;
-    private bool isCrruptedInUnitEscape;
+    private bool isCorruptedInUnitEscape;
     private bool isRedSituationUnitEscape;
     private DataCity dataCity;
     private bool isSpecialInspection;
@@ -59,7 +59,7 @@ public class PoliceManager : MonoBehaviour
         soliderManager.a_MistakePoliceMan += MistakePoliceMan;
         soliderManager.a_correctDiagnosis += CorrectDiagnosis;
         soliderManager.a_correctDiagnosisRedSituation += CorrectDiagnosisRedSituation;
-        soliderManager.a_DonotDignosisRedSituationPoliceMan += DonotDiagnosisRedSituationPoliceMan;
+        soliderManager.a_DonotDiagnosisRedSituationPoliceMan += DonotDiagnosisRedSituationPoliceMan;
         computer.a_OnClickUp += OnClickUpComputer;
         policeCar.a_DonotFollowEscapeUnit += EscapedVehicle;
 
@@ -91,7 +91,7 @@ public class PoliceManager : MonoBehaviour
         {
             if (unitEscape.ReturnResidualPatience() > 0 && PoliceCarFollowUnit() && policeCar.CheckResult())//a catch is settled only while the car chases
             {
-                if (isCrruptedInUnitEscape)
+                if (isCorruptedInUnitEscape)
                 {
                     PayCoin(unitEscape.GetValueCoin(), unitEscape);
                 }
@@ -111,7 +111,7 @@ public class PoliceManager : MonoBehaviour
         soliderManager.a_MistakePoliceMan -= MistakePoliceMan;
         soliderManager.a_correctDiagnosis -= CorrectDiagnosis;
         soliderManager.a_correctDiagnosisRedSituation -= CorrectDiagnosisRedSituation;
-        soliderManager.a_DonotDignosisRedSituationPoliceMan -= DonotDiagnosisRedSituationPoliceMan;
+        soliderManager.a_DonotDiagnosisRedSituationPoliceMan -= DonotDiagnosisRedSituationPoliceMan;
         computer.a_OnClickUp -= OnClickUpComputer;
         policeCar.a_DonotFollowEscapeUnit -= EscapedVehicle;
 
@@ -151,7 +151,7 @@ public class PoliceManager : MonoBehaviour
         if (unitManager.ReturnEscapeCar() != null)
         {
             unitEscape = unitManager.ReturnEscapeCar();
-            isCrruptedInUnitEscape = unitManager.ReturnPointIsCrruptedInEscapeUnit();
+            isCorruptedInUnitEscape = unitManager.ReturnPointIsCrruptedInEscapeUnit();
             isRedSituationUnitEscape = unitManager.ReturnPointIsRedSituationInEscapeUnit();
 
             policeCar.SetInformationEscapeVehicle(unitEscape, (EndTaskPoliceCar));
@@ -160,7 +160,7 @@ public class PoliceManager : MonoBehaviour
             if (unitEscape.ReturnResidualPatience() > 0 && policeCar.CheckResult())
             {
                 bool _addAchivment = false;
-                if (isCrruptedInUnitEscape)
+                if (isCorruptedInUnitEscape)
                 {
                     _addAchivment = true;
                     _payCoin = unitEscape.GetValueCoin();
@@ -181,11 +181,11 @@ public class PoliceManager : MonoBehaviour
         }
     }
 
-    public void EscapeVehicle(Unit _unit, bool _pointReportIsCrrupted, bool _pointReportIsRedSituation)
+    public void EscapeVehicle(Unit _unit, bool _pointReportIsCorrupted, bool _pointReportIsRedSituation)
     {
         if (_unit != null)
         {
-            PoliceCarAuto(_unit, _pointReportIsCrrupted, _pointReportIsRedSituation);
+            PoliceCarAuto(_unit, _pointReportIsCorrupted, _pointReportIsRedSituation);
         }
         else
         {
@@ -194,10 +194,10 @@ public class PoliceManager : MonoBehaviour
     }
 
 
-    public void PoliceCarAuto(Unit _unit, bool _pointReportIsCrrupted, bool _pointReportIsRedSituation)
+    public void PoliceCarAuto(Unit _unit, bool _pointReportIsCorrupted, bool _pointReportIsRedSituation)
     {
         unitEscape = _unit;
-        isCrruptedInUnitEscape = _pointReportIsCrrupted;
+        isCorruptedInUnitEscape = _pointReportIsCorrupted;
         isRedSituationUnitEscape = _pointReportIsRedSituation;
         policeCar.EscapingUnit(_unit, (EndTaskPoliceCar));
 
@@ -207,7 +207,7 @@ public class PoliceManager : MonoBehaviour
             if (unitEscape.ReturnResidualPatience() > 0 && policeCar.CheckResult())
             {
                 bool _addAchivment = false;
-                if (isCrruptedInUnitEscape)
+                if (isCorruptedInUnitEscape)
                 {
                     _addAchivment = true;
                     _payCoin = unitEscape.GetValueCoin();
@@ -236,7 +236,7 @@ public class PoliceManager : MonoBehaviour
 
         if (unitEscape.ReturnResidualPatience() > 0 && _resultPoliceCar)
         {
-            if (isCrruptedInUnitEscape)
+            if (isCorruptedInUnitEscape)
             {
                 PayCoin(_payCoin);
                 _payCoin = 0;
@@ -277,9 +277,9 @@ public class PoliceManager : MonoBehaviour
         specialGuardManager.OnClickRedSituation(_point, _point.ReturnUnit());
         soliderManager.ReportRedSituationPoliceMan(_point, _typeShow, _playDialog);
     }
-    public void ReportTruobledPoliceMan(Point _point, ShowInformation.TypeShowInformation _typeShow, bool _playDialog)
+    public void ReportTroubledPoliceMan(Point _point, ShowInformation.TypeShowInformation _typeShow, bool _playDialog)
     {
-        soliderManager.ReportTruobledPoliceMan(_point, _typeShow, _playDialog);
+        soliderManager.ReportTroubledPoliceMan(_point, _typeShow, _playDialog);
     }
 
 
@@ -322,9 +322,9 @@ public class PoliceManager : MonoBehaviour
             GameManager.Instance.AddDailyTask(DataDailyTasks.TypedailyTask.GetSpecialUnit, 1);
         }
     }
-    public void DeActiveExclamationMarkGateSokldier()
+    public void DeActiveExclamationMarkGateSoldier()
     {
-        soliderManager.DeActiveExclamationMarkGateSokldier();
+        soliderManager.DeActiveExclamationMarkGateSoldier();
     }
 
     public void SetInformationComputer(string _string)
@@ -359,7 +359,7 @@ public class PoliceManager : MonoBehaviour
 
     public int CheckValueCoin()
     {
-        if (isCrruptedInUnitEscape)
+        if (isCorruptedInUnitEscape)
         {
             _payCoin = unitEscape.GetValueCoin();
         }

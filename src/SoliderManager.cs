@@ -29,7 +29,7 @@ public class SoliderManager : MonoBehaviour
     public event Action<ShowInformation.TypeShowInformation> a_correctDiagnosis;
     public event Action<Unit, ShowInformation.TypeShowInformation> a_correctDiagnosisRedSituation;
     public event Action<Dataset_Level.ConditionType, Unit, Point> a_MistakePoliceMan;
-    public event Action<Dataset_Level.ConditionType, Point> a_DonotDignosisRedSituationPoliceMan;
+    public event Action<Dataset_Level.ConditionType, Point> a_DonotDiagnosisRedSituationPoliceMan;
 
     private void Awake()
     {
@@ -108,7 +108,7 @@ public class SoliderManager : MonoBehaviour
 
     public void SetInformationSolidersInCity(InformationPoliceManager.InformationData_City _infoCity)
     {
-        m_GuardSoldier.LoaingBeforeStartGame_Main(_infoCity.timeWakeUpGateSoldier);
+        m_GuardSoldier.LoadingBeforeStartGame_Main(_infoCity.timeWakeUpGateSoldier);
         solider_checkTrunk.LoadingBeforeStartGame_Main(_infoCity.timeCheckTrunkSoldier);
         solider_inquire.LoadingBeforeStartGame_Main(_infoCity.timeCheckInquireSoldier);
         m_Dog.LoadingBeforeStartGame_Main(_infoCity.timeCheckDog);
@@ -235,7 +235,7 @@ public class SoliderManager : MonoBehaviour
         m_GuardSoldier.OpenDoor();
     }
 
-    public void DeActiveExclamationMarkGateSokldier()
+    public void DeActiveExclamationMarkGateSoldier()
     {
         m_GuardSoldier.DeActiveExclamationMark();
     }
@@ -288,7 +288,7 @@ public class SoliderManager : MonoBehaviour
     {
         if (_solider.IsBusy())
         {
-            StartCoroutine(_solider.ActiveMintueExclamationMark());
+            StartCoroutine(_solider.ActiveMinuteExclamationMark());
         }
 
         return _solider.IsBusy();
@@ -368,9 +368,9 @@ public class SoliderManager : MonoBehaviour
         m_policeMan.RedSituation(_point, _typeShow, _playDialog);
     }
 
-    public void ReportTruobledPoliceMan(Point _point, ShowInformation.TypeShowInformation _typeShow, bool _playDialog)
+    public void ReportTroubledPoliceMan(Point _point, ShowInformation.TypeShowInformation _typeShow, bool _playDialog)
     {
-        m_policeMan.Truobled(_point, _typeShow, _playDialog);
+        m_policeMan.Troubled(_point, _typeShow, _playDialog);
     }
 
     #region Review
@@ -385,9 +385,9 @@ public class SoliderManager : MonoBehaviour
 
     public void DonotDiagnosisIsRedSituation(Dataset_Level.ConditionType _condition, Point _point)
     {
-        if (a_DonotDignosisRedSituationPoliceMan != null)
+        if (a_DonotDiagnosisRedSituationPoliceMan != null)
         {
-            a_DonotDignosisRedSituationPoliceMan(_condition, _point);
+            a_DonotDiagnosisRedSituationPoliceMan(_condition, _point);
         }
     }
 
@@ -413,7 +413,7 @@ public class SoliderManager : MonoBehaviour
 
     public void WakeUpGateSoldier_Booster()
     {
-        m_GuardSoldier.SetAlwayesAwakeInLevel();
+        m_GuardSoldier.SetAlwaysAwakeInLevel();
     }
 
     public void DonotDelayForCheck_Booster()

@@ -11,10 +11,10 @@ public class SpecialGuardManager : MonoBehaviour
 
     private void OnEnable()
     {
-        guards.a_endTask += EndTaskSpecialGaurd;
+        guards.a_endTask += EndTaskSpecialGuard;
     }
     private void OnDisable() {
-        guards.a_endTask -= EndTaskSpecialGaurd;
+        guards.a_endTask -= EndTaskSpecialGuard;
     }
     public void LoadingBeforeStartGame() {
         guards.LoadingBeforeStartGame();
@@ -41,7 +41,7 @@ public class SpecialGuardManager : MonoBehaviour
     }
 
 
-    public void EndTaskSpecialGaurd(){
+    public void EndTaskSpecialGuard(){
         if(point.ReturnRedSituation())
             PlaySoundsDialogs(correctDignosis);
         else 

@@ -49,7 +49,7 @@ public class SpineController : MonoBehaviour
     {
         an.SetBool("Task", false);
     }
-    public void ChangeAgian_PlayGame()
+    public void ChangeAgain_PlayGame()
     {
         an.SetBool("Task", task);
         an.SetBool("Move", move);

@@ -258,7 +258,7 @@ public class Ui : MonoBehaviour
 
     public void OnClickButtonTruobleInInformations(Point _point, ShowInformation.TypeShowInformation _typeShow, bool _playDialog)
     {
-        PoliceManager.Instance.ReportTruobledPoliceMan(_point, _typeShow, _playDialog);
+        PoliceManager.Instance.ReportTroubledPoliceMan(_point, _typeShow, _playDialog);
     }
 
     public void OnClickButtonsInInformations()

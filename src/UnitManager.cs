@@ -729,7 +729,7 @@ public class UnitManager : MonoBehaviour
             list_AcceptedVehicle.Remove(_unit);
             if (list_AcceptedVehicle.Count <= 0)
             {
-                PoliceManager.Instance.DeActiveExclamationMarkGateSokldier();
+                PoliceManager.Instance.DeActiveExclamationMarkGateSoldier();
             }
         }
 
@@ -758,7 +758,7 @@ public class UnitManager : MonoBehaviour
             list_AcceptedVehicle.Remove(_unit);
             if (list_AcceptedVehicle.Count <= 0)
             {
-                PoliceManager.Instance.DeActiveExclamationMarkGateSokldier();
+                PoliceManager.Instance.DeActiveExclamationMarkGateSoldier();
             }
         }
         if (_unit.PayCoinInCross())
@@ -966,7 +966,7 @@ public class UnitManager : MonoBehaviour
             list_AcceptedVehicle.Remove(_unit);
             if (list_AcceptedVehicle.Count <= 0)
             {
-                PoliceManager.Instance.DeActiveExclamationMarkGateSokldier();
+                PoliceManager.Instance.DeActiveExclamationMarkGateSoldier();
             }
         }
         Unit.InfoOriginAndTarget _dataOriginAndTarget = new Unit.InfoOriginAndTarget();
@@ -989,7 +989,7 @@ public class UnitManager : MonoBehaviour
             list_AcceptedVehicle.Remove(_unit);
             if (list_AcceptedVehicle.Count <= 0)
             {
-                PoliceManager.Instance.DeActiveExclamationMarkGateSokldier();
+                PoliceManager.Instance.DeActiveExclamationMarkGateSoldier();
             }
         }
 
