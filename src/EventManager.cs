@@ -160,7 +160,7 @@ public class EventManager : MonoBehaviour
                     });
                 }
             }, false);
-        _point.DoCkeckPoint();
+        _point.DoCheckPoint();
     }
     public void ClickUp_PointInquire(Point _point)
     {
@@ -187,7 +187,7 @@ public class EventManager : MonoBehaviour
                     });
                 }
             }, false);
-        _point.DoCkeckPoint();
+        _point.DoCheckPoint();
     }
     public void ClickUp_PointDog(Point _point)
     {
@@ -214,7 +214,7 @@ public class EventManager : MonoBehaviour
                     });
                 }
             }, false);
-        _point.DoCkeckPoint();
+        _point.DoCheckPoint();
     }
 
     public void ReportProblemInVehicle(Unit _vehicle)

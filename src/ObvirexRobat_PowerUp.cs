@@ -107,37 +107,37 @@ public class ObvirexRobat_PowerUp : MonoBehaviour {
     public bool DoCheckCorrupted(out Point _point) {
         if (infoPoints.activePointPlaque) {
             if (infoPoints.ObjectivePlaque.IsCorrupted) {
-                _point = checkUnit.ReturnPointManager().ReturnPoinPlaque();
+                _point = checkUnit.ReturnPointManager().ReturnPointPlaque();
                 return true;
             }
         }
         if (infoPoints.activePointDriver) {
             if (infoPoints.ObjectiveDriver.IsCorrupted) {
-                _point = checkUnit.ReturnPointManager().ReturnPoinDriver();
+                _point = checkUnit.ReturnPointManager().ReturnPointDriver();
                 return true;
             }
         }
         if (infoPoints.activePointBackSeat) {
             if (infoPoints.ObjectivePersonBackSeat.IsCorrupted) {
-                _point = checkUnit.ReturnPointManager().ReturnPoinPersonBackSeat();
+                _point = checkUnit.ReturnPointManager().ReturnPointPersonBackSeat();
                 return true;
             }
         }
         if (infoPoints.activePointTrunk) {
             if (infoPoints.ObjectiveTrunk.IsCorrupted) {
-                _point = checkUnit.ReturnPointManager().ReturnPoinTrunk();
+                _point = checkUnit.ReturnPointManager().ReturnPointTrunk();
                 return true;
             }
         }
         if (infoPoints.activePointInqure) {
             if (infoPoints.ObjectiveInquire.IsCorrupted) {
-                _point = checkUnit.ReturnPointManager().ReturnPoinInquirty();
+                _point = checkUnit.ReturnPointManager().ReturnPointInquiry();
                 return true;
             }
         }
         if (infoPoints.activePointDog) {
             if (infoPoints.ObjectiveDog.IsCorrupted) {
-                _point = checkUnit.ReturnPointManager().ReturnPoinDog();
+                _point = checkUnit.ReturnPointManager().ReturnPointDog();
                 return true;
             }
         }
@@ -149,15 +149,15 @@ public class ObvirexRobat_PowerUp : MonoBehaviour {
 
     public bool DoCheckRedSituation(out Point _point) {
         if (infoSpecialPoints.redSituationPointBackSeat) {
-            _point = checkUnit.ReturnPointManager().ReturnPoinPersonBackSeat();
+            _point = checkUnit.ReturnPointManager().ReturnPointPersonBackSeat();
             return true;
         }
         else if (infoSpecialPoints.redSituationPointDriver) {
-            _point = checkUnit.ReturnPointManager().ReturnPoinDriver();
+            _point = checkUnit.ReturnPointManager().ReturnPointDriver();
             return true;
         }
         else if (infoSpecialPoints.redSituationPointPlaque) {
-            _point = checkUnit.ReturnPointManager().ReturnPoinPlaque();
+            _point = checkUnit.ReturnPointManager().ReturnPointPlaque();
             return true;
         }
 

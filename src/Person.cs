@@ -41,7 +41,7 @@ public class Person : MonoBehaviour
         corruptedLastName = dataName.corruptedLastName;
     }
 
-    public Dataset_Person RetunDataPerson()
+    public Dataset_Person ReturnDataPerson()
     {
         return data;
     }

@@ -89,7 +89,7 @@ public class Point : MonoBehaviour
         m_clickable.SetEnableCollider(_enable);
     }
 
-    public void DoCkeckPoint()
+    public void DoCheckPoint()
     {
         SetEnableCollider(false);
         startCheck = true;

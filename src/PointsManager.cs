@@ -168,7 +168,7 @@ public class PointsManager : MonoBehaviour
     /// One handler per spot, in fixed order. To unsubscribe, call again with _add false and the
     /// same delegate instances, because removal matches by delegate equality.
     /// </summary>
-    public void SetEvetOnClickDown_Points(bool _add, System.Action a_Plaque, System.Action a_Driver, System.Action a_BackSeat,
+    public void SetEventOnClickDown_Points(bool _add, System.Action a_Plaque, System.Action a_Driver, System.Action a_BackSeat,
             System.Action a_Trunk, System.Action a_Inquire, System.Action a_dog)
     {
         if (_add)
@@ -195,7 +195,7 @@ public class PointsManager : MonoBehaviour
     /// Same pattern as the click-down version, but each handler receives the released Point, so one
     /// method can serve several spots.
     /// </summary>
-    public void SetEvetOnClickUp_Points(bool _add, System.Action<Point> a_Plaque, System.Action<Point> a_Driver, System.Action<Point> a_BackSeat,
+    public void SetEventOnClickUp_Points(bool _add, System.Action<Point> a_Plaque, System.Action<Point> a_Driver, System.Action<Point> a_BackSeat,
             System.Action<Point> a_Trunk, System.Action<Point> a_Inquire, System.Action<Point> a_dog)
     {
         if (_add)
@@ -287,7 +287,7 @@ public class PointsManager : MonoBehaviour
         return pointsActive;
     }
 
-    public void ReportIsProblemInPoint(Point _point, bool _isCrrupted, bool _playDialog)
+    public void ReportIsProblemInPoint(Point _point, bool _isCorrupted, bool _playDialog)
     {
         // Every active spot is switched off before listeners are notified, so their handlers run
         // after the shutdown.
@@ -317,7 +317,7 @@ public class PointsManager : MonoBehaviour
         }
 
         // The null-conditional invoke avoids a throw when nobody listens.
-        a_ReportIsProblemInPoint?.Invoke(_point, _isCrrupted, _playDialog);
+        a_ReportIsProblemInPoint?.Invoke(_point, _isCorrupted, _playDialog);
     }
 
     public void ReportIsRedSituationPoint(Point _point, bool _redSituation, bool _playDialogUnit)
@@ -444,27 +444,27 @@ public class PointsManager : MonoBehaviour
     /// Direct accessors let other code reach a single spot, for example to compare it with the
     /// Point passed in a report.
     /// </summary>
-    public Point ReturnPoinPlaque()
+    public Point ReturnPointPlaque()
     {
         return plaque;
     }
-    public Point ReturnPoinDriver()
+    public Point ReturnPointDriver()
     {
         return driver;
     }
-    public Point ReturnPoinPersonBackSeat()
+    public Point ReturnPointPersonBackSeat()
     {
         return backSeat;
     }
-    public Point ReturnPoinTrunk()
+    public Point ReturnPointTrunk()
     {
         return trunk;
     }
-    public Point ReturnPoinInquirty()
+    public Point ReturnPointInquiry()
     {
         return inquire;
     }
-    public Point ReturnPoinDog()
+    public Point ReturnPointDog()
     {
         return dog;
     }

@@ -151,7 +151,7 @@ public class PoliceManager : MonoBehaviour
         if (unitManager.ReturnEscapeCar() != null)
         {
             unitEscape = unitManager.ReturnEscapeCar();
-            isCorruptedInUnitEscape = unitManager.ReturnPointIsCrruptedInEscapeUnit();
+            isCorruptedInUnitEscape = unitManager.ReturnPointIsCorruptedInEscapeUnit();
             isRedSituationUnitEscape = unitManager.ReturnPointIsRedSituationInEscapeUnit();
 
             policeCar.SetInformationEscapeVehicle(unitEscape, (EndTaskPoliceCar));

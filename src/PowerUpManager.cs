@@ -161,7 +161,7 @@ public class PowerUpManager : MonoBehaviour
         musician.OnClickObvirexRobot();
         seller.OnClickObvirexRobot();
         unitManager.ActiveObvirexRobat();
-        GameManager.Instance.ActiveObvirexRobot(unitManager.AvaragePosUnitsArriveToInspection());
+        GameManager.Instance.ActiveObvirexRobot(unitManager.AveragePosUnitsArriveToInspection());
     }
     public void UseAndSetInformationObvirexRobat(Unit _unit)
     {

@@ -81,13 +81,13 @@ public class ShowInfotmationPerson : ShowInformation
 
     public void SetInformationDriver()
     {
-        card.SetInformation(point.ReturnUnit().ReturnDriver().RetunDataPerson(), point.ReturnUnit().ReturnDriver().ReturnFaceComponentsData(), point.ReturnUnit().ReturnDriver().ReturnDataName(), TypeShowInformation.driver);
-        informationPerson.SetInformation(point.ReturnUnit().ReturnDriver().RetunDataPerson());
+        card.SetInformation(point.ReturnUnit().ReturnDriver().ReturnDataPerson(), point.ReturnUnit().ReturnDriver().ReturnFaceComponentsData(), point.ReturnUnit().ReturnDriver().ReturnDataName(), TypeShowInformation.driver);
+        informationPerson.SetInformation(point.ReturnUnit().ReturnDriver().ReturnDataPerson());
 
     }
     public void SetInformationPersonBackSeat()
     {
-        card.SetInformation(point.ReturnUnit().ReturnPersonBackSeat().RetunDataPerson(), point.ReturnUnit().ReturnPersonBackSeat().ReturnFaceComponentsData(), point.ReturnUnit().ReturnPersonBackSeat().ReturnDataName(), TypeShowInformation.personBackSeat);
-        informationPerson.SetInformation(point.ReturnUnit().ReturnPersonBackSeat().RetunDataPerson());
+        card.SetInformation(point.ReturnUnit().ReturnPersonBackSeat().ReturnDataPerson(), point.ReturnUnit().ReturnPersonBackSeat().ReturnFaceComponentsData(), point.ReturnUnit().ReturnPersonBackSeat().ReturnDataName(), TypeShowInformation.personBackSeat);
+        informationPerson.SetInformation(point.ReturnUnit().ReturnPersonBackSeat().ReturnDataPerson());
     }
 }

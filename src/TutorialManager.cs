@@ -191,9 +191,9 @@ public class TutorialManager : MonoBehaviour
         if (indexTutorial == 0 && indexTutorial == 0 && indexTutorialController == 2)
         {
             tutorialControllers[indexTutorialController].AddListOnClickable(_activeDefultUnit.ReturnPointManager()
-                .ReturnPoinDriver().ReturnClickable());
+                .ReturnPointDriver().ReturnClickable());
             tutorialControllers[indexTutorialController].AddObjHand(
-                _activeDefultUnit.ReturnPointManager().ReturnPoinDriver().gameObject, false);
+                _activeDefultUnit.ReturnPointManager().ReturnPointDriver().gameObject, false);
         }
     }
 

@@ -38,15 +38,15 @@ public class Tutorial_01 : Tutorial
     {
         if (indexTutorialController == 2)
         {
-            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPoinDriver().gameObject, false);
+            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPointDriver().gameObject, false);
         }
         if (indexTutorialController == 10)
         {
-            defaultUnit.ReturnPointManager().ReturnPoinDriver().SetEnableCollider(false);
+            defaultUnit.ReturnPointManager().ReturnPointDriver().SetEnableCollider(false);
         }
         if (indexTutorialController == 11)
         {
-            defaultUnit.ReturnPointManager().ReturnPoinDriver().SetEnableCollider(true);
+            defaultUnit.ReturnPointManager().ReturnPointDriver().SetEnableCollider(true);
         }
     }
 

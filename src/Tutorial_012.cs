@@ -61,14 +61,14 @@ public class Tutorial_012 : Tutorial
         if (indexTutorialController == 1)
         {
             tutorialControllers[indexTutorialController].AddListOffClickable(defaultUnit.ReturnPointManager()
-                .ReturnPoinInquirty().ReturnClickable());
+                .ReturnPointInquiry().ReturnClickable());
         }
 
         if (indexTutorialController == 2)
         {
 
 
-            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPoinInquirty().gameObject, false);
+            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPointInquiry().gameObject, false);
         }
     }
 

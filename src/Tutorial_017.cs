@@ -60,13 +60,13 @@ public class Tutorial_017 : Tutorial
     {
         if (indexTutorialController == 5)
         {
-            tutorialControllers[indexTutorialController].AddListOffClickable(specialUnit.ReturnPointManager().ReturnPoinDriver().ReturnClickable());
-            tutorialControllers[indexTutorialController].AddListOffClickable(specialUnit.ReturnPointManager().ReturnPoinPersonBackSeat().ReturnClickable());
+            tutorialControllers[indexTutorialController].AddListOffClickable(specialUnit.ReturnPointManager().ReturnPointDriver().ReturnClickable());
+            tutorialControllers[indexTutorialController].AddListOffClickable(specialUnit.ReturnPointManager().ReturnPointPersonBackSeat().ReturnClickable());
         }
         if (indexTutorialController == 6)
         {
-            tutorialControllers[indexTutorialController].AddListOnClickable(specialUnit.ReturnPointManager().ReturnPoinPersonBackSeat().ReturnClickable());
-            tutorialControllers[indexTutorialController].AddObjHand(specialUnit.ReturnPointManager().ReturnPoinPersonBackSeat().gameObject, false);
+            tutorialControllers[indexTutorialController].AddListOnClickable(specialUnit.ReturnPointManager().ReturnPointPersonBackSeat().ReturnClickable());
+            tutorialControllers[indexTutorialController].AddObjHand(specialUnit.ReturnPointManager().ReturnPointPersonBackSeat().gameObject, false);
         }
 
     }

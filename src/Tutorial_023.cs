@@ -66,7 +66,7 @@ public class Tutorial_023 : Tutorial
         print("indexTutorialController ==" + indexTutorialController);
         if (indexTutorialController == 3)
         {
-            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPoinPlaque().gameObject, false);
+            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPointPlaque().gameObject, false);
         }
 
     }

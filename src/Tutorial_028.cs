@@ -71,7 +71,7 @@ public class Tutorial_028 : Tutorial
     {
         if (indexTutorialController == 1)
         {
-            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPoinDog().gameObject, false);
+            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPointDog().gameObject, false);
         }
     }
     public override void RecivePoliceTarget()

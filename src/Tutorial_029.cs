@@ -76,7 +76,7 @@ public class Tutorial_029 : Tutorial
     {
         if (indexTutorialController == 1)
         {
-            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPoinDriver().gameObject, false);
+            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPointDriver().gameObject, false);
         }
     }
     public override void RecivePoliceTarget()

@@ -64,12 +64,12 @@ public class Tutorial_03 : Tutorial
 
         if(indexTutorialController == 1)
         {
-            tutorialControllers[indexTutorialController].AddListOffClickable(defaultUnit.ReturnPointManager().ReturnPoinTrunk().ReturnClickable());
+            tutorialControllers[indexTutorialController].AddListOffClickable(defaultUnit.ReturnPointManager().ReturnPointTrunk().ReturnClickable());
         }
 
         if (indexTutorialController == 2)
         {
-            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPoinTrunk().gameObject, false);
+            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPointTrunk().gameObject, false);
         }
 
     }

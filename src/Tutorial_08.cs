@@ -65,12 +65,12 @@ public class Tutorial_08 : Tutorial
 
         if(indexTutorialController == 1)
         {
-            tutorialControllers[indexTutorialController].AddListOffClickable(defaultUnit.ReturnPointManager().ReturnPoinInquirty().ReturnClickable());
+            tutorialControllers[indexTutorialController].AddListOffClickable(defaultUnit.ReturnPointManager().ReturnPointInquiry().ReturnClickable());
         }
 
         if (indexTutorialController == 2)
         {
-            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPoinInquirty().gameObject, false);
+            tutorialControllers[indexTutorialController].AddObjHand(defaultUnit.ReturnPointManager().ReturnPointInquiry().gameObject, false);
         }
 
     }

@@ -202,11 +202,11 @@ public class Unit : MonoBehaviour
     #region Points
     public void SetEvetOnClickDown_Points(bool _add, Action a_Plaque, Action a_Driver, Action a_BackSeat, Action a_Trunk, Action a_Inquire, Action a_dog)
     {
-        pointsManager.SetEvetOnClickDown_Points(_add, a_Plaque, a_Driver, a_BackSeat, a_Trunk, a_Inquire, a_dog);
+        pointsManager.SetEventOnClickDown_Points(_add, a_Plaque, a_Driver, a_BackSeat, a_Trunk, a_Inquire, a_dog);
     }
     public void SetEvetOnClickUp_Points(bool _add, Action<Point> a_Plaque, Action<Point> a_Driver, Action<Point> a_BackSeat, Action<Point> a_Trunk, Action<Point> a_Inquire, Action<Point> a_dog)
     {
-        pointsManager.SetEvetOnClickUp_Points(_add, a_Plaque, a_Driver, a_BackSeat, a_Trunk, a_Inquire, a_dog);
+        pointsManager.SetEventOnClickUp_Points(_add, a_Plaque, a_Driver, a_BackSeat, a_Trunk, a_Inquire, a_dog);
     }
     public void SetEnableColliderPoints(bool _bool)
     {
@@ -396,7 +396,7 @@ public class Unit : MonoBehaviour
     }
     private InfoDialog ReturnDialog(Point _point)
     {
-        return _point == pointsManager.ReturnPoinPersonBackSeat() ? nowDialog_Passanger : nowDialog_Driver;
+        return _point == pointsManager.ReturnPointPersonBackSeat() ? nowDialog_Passanger : nowDialog_Driver;
     }
     private void PlayDialog(Dialogs? _dialog)
     {

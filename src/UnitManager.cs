@@ -44,7 +44,7 @@ public class UnitManager : MonoBehaviour
 
     [SerializeField] private Vector3 PosSpawnCars;
     [SerializeField] private Vector3 posTargetEndCar;
-    private List<Unit> list_AvaialableUnitsInLevel = new List<Unit>(); //List of all car's in Level
+    private List<Unit> list_AvailableUnitsInLevel = new List<Unit>(); //List of all car's in Level
     private List<Unit> list_ActiveUnits = new List<Unit>();//List of active car's in Level
     public List<Unit> list_AcceptedVehicle = new List<Unit>();
     public List<Unit> list_UnitReadyForCheck = new List<Unit>();
@@ -57,7 +57,7 @@ public class UnitManager : MonoBehaviour
 
     public DataSet_TypeColor[] colors;
     private Unit escapeVehicle;
-    private bool isCrruptedUnitEscape;
+    private bool isCorruptedUnitEscape;
     private bool isRedSituationUnitEscape;
 
     public List<Dataset_Unit> dataUnitPools;
@@ -488,7 +488,7 @@ public class UnitManager : MonoBehaviour
                     }
                 }));
 
-                list_AvaialableUnitsInLevel.Add(units[i]);
+                list_AvailableUnitsInLevel.Add(units[i]);
                 units[i].SetActive(true);
                 units[i].SetUse(true);
                 break;
@@ -712,7 +712,7 @@ public class UnitManager : MonoBehaviour
 
     #region Escape
 
-    public void EscapeUnit(Unit _unit, bool _pointIsCruppted, bool _pointIsRed, int _indexPlace)
+    public void EscapeUnit(Unit _unit, bool _pointIsCorrupted, bool _pointIsRed, int _indexPlace)
     {
         Unit.InfoOriginAndTarget _dataOriginAndTarget = new Unit.InfoOriginAndTarget();
 
@@ -733,7 +733,7 @@ public class UnitManager : MonoBehaviour
             }
         }
 
-        StartCoroutine(SetEscapeVehicle(_unit, _pointIsCruppted, _pointIsRed));
+        StartCoroutine(SetEscapeVehicle(_unit, _pointIsCorrupted, _pointIsRed));
     }
 
     #endregion
@@ -827,13 +827,13 @@ public class UnitManager : MonoBehaviour
     }
 
 
-    public IEnumerator SetEscapeVehicle(Unit _escapeVehicle, bool _pointIsCrrupted, bool _pointIsRed)
+    public IEnumerator SetEscapeVehicle(Unit _escapeVehicle, bool _pointIsCorrupted, bool _pointIsRed)
     {
         escapeVehicle = _escapeVehicle;
-        isCrruptedUnitEscape = _pointIsCrrupted;
+        isCorruptedUnitEscape = _pointIsCorrupted;
         isRedSituationUnitEscape = _pointIsRed;
 
-        PoliceManager.Instance.EscapeVehicle(escapeVehicle, _pointIsCrrupted, _pointIsRed);
+        PoliceManager.Instance.EscapeVehicle(escapeVehicle, _pointIsCorrupted, _pointIsRed);
 
         if (_escapeVehicle != null)
         {
@@ -1057,10 +1057,10 @@ public class UnitManager : MonoBehaviour
         EventManager.Instance.ReportRedSituationInVehicle(_vehicle);
     }
 
-    public void ReportProblemInVehicle(Unit _unit, bool _isCrrupted)
+    public void ReportProblemInVehicle(Unit _unit, bool _isCorrupted)
     {
         EventManager.Instance.ReportProblemInVehicle(_unit);
-        if (_isCrrupted)
+        if (_isCorrupted)
         {
             LevelInfo.Instance.GetGoal(_unit, Dataset_Level.GoalType.RecordTrubledUnits);
         }
@@ -1333,21 +1333,21 @@ public class UnitManager : MonoBehaviour
 
     #region Low Unit Pass
 
-    private float _timeDaleyForLowUnitPass;
+    private float _timeDelayForLowUnitPass;
     private float _timer;
     public void CheckLowUnitPass(Unit _unit)
     {
-        _timeDaleyForLowUnitPass = 0;
+        _timeDelayForLowUnitPass = 0;
         _timer = 0;
 
         if (_unit.ReturnEscape())
         {
-            _timeDaleyForLowUnitPass = timeEmptyEscapeVehicle;
+            _timeDelayForLowUnitPass = timeEmptyEscapeVehicle;
             _timer = Time.time;
 
             StartCoroutine(CheckFollowPoliceCar(
                 _unit,
-                _timeDaleyForLowUnitPass,
+                _timeDelayForLowUnitPass,
                 _timer));
         }
         else
@@ -1416,7 +1416,7 @@ public class UnitManager : MonoBehaviour
         _unit.IsMisdiagnosis("RedSituation");
     }
 
-    private Unit unitSeclectedByRobot;
+    private Unit unitSelectedByRobot;
 
     public void ActiveObvirexRobat()
     {
@@ -1435,15 +1435,15 @@ public class UnitManager : MonoBehaviour
             list_UnitReadyForCheck[i].SetActveVehicleScanByRobbat(true);
         }
     }
-    public Vector3 AvaragePosUnitsArriveToInspection()
+    public Vector3 AveragePosUnitsArriveToInspection()
     {
-        Vector3 temp = Vector3.zero;
+        Vector3 averagePos = Vector3.zero;
         for (int i = list_UnitReadyForCheck.Count - 1; i >= 0; i--)
         {
-            temp += list_UnitReadyForCheck[i].ReturnPos();
+            averagePos += list_UnitReadyForCheck[i].ReturnPos();
         }
-        temp /= list_UnitReadyForCheck.Count;
-        return temp;
+        averagePos /= list_UnitReadyForCheck.Count;
+        return averagePos;
     }
 
     public List<Unit> ReturnListArriveToInspection()
@@ -1481,10 +1481,10 @@ public class UnitManager : MonoBehaviour
     {
         _unit.IsNotProblemed();
     }
-    public void RobatReportIsProblemed(Unit _unit, Point _pointIsCruppted, bool _playDialog = false)
+    public void RobatReportIsProblemed(Unit _unit, Point _pointIsCorrupted, bool _playDialog = false)
     {
         LevelInfo.Instance.GetGoal(_unit, Dataset_Level.GoalType.RecordTrubledUnits);
-        _unit.IsProblemed(_pointIsCruppted, _playDialog);
+        _unit.IsProblemed(_pointIsCorrupted, _playDialog);
     }
     public void RobatReportIsRedSituation(Unit _unit, Point _pointIsRedSituation, bool _playDialog = false)
     {
@@ -1523,9 +1523,9 @@ public class UnitManager : MonoBehaviour
     {
         return escapeVehicle;
     }
-    public bool ReturnPointIsCrruptedInEscapeUnit()
+    public bool ReturnPointIsCorruptedInEscapeUnit()
     {
-        return isCrruptedUnitEscape;
+        return isCorruptedUnitEscape;
     }
     public bool ReturnPointIsRedSituationInEscapeUnit()
     {
