@@ -57,12 +57,12 @@ public class CameraController : MonoBehaviour
 
 
 
-    float sizeActiveRebotObvirex;
+    float sizeActiveRobotObvirex;
     bool changeSize_ActiveObvirexRobot;
     float startSizeCamera_ActiveObvirexRobot;
     float targetSizeCamera_ActiveObvirexRobot;
     float fTimeChangeSize_ObvirexRobot;
-    float tTimeChengeSize_ObvirexRobot;
+    float tTimeChangeSize_ObvirexRobot;
 
     Vector3 mainPos;
     Vector3 newPos_ObvirexRobot;
@@ -164,22 +164,22 @@ public class CameraController : MonoBehaviour
             AmountDivision /= a;
             myCamera.orthographicSize = Mathf.Lerp(MaxSize, MinSize, AmountDivision);
             mainSize = myCamera.orthographicSize;
-            sizeActiveRebotObvirex = mainSize - valueChangeSizeCamera_ObvirexRobot;
+            sizeActiveRobotObvirex = mainSize - valueChangeSizeCamera_ObvirexRobot;
         }
     }
     
-    public static void AddListClickable(Clickable _clickble)
+    public static void AddListClickable(Clickable _clickable)
     {
-        if (!clickables.Contains(_clickble))
+        if (!clickables.Contains(_clickable))
         {
-            clickables.Add(_clickble);
+            clickables.Add(_clickable);
         }
     }
-    public static void RemoveListClickable(Clickable _clickble)
+    public static void RemoveListClickable(Clickable _clickable)
     {
-        if (clickables.Contains(_clickble))
+        if (clickables.Contains(_clickable))
         {
-            clickables.Remove(_clickble);
+            clickables.Remove(_clickable);
         }
     }
 
@@ -261,7 +261,7 @@ public class CameraController : MonoBehaviour
         }
     }
     
-    public void GetInfomationMovement()
+    public void GetInformationMovement()
     {
         timeArrive = timeArriveAutoMove;
         startPos = transform.position;
@@ -321,7 +321,7 @@ public class CameraController : MonoBehaviour
             return false;
         }
     }
-    public bool IsSpecialAspet()
+    public bool IsSpecialAspect()
     {
         if (myCamera.aspect<=specialAspect)
         {
@@ -348,8 +348,8 @@ public class CameraController : MonoBehaviour
     public void Zoom_SelectUnit_RobotObvirex(Vector3 _averagePosUnits)
     {
         startSizeCamera_ActiveObvirexRobot = mainSize;
-        targetSizeCamera_ActiveObvirexRobot = sizeActiveRebotObvirex;
-        tTimeChengeSize_ObvirexRobot = 0;
+        targetSizeCamera_ActiveObvirexRobot = sizeActiveRobotObvirex;
+        tTimeChangeSize_ObvirexRobot = 0;
         fTimeChangeSize_ObvirexRobot = 0;
         newPos_ObvirexRobot = _averagePosUnits+ OffsetPosCamera_ObvirexRobot;
         newPos_ObvirexRobot.z = mainPos.z;
@@ -363,22 +363,22 @@ public class CameraController : MonoBehaviour
         if (fTimeChangeSize_ObvirexRobot>= 1)
         {
             changeSize_ActiveObvirexRobot = false;
-            tTimeChengeSize_ObvirexRobot = 0;
+            tTimeChangeSize_ObvirexRobot = 0;
             fTimeChangeSize_ObvirexRobot = 0;
 
             return;
         }
-        tTimeChengeSize_ObvirexRobot+= Time.unscaledDeltaTime;
-            fTimeChangeSize_ObvirexRobot= tTimeChengeSize_ObvirexRobot/timeChangeSizeCamera_RobotObvirex;
+        tTimeChangeSize_ObvirexRobot+= Time.unscaledDeltaTime;
+            fTimeChangeSize_ObvirexRobot= tTimeChangeSize_ObvirexRobot/timeChangeSizeCamera_RobotObvirex;
             transform.position = Vector3.Lerp(startPos_ObvirexRobot, targetPos_ObvirexRobot , fTimeChangeSize_ObvirexRobot);
             myCamera.orthographicSize = Mathf.Lerp(startSizeCamera_ActiveObvirexRobot, targetSizeCamera_ActiveObvirexRobot, fTimeChangeSize_ObvirexRobot);
     }
     
     public void UnZoom_SelectedUnit_RobotObvirex()
     {
-        startSizeCamera_ActiveObvirexRobot = sizeActiveRebotObvirex;
+        startSizeCamera_ActiveObvirexRobot = sizeActiveRobotObvirex;
         targetSizeCamera_ActiveObvirexRobot = mainSize;
-        tTimeChengeSize_ObvirexRobot = 0;
+        tTimeChangeSize_ObvirexRobot = 0;
         fTimeChangeSize_ObvirexRobot = 0;
 
         startPos_ObvirexRobot = newPos_ObvirexRobot;

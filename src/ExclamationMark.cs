@@ -3,7 +3,7 @@ using UnityEngine;
 public class ExclamationMark : MonoBehaviour
 {
     public Animator an;
-    private bool _activeAnimataion = true;
+    private bool _activeAnimation = true;
     private bool isActive;
     public void LoadingBeforeStartGame()
     {
@@ -48,9 +48,9 @@ public class ExclamationMark : MonoBehaviour
 
     public void SetActiveAnimation(bool _active)
     {
-        if(_activeAnimataion != _active)
+        if(_activeAnimation != _active)
         {
-            _activeAnimataion = _active;
+            _activeAnimation = _active;
         }
     }
 

@@ -23,9 +23,9 @@ public class LayerSetting : MonoBehaviour
     {
         meshRenderer = _meshRenderer;
     }
-    public void SetLayerOrder(float _leyer)
+    public void SetLayerOrder(float _layer)
     {
-        SetLayer((int)(_leyer * 100));
+        SetLayer((int)(_layer * 100));
     }
 
     public void SetFirstOrderLayer()
@@ -86,7 +86,7 @@ public class LayerSetting : MonoBehaviour
     {
         change = _bool;
     }
-    public int GetLayerSortingGeroup()
+    public int GetLayerSortingGroup()
     {
         return sortingGroup.sortingOrder;
     }

@@ -45,7 +45,7 @@ public class MakeFace : MonoBehaviour
     }
     #endregion
 
-    public void SetInformationFomakeCorrectFaceAndCorruptedFaceForEditor(Dataset_Person _person)
+    public void SetInformationForMakeCorrectFaceAndCorruptedFaceForEditor(Dataset_Person _person)
     {
         if(ui_SceneEditorFace != null)
         {
@@ -58,7 +58,7 @@ public class MakeFace : MonoBehaviour
         }
     }
 
-    public void SetDataOfsset(Dataset_Person _person)
+    public void SetDataOffset(Dataset_Person _person)
     {
         if (ui_SceneEditorFace != null)
         {

@@ -33,9 +33,9 @@ public class MakePlaque : MonoBehaviour
     }
 
 
-    public void MakeCorruptedPlaque(bool _plaqueIsCruppted)
+    public void MakeCorruptedPlaque(bool _plaqueIsCorrupted)
     {
-        if (_plaqueIsCruppted)
+        if (_plaqueIsCorrupted)
             Make(out threeDigitsNumber_Corupted, out twoDigitsNumber_Corupted, out codePlaque_Corupted, out wordType_Corupted);
         else
         {

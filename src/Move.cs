@@ -163,7 +163,7 @@ public class Move : MonoBehaviour
 
 
     }
-    public void MovmentByEaseOutlerp()
+    public void MovementByEaseOutLerp()
     {
 
     }
@@ -331,7 +331,7 @@ public class Move : MonoBehaviour
         permisionAlways = _bool;
     }
   
-    public float ReturnDitanceTarget()
+    public float ReturnDistanceTarget()
     {
         return distanceTarget;
 

@@ -75,14 +75,14 @@ public class Seller_Person : MonoBehaviour
         {
             move.ChangeDirection();
         }
-        move.SetInformationForAutoMoveByLerp(transform.position, firstPos, timeMove,ArriveFirtPos);
+        move.SetInformationForAutoMoveByLerp(transform.position, firstPos, timeMove,ArriveFirstPos);
         move.SetPermissionAutoMoveByLerp(true);
         AnMove(true);
     }
     public void ArriveTarget()
     {
     }
-    public void ArriveFirtPos()
+    public void ArriveFirstPos()
     {
         AnMove(false);       
     }

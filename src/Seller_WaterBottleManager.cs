@@ -10,7 +10,7 @@ public class Seller_WaterBottleManager : MonoBehaviour
     [SerializeField] private int lengthObjectPool = 0;
 
     private List<GameObject> objWaterBottles; 
-    private List<Seller_WatterBattle> scripttWaterBottles;
+    private List<Seller_WatterBattle> scriptWaterBottles;
     private List<Seller_WatterBattle> ListShouldActiveWaterBottle = new List<Seller_WatterBattle>();
     public void LoadingBeforeStartGame(){
         MakeObjPool();
@@ -22,14 +22,14 @@ public class Seller_WaterBottleManager : MonoBehaviour
 
     public void MakeObjPool(){
         objWaterBottles = new List<GameObject>();
-        scripttWaterBottles = new List<Seller_WatterBattle>();
+        scriptWaterBottles = new List<Seller_WatterBattle>();
         for (int i = 0; i < lengthObjectPool; i++)
         {
             GameObject obj = Instantiate(objPrefab,parentObjPools);
             obj.SetActive(false);
             objWaterBottles.Add(obj);
-            scripttWaterBottles.Add(obj.GetComponent<Seller_WatterBattle>());
-            scripttWaterBottles[scripttWaterBottles.Count-1].SetFirstPos(trFirstPosBottles.position);
+            scriptWaterBottles.Add(obj.GetComponent<Seller_WatterBattle>());
+            scriptWaterBottles[scriptWaterBottles.Count-1].SetFirstPos(trFirstPosBottles.position);
         }
     }
 
@@ -40,9 +40,9 @@ public class Seller_WaterBottleManager : MonoBehaviour
     public void GetWaterBottle(Vector3 _target,Action _a_endTarget){
         for (int i = 0; i < lengthObjectPool; i++)
         {
-            if(scripttWaterBottles[i].ReturnActive() == false) {
-                scripttWaterBottles[i].SetInfo(trFirstPosBottles.position,_target,_a_endTarget);
-                ListShouldActiveWaterBottle.Add(scripttWaterBottles[i]);
+            if(scriptWaterBottles[i].ReturnActive() == false) {
+                scriptWaterBottles[i].SetInfo(trFirstPosBottles.position,_target,_a_endTarget);
+                ListShouldActiveWaterBottle.Add(scriptWaterBottles[i]);
                 return;
             }
         }

@@ -13,7 +13,7 @@ public class Ui_EditorFace : MonoBehaviour
 
     public void LoadingBeforeStartGame()
     {
-        // Hidden first so the panel stays off until SetInformationComponentrFace shows it.
+        // Hidden first so the panel stays off until SetInformationComponentFace shows it.
         SetActive(false);
         assembleCorrectFace.LoadingBeforeStartGame();
         assembleCorruptedFace.LoadingBeforeStartGame();
@@ -27,7 +27,7 @@ public class Ui_EditorFace : MonoBehaviour
         gameObject.SetActive(_bool);
     }
 
-    public void SetInformationComponentrFace(MakeFace.ComponentFace _correctFace, MakeFace.ComponentFace _corruptedFace)
+    public void SetInformationComponentFace(MakeFace.ComponentFace _correctFace, MakeFace.ComponentFace _corruptedFace)
     {
         SetActive(true);
         assembleCorrectFace.MakeFace(_correctFace);

@@ -9,7 +9,7 @@ public class Ui_SceneEditorFace : MonoBehaviour
 
      public void SetInformationForEditor(MakeFace.ComponentFace _correctFace , MakeFace.ComponentFace _corruptedFace)
      {
-        ui_EditorFace.SetInformationComponentrFace(_correctFace, _corruptedFace);
+        ui_EditorFace.SetInformationComponentFace(_correctFace, _corruptedFace);
 
      }
     public void  SetData(Dataset_Person _person)

@@ -14,7 +14,7 @@ public class spawnSoldier : MonoBehaviour
     {
         use = true;
 
-        SetPosAnsSetLayer(_trParent, _layer);
+        SetPosAndSetLayer(_trParent, _layer);
 
         RunAnIdle();
         obj.SetActive(true);
@@ -25,7 +25,7 @@ public class spawnSoldier : MonoBehaviour
         use = false;
         obj.SetActive(false);
     }
-    public void SetPosAnsSetLayer(Transform trParent, int _order)
+    public void SetPosAndSetLayer(Transform trParent, int _order)
     {
 
         tr.parent = trParent;
