@@ -217,14 +217,14 @@ public class GuardSoldier : MonoBehaviour
 
 
     #region Sound
-    public void PlayDialog(Dialogs _police)
+    public void PlayDialog(Dialogs _dialog)
     {
-        SoundController.Instance.Play((int)_police);
+        SoundController.Instance.Play((int)_dialog);
     }
 
-    public void StopDialog(Dialogs _police)
+    public void StopDialog(Dialogs _dialog)
     {
-        SoundController.Instance.Stop((int)_police);
+        SoundController.Instance.Stop((int)_dialog);
     }
     #endregion
 

@@ -41,11 +41,11 @@ public class Guards : MonoBehaviour {
         // The start keeps firstPos height and depth but takes the unit's x plus the offset, so the
         // guards come straight down. For example, a unit at (4,0,0), offset (1,2,0) and firstPos
         // (0,10,0) give a start of (5,10,0) and an end of (5,2,0).
-        Vector3 target = new Vector3 (_unit.ReturnPos ().x + offsetTarget.x, firstPos.y, firstPos.z);
-        Vector3 _target = _unit.ReturnPos () + offsetTarget;
+        Vector3 startPos = new Vector3 (_unit.ReturnPos ().x + offsetTarget.x, firstPos.y, firstPos.z);
+        Vector3 targetPos = _unit.ReturnPos () + offsetTarget;
         // Reparenting waits for arrival, so during the lerp the guards move in their own space and
         // only afterwards follow the unit's transform.
-        SetInformationMove (target, (_target), timeArriveToVehicle, () => { ArriveToVehicle (); ChangeParent (_unit.transform); });
+        SetInformationMove (startPos, (targetPos), timeArriveToVehicle, () => { ArriveToVehicle (); ChangeParent (_unit.transform); });
 
         // isActive is set only here, so an EndMoveUnit call before DoActive raises no a_endTask.
         isActive = true;

@@ -196,9 +196,9 @@ public class PoliceCar : MonoBehaviour
         policeVehicle.SetInformationMove(_firstPos, _targetPos, _deltaTime);
     }
 
-    public void PlayDialogs(Dialogs _police)
+    public void PlayDialogs(Dialogs _dialog)
     {
-        Dalsaza.Client.Sound.SoundController.Instance.PlayDialog ((int)_police);
+        Dalsaza.Client.Sound.SoundController.Instance.PlayDialog ((int)_dialog);
     }
 
     public Unit ReturnUnit()

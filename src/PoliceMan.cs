@@ -155,8 +155,8 @@ public class PoliceMan : Police
         }
     }
 
-    public void PlayDialogs(Sound.Dialogs _police)
+    public void PlayDialogs(Sound.Dialogs _dialog)
     {
-        SoundController.Instance.PlayDialog((int)(_police));
+        SoundController.Instance.PlayDialog((int)(_dialog));
     }
 }

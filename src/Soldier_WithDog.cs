@@ -23,8 +23,8 @@ public class Soldier_WithDog : Solider
 
         }
     }
-    public void PlayDialogs(Dialogs _police)
+    public void PlayDialogs(Dialogs _dialog)
     {
-        SoundController.Instance.PlayDialog((int)_police);
+        SoundController.Instance.PlayDialog((int)_dialog);
     }
 }

@@ -299,10 +299,10 @@ public class SoliderManager : MonoBehaviour
         return _solider.ReturnPos();
     }
 
-    public void EndTaskSolider(Unit _unit, Solider _solider, bool _bool, bool _doneTask, bool _isCorrupted)
+    public void EndTaskSolider(Unit _unit, Solider _solider, bool _busy, bool _doneTask, bool _isCorrupted)
     {
         print("ExistSoldiersInUnit ===" + ExistSoldiersInUnit(_unit, _solider));
-        _solider.EndTask(_bool, _doneTask, _isCorrupted, !ExistSoldiersInUnit(_unit, _solider));
+        _solider.EndTask(_busy, _doneTask, _isCorrupted, !ExistSoldiersInUnit(_unit, _solider));
     }
 
     public void BackToFirstPosSolider(Solider _solider)

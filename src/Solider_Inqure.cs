@@ -15,8 +15,8 @@ public class Solider_Inqure : Solider
         }
     }
 
-    public void PlayDialogs(Dialogs _police)
+    public void PlayDialogs(Dialogs _dialog)
     {
-        Dalsaza.Client.Sound.SoundController.Instance.PlayDialog((int)_police);
+        Dalsaza.Client.Sound.SoundController.Instance.PlayDialog((int)_dialog);
     }
 }
