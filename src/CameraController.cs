@@ -160,8 +160,7 @@ public class CameraController : MonoBehaviour
         {
             NowAspect = myCamera.aspect;
             AmountDivision = NowAspect - MinAspect;
-            float a = MaxAspect - MinAspect;
-            AmountDivision /= a;
+            AmountDivision /= MaxAspect - MinAspect;
             myCamera.orthographicSize = Mathf.Lerp(MaxSize, MinSize, AmountDivision);
             mainSize = myCamera.orthographicSize;
             sizeActiveRobotObvirex = mainSize - valueChangeSizeCamera_ObvirexRobot;

@@ -53,7 +53,6 @@ public class MakePlaque : MonoBehaviour
         _code = Random.Range(minCodePlaque, maxCodePlaque);
 
 
-        int var_lengthWordType = (int)(System.Enum.GetNames(typeof(WordTypePlaque)).Length);
-        _wordType = (WordTypePlaque)Random.Range(0, var_lengthWordType);
+        _wordType = (WordTypePlaque)Random.Range(0, System.Enum.GetNames(typeof(WordTypePlaque)).Length);
     }
 }

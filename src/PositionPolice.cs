@@ -56,8 +56,7 @@ public class PositionPolice : MonoBehaviour
 
             NowAspect = myCamera.aspect;
             AmountDivision = NowAspect - MinAspect;
-            float _size = MaxAspect - MinAspect;
-            AmountDivision /= _size;
+            AmountDivision /= MaxAspect - MinAspect;
             far = Mathf.Lerp(minFar, maxFar, AmountDivision);
 
             PosX = trRightPoint.position.x - far;

@@ -371,29 +371,20 @@ public class UnitManager : MonoBehaviour
 
         infoUnit.timeActive = _timeActive;
 
-        float _timeArriveToPlace = _dataUnit.timeArriveToPlace == 0 ? _necessaryInfo.timeArriveToPlace : _dataUnit.timeArriveToPlace;
+        infoUnit.timeArriveToPlace = _dataUnit.timeArriveToPlace == 0 ? _necessaryInfo.timeArriveToPlace : _dataUnit.timeArriveToPlace;
 
-        infoUnit.timeArriveToPlace = _timeArriveToPlace;
-
-        float _crossSpeed = _dataUnit.timeCross == 0 ? _necessaryInfo.timeCross : _dataUnit.timeCross;
-
-        infoUnit.crossSpeed = _crossSpeed;
+        infoUnit.crossSpeed = _dataUnit.timeCross == 0 ? _necessaryInfo.timeCross : _dataUnit.timeCross;
 
         infoUnit.levelEscape = _dataUnit.levelEscape;
 
         infoUnit.EscapeOnDetect = _dataUnit.EscapeOnDetect;
 
-        float _vehicleEscapeSpeed = _dataUnit.EscapeSpeed == 0 ? _necessaryInfo.escapeSpeed : _dataUnit.EscapeSpeed;
+        infoUnit.EscapeSpeed = _dataUnit.EscapeSpeed == 0 ? _necessaryInfo.escapeSpeed : _dataUnit.EscapeSpeed;
 
-        infoUnit.EscapeSpeed = _vehicleEscapeSpeed;
-
-        float _problemSpeed = _dataUnit.problemSpeed == 0 ? _necessaryInfo.problemSpeed : _dataUnit.problemSpeed;
-
-        infoUnit.ProblemSpeed = _problemSpeed;
+        infoUnit.ProblemSpeed = _dataUnit.problemSpeed == 0 ? _necessaryInfo.problemSpeed : _dataUnit.problemSpeed;
 
 
-        float _addPatience = _dataLevel.timeAddPatience;
-        infoUnit.timeAddPatience = _addPatience;
+        infoUnit.timeAddPatience = _dataLevel.timeAddPatience;
         int _patience = _dataUnit.patience == 0 ? _dataLevel.patience : _dataUnit.patience;
         infoUnit.patience = _patience;
         float _patienceAgainstAditionalPolice = PoliceManager.Instance.ReturnAddPatiencePoliceStation() * _patience;
