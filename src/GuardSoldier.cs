@@ -76,7 +76,7 @@ public class GuardSoldier : MonoBehaviour
     {
 
     }
-    public void LoaingBeforeStartGame_Main(float _timeAwake)
+    public void LoadingBeforeStartGame_Main(float _timeAwake)
     {
         m_TimeAwake = _timeAwake;
     }
@@ -153,7 +153,7 @@ public class GuardSoldier : MonoBehaviour
         }
         return awake;
     }
-    public void SetAlwayesAwakeInLevel()
+    public void SetAlwaysAwakeInLevel()
     {
         alwaysAwake = true;
         if (alwaysAwake)
@@ -217,14 +217,14 @@ public class GuardSoldier : MonoBehaviour
 
 
     #region Sound
-    public void PlayDialog(Dialogs _police)
+    public void PlayDialog(Dialogs _dialog)
     {
-        SoundController.Instance.Play((int)_police);
+        SoundController.Instance.Play((int)_dialog);
     }
 
-    public void StopDialog(Dialogs _police)
+    public void StopDialog(Dialogs _dialog)
     {
-        SoundController.Instance.Stop((int)_police);
+        SoundController.Instance.Stop((int)_dialog);
     }
     #endregion
 

@@ -33,9 +33,9 @@ public class MakePlaque : MonoBehaviour
     }
 
 
-    public void MakeCorruptedPlaque(bool _plaqueIsCruppted)
+    public void MakeCorruptedPlaque(bool _plaqueIsCorrupted)
     {
-        if (_plaqueIsCruppted)
+        if (_plaqueIsCorrupted)
             Make(out threeDigitsNumber_Corupted, out twoDigitsNumber_Corupted, out codePlaque_Corupted, out wordType_Corupted);
         else
         {
@@ -53,7 +53,6 @@ public class MakePlaque : MonoBehaviour
         _code = Random.Range(minCodePlaque, maxCodePlaque);
 
 
-        int var_lengthWordType = (int)(System.Enum.GetNames(typeof(WordTypePlaque)).Length);
-        _wordType = (WordTypePlaque)Random.Range(0, var_lengthWordType);
+        _wordType = (WordTypePlaque)Random.Range(0, System.Enum.GetNames(typeof(WordTypePlaque)).Length);
     }
 }
