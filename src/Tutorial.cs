@@ -96,7 +96,7 @@ public class Tutorial : MonoBehaviour
         else
         {
             ShowTutorialController();
-            CreatNewDialogs(tutorialControllers[indexTutorialController].dialogs);
+            CreateNewDialogs(tutorialControllers[indexTutorialController].dialogs);
             
             if (showFirstActiveTutorial || !_changeMoodGame)
             {
@@ -179,7 +179,7 @@ public class Tutorial : MonoBehaviour
                                 RecivePoliceTarget;
                         }
 
-                        CreatNewDialogs(tutorialControllers[indexTutorialController].dialogs);
+                        CreateNewDialogs(tutorialControllers[indexTutorialController].dialogs);
 
                         if (dialogs.Count > 0)
                         {
@@ -276,11 +276,11 @@ public class Tutorial : MonoBehaviour
         return true;
     }
 
-    public void CreatNewDialogs(TutorialController.Dialog[] _dialgos)
+    public void CreateNewDialogs(TutorialController.Dialog[] _dialogs)
     {
         indexDialog = 0;
         dialogs.Clear();
-        dialogs.AddRange(_dialgos);
+        dialogs.AddRange(_dialogs);
     }
 
     /// <summary>
