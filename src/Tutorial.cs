@@ -233,12 +233,12 @@ public class Tutorial : MonoBehaviour
     /// <summary>
     /// عملیاتی برای استخر واحدی که تظوریال به آن نیاز دارد
     /// </summary>
-    /// <param name="_defultUbit"></param>
-    public virtual void ActiveDefultUnit(Unit _defultUbit)
+    /// <param name="_defultUnit"></param>
+    public virtual void ActiveDefultUnit(Unit _defultUnit)
     {
         if (isActiveTutorial)
         {
-            defaultUnit = _defultUbit;
+            defaultUnit = _defultUnit;
 
             OnClick();
         }

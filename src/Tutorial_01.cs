@@ -93,12 +93,12 @@ public class Tutorial_01 : Tutorial
     /// <summary>
     /// تابع تخصیص بازیگر پیش فرض به تظوریال
     /// </summary>
-    /// <param name="_defultUbit"></param>
-    public override void ActiveDefultUnit(Unit _defultUbit)
+    /// <param name="_defultUnit"></param>
+    public override void ActiveDefultUnit(Unit _defultUnit)
     {
         if (isActiveTutorial)
         {
-            base.ActiveDefultUnit(_defultUbit);
+            base.ActiveDefultUnit(_defultUnit);
 
             defaultUnit.SetStopPatience(true);
         }

@@ -16,11 +16,11 @@ public class Tutorial_017 : Tutorial
     {
         base.ShowTutorialController();
     }
-    public override void ActiveDefultUnit(Unit _defultUbit)
+    public override void ActiveDefultUnit(Unit _defultUnit)
     {
         if (isActiveTutorial)
         {
-            base.ActiveDefultUnit(_defultUbit);
+            base.ActiveDefultUnit(_defultUnit);
             defaultUnit.SetStopPatience(true);
         }
     }

@@ -24,11 +24,11 @@ public class Tutorial_024 : Tutorial
             OnClick();
         }
     }
-    public override void ActiveDefultUnit(Unit _defultUbit)
+    public override void ActiveDefultUnit(Unit _defultUnit)
     {
         if (activeTutorial)
         {
-            base.ActiveDefultUnit(_defultUbit);
+            base.ActiveDefultUnit(_defultUnit);
             defaultUnit.SetStopPatience(true);
         }
     }

@@ -24,11 +24,11 @@ public class Tutorial_025 : Tutorial
             OnClick();
         }
     }
-    public override void ActiveDefultUnit(Unit _defultUbit)
+    public override void ActiveDefultUnit(Unit _defultUnit)
     {
         if (isActiveTutorial)
         {
-            base.ActiveDefultUnit(_defultUbit);
+            base.ActiveDefultUnit(_defultUnit);
             defaultUnit.SetStopPatience(true);
         }
     }

@@ -23,11 +23,11 @@ public class Tutorial_026 : Tutorial
             base.ActiveUnitPool();
         }
     }
-    public override void ActiveDefultUnit(Unit _defultUbit)
+    public override void ActiveDefultUnit(Unit _defultUnit)
     {
         if (isActiveTutorial)
         {
-            base.ActiveDefultUnit(_defultUbit);
+            base.ActiveDefultUnit(_defultUnit);
             defaultUnit.SetStopPatience(true);
         }
     }

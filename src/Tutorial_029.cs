@@ -26,11 +26,11 @@ public class Tutorial_029 : Tutorial
             base.ActiveUnitPool();
         }
     }
-    public override void ActiveDefultUnit(Unit _defultUbit)
+    public override void ActiveDefultUnit(Unit _defultUnit)
     {
         if (isActiveTutorial)
         {
-            base.ActiveDefultUnit(_defultUbit);
+            base.ActiveDefultUnit(_defultUnit);
             defaultUnit.SetStopPatience(true);
         }
     }
