@@ -86,7 +86,7 @@ public class PersonInTutorial : MonoBehaviour
         }
     }
 
-    public void LoaingBeforeStartGame()
+    public void LoadingBeforeStartGame()
     {
 
     }
