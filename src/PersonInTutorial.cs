@@ -24,10 +24,10 @@ public class PersonInTutorial : MonoBehaviour
     [SerializeField] float unitExtraText_WhitOutOk;
     private float tShowText;
     private float fShowText;
-    private float timeLeftForTextText;
+    private float timeLeftForText;
     private int lengthShowText;
     private float lengthText;
-    private string temp;
+    private string fullText;
 
     [Header("Sound")]
     public LantaLin.SpecialData.Sound.Sfx sfx_active;
@@ -61,7 +61,7 @@ public class PersonInTutorial : MonoBehaviour
             if (fShowText <= 1)
             {
                 tShowText += Time.unscaledDeltaTime;
-                fShowText = tShowText / timeLeftForTextText;
+                fShowText = tShowText / timeLeftForText;
 
                 lengthShowText = (int)Mathf.Lerp(0, lengthText, fShowText);
                 if (Input.GetMouseButtonDown(0))
@@ -70,7 +70,7 @@ public class PersonInTutorial : MonoBehaviour
                     fShowText = 1.2f;
 
                 }
-                string shortText = temp.Substring(0, lengthShowText);
+                string shortText = fullText.Substring(0, lengthShowText);
                 txtBubble.text = PersianLang.Instance.GetLines(PersianLang.Instance.GetText(shortText));
             }
             else
@@ -98,7 +98,7 @@ public class PersonInTutorial : MonoBehaviour
 
     public void Show(float _timeLeftForText, TutorialController.Dialog _dialog, System.Action _a_OnClickOk)
     {
-        timeLeftForTextText = _timeLeftForText;
+        timeLeftForText = _timeLeftForText;
 
 
         a_OnClickOk = _a_OnClickOk;
@@ -135,47 +135,47 @@ public class PersonInTutorial : MonoBehaviour
         txtBubble.text = PersianLang.Instance.GetLines(_description);
     }
 
-    public void SetScaleAndPosBubble(int _countLint, Vector3 _posCube)
+    public void SetScaleAndPosBubble(int _countLine, Vector3 _posCube)
     {
         rectTransformBubble.sizeDelta = firstScaleBubble;
         rectTransformText.sizeDelta = firstScaleText;
 
         if (isActiveOkButton)
         {
-            rectTransformBubble.sizeDelta = new Vector2(rectTransformBubble.sizeDelta.x, rectTransformBubble.sizeDelta.y + (_countLint * unitExtraBubble_whitOk));
-            rectTransformText.sizeDelta = new Vector2(rectTransformText.sizeDelta.x, rectTransformText.sizeDelta.y + (_countLint * unitExtraText_WhitOk));
+            rectTransformBubble.sizeDelta = new Vector2(rectTransformBubble.sizeDelta.x, rectTransformBubble.sizeDelta.y + (_countLine * unitExtraBubble_whitOk));
+            rectTransformText.sizeDelta = new Vector2(rectTransformText.sizeDelta.x, rectTransformText.sizeDelta.y + (_countLine * unitExtraText_WhitOk));
         }
         else
         {
-            rectTransformBubble.sizeDelta = new Vector2(rectTransformBubble.sizeDelta.x, rectTransformBubble.sizeDelta.y + (_countLint * unitExtraBubble_whitOutOk));
-            rectTransformText.sizeDelta = new Vector2(rectTransformText.sizeDelta.x, rectTransformText.sizeDelta.y + (_countLint * unitExtraText_WhitOutOk));
+            rectTransformBubble.sizeDelta = new Vector2(rectTransformBubble.sizeDelta.x, rectTransformBubble.sizeDelta.y + (_countLine * unitExtraBubble_whitOutOk));
+            rectTransformText.sizeDelta = new Vector2(rectTransformText.sizeDelta.x, rectTransformText.sizeDelta.y + (_countLine * unitExtraText_WhitOutOk));
         }
 
         rectTransformBubble.localPosition = _posCube;
     }
 
-    public void SetScaleBubble(int _countLint)
+    public void SetScaleBubble(int _countLine)
     {
         rectTransformBubble.sizeDelta = firstScaleBubble;
         rectTransformText.sizeDelta = firstScaleText;
 
         if (isActiveOkButton)
         {
-            rectTransformBubble.sizeDelta = new Vector2(rectTransformBubble.sizeDelta.x, rectTransformBubble.sizeDelta.y + (_countLint * unitExtraBubble_whitOk));
-            rectTransformText.sizeDelta = new Vector2(rectTransformText.sizeDelta.x, rectTransformText.sizeDelta.y + (_countLint * unitExtraText_WhitOk));
+            rectTransformBubble.sizeDelta = new Vector2(rectTransformBubble.sizeDelta.x, rectTransformBubble.sizeDelta.y + (_countLine * unitExtraBubble_whitOk));
+            rectTransformText.sizeDelta = new Vector2(rectTransformText.sizeDelta.x, rectTransformText.sizeDelta.y + (_countLine * unitExtraText_WhitOk));
         }
         else
         {
-            rectTransformBubble.sizeDelta = new Vector2(rectTransformBubble.sizeDelta.x, rectTransformBubble.sizeDelta.y + (_countLint * unitExtraBubble_whitOutOk));
-            rectTransformText.sizeDelta = new Vector2(rectTransformText.sizeDelta.x, rectTransformText.sizeDelta.y + (_countLint * unitExtraText_WhitOutOk));
+            rectTransformBubble.sizeDelta = new Vector2(rectTransformBubble.sizeDelta.x, rectTransformBubble.sizeDelta.y + (_countLine * unitExtraBubble_whitOutOk));
+            rectTransformText.sizeDelta = new Vector2(rectTransformText.sizeDelta.x, rectTransformText.sizeDelta.y + (_countLine * unitExtraText_WhitOutOk));
         }
     }
 
     public void SetInfoText(string _text)
     {
-        temp = _text;
-        lengthText = temp.Length;
-        timeLeftForTextText *= lengthText;
+        fullText = _text;
+        lengthText = fullText.Length;
+        timeLeftForText *= lengthText;
         tShowText = fShowText = 0;
 
         activeShowText = true;
