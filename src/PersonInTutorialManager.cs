@@ -25,10 +25,10 @@ public class PersonInTutorialManager : MonoBehaviour
     {
 
     }
-    public void Show(TutorialController.Dialog _dialogs, System.Action _a_OnClickOk)
+    public void Show(TutorialController.Dialog _dialog, System.Action _a_OnClickOk)
     {
-        PersonInTutorial _personInTutorial = CheckActivePersons(_dialogs.sidePerson, _dialogs.activeCustomPosPerson);
-        _personInTutorial.Show(timeLeftForText, _dialogs, _a_OnClickOk);
+        PersonInTutorial _personInTutorial = CheckActivePersons(_dialog.sidePerson, _dialog.activeCustomPosPerson);
+        _personInTutorial.Show(timeLeftForText, _dialog, _a_OnClickOk);
     }
     public void DonotShow()
     {
