@@ -116,7 +116,7 @@ public class TutorialManager : MonoBehaviour
 
     public void OnClickOk()
     {
-        if (IsExitDialog())
+        if (IsExistDialog())
         {
             indexDialog++;
             ShowTutorialController(OnClickOk);
@@ -162,7 +162,7 @@ public class TutorialManager : MonoBehaviour
         return false;
     }
 
-    public bool IsExitDialog()
+    public bool IsExistDialog()
     {
         if (dialogs != null && dialogs.Length > 0)
         {
