@@ -17,17 +17,17 @@ public class Tutorial_020 : Tutorial
         base.Active(_managerTutorialController, _tutorialControllers, _changeMoodGame);
         isActive = true;
         clickable_Uis.AddRange(FindObjectsOfType<Clickable_Ui>());
-        SetUseClickableUi(true);
+        SetDonotClickClickableUi(true);
     }
     public override void Show(TutorialController _tutorialController, TutorialController.Dialog _dialog, System.Action _a_OnClickOk)
     {
-        SetUseClickableUi(true);
+        SetDonotClickClickableUi(true);
         base.Show(_tutorialController, _dialog, _a_OnClickOk);
     }
     public override void OnClick()
     {
         base.OnClick();
-        SetUseClickableUi(false);
+        SetDonotClickClickableUi(false);
     }
     public override void OnClickItemHand()
     {
@@ -48,7 +48,7 @@ public class Tutorial_020 : Tutorial
     public void ExaminingSpecialSituations()
     {
     }
-    public void SetUseClickableUi(bool _bool)
+    public void SetDonotClickClickableUi(bool _bool)
     {
         for (int i = clickable_Uis.Count - 1; i >= 0; i--)
         {
