@@ -219,15 +219,15 @@ public class TutorialController : MonoBehaviour
         }
     }
 
-    public void AddListOffObject(GameObject _objs)
+    public void AddListOffObject(GameObject _obj)
     {
-        offItems.Add(_objs);
+        offItems.Add(_obj);
         SetActiveObject();
     }
 
-    public void AddListOnObject(GameObject _objs)
+    public void AddListOnObject(GameObject _obj)
     {
-        onItems.Add(_objs);
+        onItems.Add(_obj);
         SetActiveObject();
     }
     #endregion
@@ -262,15 +262,15 @@ public class TutorialController : MonoBehaviour
         }
     }
 
-    public void AddOffClickablesUi(Clickable_Ui _clickable_Uis)
+    public void AddOffClickablesUi(Clickable_Ui _clickable_Ui)
     {
-        offClickable_Uis.Add(_clickable_Uis);
+        offClickable_Uis.Add(_clickable_Ui);
         SetClickableUi();
     }
 
-    public void AddOnClickableUi(Clickable_Ui _clickable_Uis)
+    public void AddOnClickableUi(Clickable_Ui _clickable_Ui)
     {
-        onClickable_Uis.Add(_clickable_Uis);
+        onClickable_Uis.Add(_clickable_Ui);
         SetClickableUi();
     }
     #endregion
@@ -288,15 +288,15 @@ public class TutorialController : MonoBehaviour
         }
     }
 
-    public void AddListOffClickable(Clickable _offClickables)
+    public void AddListOffClickable(Clickable _offClickable)
     {
-        offClickables.Add(_offClickables);
+        offClickables.Add(_offClickable);
         SetClickable();
     }
 
-    public void AddListOnClickable(Clickable _onClickables)
+    public void AddListOnClickable(Clickable _onClickable)
     {
-        onClickables.Add(_onClickables);
+        onClickables.Add(_onClickable);
         SetClickable();
     }
     #endregion
