@@ -96,7 +96,7 @@ public class Tutorial : MonoBehaviour
         else
         {
             ShowTutorialController();
-            CreatNewDialogs(tutorialControllers[indexTutorialController].dialogs);
+            CreateNewDialogs(tutorialControllers[indexTutorialController].dialogs);
             
             if (showFirstActiveTutorial || !_changeMoodGame)
             {
@@ -179,7 +179,7 @@ public class Tutorial : MonoBehaviour
                                 RecivePoliceTarget;
                         }
 
-                        CreatNewDialogs(tutorialControllers[indexTutorialController].dialogs);
+                        CreateNewDialogs(tutorialControllers[indexTutorialController].dialogs);
 
                         if (dialogs.Count > 0)
                         {
@@ -233,12 +233,12 @@ public class Tutorial : MonoBehaviour
     /// <summary>
     /// عملیاتی برای استخر واحدی که تظوریال به آن نیاز دارد
     /// </summary>
-    /// <param name="_defultUbit"></param>
-    public virtual void ActiveDefultUnit(Unit _defultUbit)
+    /// <param name="_defultUnit"></param>
+    public virtual void ActiveDefultUnit(Unit _defultUnit)
     {
         if (isActiveTutorial)
         {
-            defaultUnit = _defultUbit;
+            defaultUnit = _defultUnit;
 
             OnClick();
         }
@@ -276,11 +276,11 @@ public class Tutorial : MonoBehaviour
         return true;
     }
 
-    public void CreatNewDialogs(TutorialController.Dialog[] _dialgos)
+    public void CreateNewDialogs(TutorialController.Dialog[] _dialogs)
     {
         indexDialog = 0;
         dialogs.Clear();
-        dialogs.AddRange(_dialgos);
+        dialogs.AddRange(_dialogs);
     }
 
     /// <summary>
