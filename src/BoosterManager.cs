@@ -48,7 +48,7 @@ public class BoosterManager : MonoBehaviour
         LoadingBeforeEndGame_KeepingGateSoldierAwake();
         LoadingBeforeEndGame_ClosedRoad();
         LoadingBeforeEndGame_GiveMoreCoin();
-        LoadingBeForeEndGame_SpecialInspection();
+        LoadingBeforeEndGame_SpecialInspection();
     }
 
     public void LoadingAfterSelectedLevel(MetaLevels.SectionLevels.Level _dataLevel, PowerUpsAndBoosters.DataActiveBooster[] _dataActiveBoosters)
@@ -128,7 +128,7 @@ public class BoosterManager : MonoBehaviour
         specialInspection.LoadingBeforeStartGame();
         SetInformation_SpecialInspection(dataBoosters.SpecialInspection);
     }
-    public void LoadingBeForeEndGame_SpecialInspection()
+    public void LoadingBeforeEndGame_SpecialInspection()
     {
         specialInspection.LoadingBeforeEndGame();
     }

@@ -78,7 +78,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
         LoadingBeforeEndGame_KeepingGateSoldierAwake();
         LoadingBeforeEndGame_ClosedRoad();
         LoadingBeforeEndGame_GiveMoreCoin();
-        LoadingBeForeEndGame_SpecialInspection();
+        LoadingBeforeEndGame_SpecialInspection();
 
     }
 
@@ -177,7 +177,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
         specialInspection.LoadingBeforeStartGame();
         SetInformationSpecialInspection(dataBoosters.SpecialInspection);
     }
-    public void LoadingBeForeEndGame_SpecialInspection()
+    public void LoadingBeforeEndGame_SpecialInspection()
     {
         specialInspection.LoadingBeforeEndGame();
     }

@@ -27,7 +27,7 @@ public class Computer : MonoBehaviour
         }
     }
 
-    public void LoafingBeforeEndGame()
+    public void LoadingBeforeEndGame()
     {
         if (clickable != null)
         {

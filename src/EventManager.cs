@@ -47,7 +47,7 @@ public class EventManager : MonoBehaviour
     {
 
     }
-    public void LoadingBeeforeEndGame()
+    public void LoadingBeforeEndGame()
     {
 
     }

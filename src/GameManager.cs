@@ -325,7 +325,7 @@ public class GameManager : SceneController
         powerUpManager.a_UsePowerUp -= AddDailyTask;
         ui.a_useBooster -= AddDailyTask;
         environment.LoadingBeforeEndGame();
-        eventManager.LoadingBeeforeEndGame();
+        eventManager.LoadingBeforeEndGame();
         policeManager.LoadingBeforeEndGame();
         ui.LoadingBeforeEndGame();
         levelInfo.LoadingBeforeEndGame();

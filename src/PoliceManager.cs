@@ -105,7 +105,7 @@ public class PoliceManager : MonoBehaviour
 
         soliderManager.LoadingBeforeEndGame();
         policeCar.LoadingBeforeEndGame();
-        computer.LoafingBeforeEndGame();
+        computer.LoadingBeforeEndGame();
         policeCar.a_OnClickUp -= OnClickPoliceCar;
 
         soliderManager.a_MistakePoliceMan -= MistakePoliceMan;

@@ -106,7 +106,7 @@ public class PowerUpManager : MonoBehaviour
         LoadingBeforeEndGame_IdentificationCard();
         LoadingBeforeEndGame_CarCard();
         LoadingBeforeEndGame_Seller();
-        LoadingBeforeEndGame_musician();
+        LoadingBeforeEndGame_Musician();
         LoadingBeforeEndGame_ExtraTime();
         LoadingBeforeEndGame_ExtraUnit();
         LoadingBeforeEndGame_Again();
@@ -342,7 +342,7 @@ public class PowerUpManager : MonoBehaviour
         musician.LoadingBeforeStartGame();
         musician.SetInformation(dataPowerUp.Musician.value);
     }
-    public void LoadingBeforeEndGame_musician()
+    public void LoadingBeforeEndGame_Musician()
     {
         musician.LoadingBeforeEndGame();
     }

@@ -10,7 +10,7 @@ public class ScanRobotObvirex_Frame : MonoBehaviour
         DeActive();
     }
 
-    public void LoafingBeforeEndGame()
+    public void LoadingBeforeEndGame()
     {
     }
 

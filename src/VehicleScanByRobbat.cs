@@ -19,7 +19,7 @@ public class VehicleScanByRobbat : MonoBehaviour
     }
     public void LoadingBeforeEndGame()
     {
-        frame.LoafingBeforeEndGame();
+        frame.LoadingBeforeEndGame();
     }
     public void SetInformation(Dataset_Vehicle _vehicleData, DataSpriteVehicle _dataSprite)
     {
