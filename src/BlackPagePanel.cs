@@ -7,15 +7,15 @@ public class BlackPagePanel : MonoBehaviour {
 
     private void OnEnable()
     {
-        clickable_Ui.a_onClick += OnCick;
+        clickable_Ui.a_onClick += OnClick;
     }
 
     private void OnDisable()
     {
-        clickable_Ui.a_onClick -= OnCick;
+        clickable_Ui.a_onClick -= OnClick;
     }
 
-    public void OnCick()
+    public void OnClick()
     {
         obj.SetActive(false);
     }

@@ -24,7 +24,7 @@ public class BoosterManager : MonoBehaviour
         keepingGateSoldierAwake.a_OnClick += OnClickKeepingGateSoldierAwake;
         closedRoad.a_OnClick += OnClickAutoPoliceCar_Booster;
         giveMoreCoins.a_OnClick += OnClickGiveMoreCoin_Booster;
-        specialInspection.a_OnClick += OnClickSpecialInpection_Booster;
+        specialInspection.a_OnClick += OnClickSpecialInspection_Booster;
     }
 
     private void OnDisable()
@@ -32,7 +32,7 @@ public class BoosterManager : MonoBehaviour
         giveMoreCoins.a_OnClick -= OnClickGiveMoreCoin_Booster;
         keepingGateSoldierAwake.a_OnClick -= OnClickKeepingGateSoldierAwake;
         closedRoad.a_OnClick -= OnClickAutoPoliceCar_Booster;
-        specialInspection.a_OnClick -= OnClickSpecialInpection_Booster;
+        specialInspection.a_OnClick -= OnClickSpecialInspection_Booster;
     }
     public void LoadingBeforeStartGame()
     {
@@ -137,20 +137,20 @@ public class BoosterManager : MonoBehaviour
         specialInspection.SetInformation(_dataSpecialEnspection);
     }
 
-    public void OnClickSpecialInpection_Booster()
+    public void OnClickSpecialInspection_Booster()
     {
         if (CurrencyManager.Instance.ChekCount(dataBoosters.SpecialInspection.currencyName, 1))
         {
             UseBooster();
             CurrencyManager.Instance.UseCurrency(dataBoosters.SpecialInspection.currencyName, 1);
             policeManager.SetActiveIsSpecialInspection();
-            EventManager.Instance.ActiveSpecialInpection();
+            EventManager.Instance.ActiveSpecialInspection();
         }
     }
-    public void OnClickSpecialInpection_Menu()
+    public void OnClickSpecialInspection_Menu()
     {
         policeManager.SetActiveIsSpecialInspection();
-        EventManager.Instance.ActiveSpecialInpection();
+        EventManager.Instance.ActiveSpecialInspection();
     }
     #endregion
 
@@ -232,7 +232,7 @@ public class BoosterManager : MonoBehaviour
             }
             else if (_boostersActived[i].ReturnTypeBooster() == TypeBooster.SpecialInspection)
             {
-                OnClickSpecialInpection_Menu();
+                OnClickSpecialInspection_Menu();
             }
             else if (_boostersActived[i].ReturnTypeBooster() == TypeBooster.MoreCoin)
             {

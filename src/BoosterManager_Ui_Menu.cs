@@ -45,7 +45,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
     {
         keepingGateSoldierAwake.a_OnClick += OnClickKeepingGateSoldierAwake;
         closedRoad.a_OnClick += OnClickAutoPoliceCar_Booster;
-        specialInspection.a_OnClick += OnClickSpecialInpection_Booster;
+        specialInspection.a_OnClick += OnClickSpecialInspection_Booster;
         giveMoreCoins.a_OnClick += OnClickGiveMoreCoin_Booster;
     }
 
@@ -53,7 +53,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
     {
         keepingGateSoldierAwake.a_OnClick -= OnClickKeepingGateSoldierAwake;
         closedRoad.a_OnClick -= OnClickAutoPoliceCar_Booster;
-        specialInspection.a_OnClick -= OnClickSpecialInpection_Booster;
+        specialInspection.a_OnClick -= OnClickSpecialInspection_Booster;
         giveMoreCoins.a_OnClick -= OnClickGiveMoreCoin_Booster;
     }
 
@@ -181,7 +181,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
     {
         specialInspection.LoadingBeforeEndGame();
     }
-    public void OnClickSpecialInpection_Booster()
+    public void OnClickSpecialInspection_Booster()
     {
         if (!clickedSpecialInspection)
         {

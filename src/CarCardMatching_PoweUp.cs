@@ -53,7 +53,7 @@ public class CarCardMatching_PoweUp : MonoBehaviour {
         }
     }
 
-    public void DoStudyCheCkPoint() {
+    public void DoStudyCheckPoint() {
         if (checkPoint.ReturnRedSituation()) {
             if (a_pointIsRedSituation != null) {
                 a_pointIsRedSituation(checkPoint);

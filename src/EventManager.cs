@@ -237,7 +237,7 @@ public class EventManager : MonoBehaviour
         soliderManager.DonotWork(_unit);
         ui.IsProblemInVehicle(_unit);
     }
-    public void ActiveSpecialInpection()
+    public void ActiveSpecialInspection()
     {
         ui.ChangeTimeAllActiveLoadingInHud(0);
     }

@@ -215,7 +215,7 @@ public class HudPanel : MonoBehaviour
     /// </summary>
     public void ActiveComputer(string _text)
     {
-        showInformationManager.ShowInfornmationComputer(_text);
+        showInformationManager.ShowInformationComputer(_text);
     }
     public void OnClickShowInformationComputer()
     {
@@ -259,7 +259,7 @@ public class HudPanel : MonoBehaviour
     /// </summary>
     public void OnClickButtonIdentificationCardMaching()
     {
-        showInformationManager.OnClickButtonIdentificationMachinh();
+        showInformationManager.OnClickButtonIdentificationMatching();
     }
     public void ConfirmationIdentificationCardUnit()
     {
@@ -267,7 +267,7 @@ public class HudPanel : MonoBehaviour
     }
     public void TroubledIdentificationCardUnit()
     {
-        showInformationManager.TroubledIdentificationCardMachingUnit();
+        showInformationManager.TroubledIdentificationCardMatchingUnit();
     }
     public void RedSituationIdentificationCardUnit()
     {

@@ -218,7 +218,7 @@ public class ObvirexRobat_PowerUp : MonoBehaviour {
         busy = _bool;
     }
 
-    public DataPowerUps ReturnDataderoneRobot() {
+    public DataPowerUps ReturnDataObvirexRobot() {
         return dataObvirexRobot;
     }
 

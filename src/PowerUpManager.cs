@@ -50,7 +50,7 @@ public class PowerUpManager : MonoBehaviour
         obvirexRobat_PowerUp.a_IsCorruptedSituationUnit += ReportIsProblemed;
         obvirexRobat_PowerUp.a_IsRedSituationUnit += ReportRedSituation;
 
-        carCardMatching_PowerUp.a_OnClick += OnClickCarCardMatchig;
+        carCardMatching_PowerUp.a_OnClick += OnClickCarCardMatching;
         carCardMatching_PowerUp.a_pointIsConfirmation += ReportConfirmationCarCard;
         carCardMatching_PowerUp.a_pointIsTroubled += ReportTroubledCarCard;
         carCardMatching_PowerUp.a_pointIsRedSituation += ReportIsRedSituationCarCard;
@@ -74,7 +74,7 @@ public class PowerUpManager : MonoBehaviour
         carCardMatching_PowerUp.a_pointIsConfirmation -= ReportConfirmationCarCard;
         carCardMatching_PowerUp.a_pointIsTroubled -= ReportTroubledCarCard;
         carCardMatching_PowerUp.a_pointIsRedSituation -= ReportIsRedSituationCarCard;
-        carCardMatching_PowerUp.a_OnClick -= OnClickCarCardMatchig;
+        carCardMatching_PowerUp.a_OnClick -= OnClickCarCardMatching;
 
         seller.a_OnClickUp -= OnClickUpSeller;
 
@@ -274,13 +274,13 @@ public class PowerUpManager : MonoBehaviour
     {
         carCardMatching_PowerUp.LoadingBeforeEndGame();
     }
-    public void OnClickCarCardMatchig()
+    public void OnClickCarCardMatching()
     {
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.CarCardMatching.currencyName, 1))
         {
             UsePowerUp(dataPowerUp.CarCardMatching.currencyName.type.ToString());
             CurrencyManager.Instance.UseCurrency(dataPowerUp.CarCardMatching.currencyName, 1);
-            carCardMatching_PowerUp.DoStudyCheCkPoint();
+            carCardMatching_PowerUp.DoStudyCheckPoint();
 
             return;
         }

@@ -214,7 +214,7 @@ public class ShowInformatinManager_Hud : MonoBehaviour
         a_OnClikButton?.Invoke();
     }
 
-    public void ShowInfornmationComputer(string _textDescription)
+    public void ShowInformationComputer(string _textDescription)
     {
         showInformtionComputer.ShowDescription(_textDescription);
         showInformtionIconComputer.ShowDescription(_textDescription);
@@ -238,7 +238,7 @@ public class ShowInformatinManager_Hud : MonoBehaviour
         showInformtionIconComputer.CorrectDiagnosisRedSituation();
     }
 
-    public void OnClickButtonIdentificationMachinh()
+    public void OnClickButtonIdentificationMatching()
     {
         showInformationPerson.OnClickButtonMatching();
     }
@@ -247,7 +247,7 @@ public class ShowInformatinManager_Hud : MonoBehaviour
         showInformationPerson.OnClickConfirmation();
     }
 
-    public void TroubledIdentificationCardMachingUnit()
+    public void TroubledIdentificationCardMatchingUnit()
     {
         showInformationPerson.OnClickTrobled();
     }

@@ -15,7 +15,7 @@ public class Test:MonoBehaviour
     }
 
 
-    public void OnClcikDown()
+    public void OnClickDown()
     {
 
     }
