@@ -28,7 +28,7 @@ public class ClickManager : MonoBehaviour {
     {
         if (Input.GetMouseButtonDown(0) || Input.GetMouseButtonUp(0))
         {
-            Clickable();
+            HandleClick();
         }
 
       
@@ -51,7 +51,7 @@ public class ClickManager : MonoBehaviour {
     }
 
     Clickable click;
-    public void Clickable()
+    public void HandleClick()
     {
         if (Input.GetMouseButtonDown(0))
         {

@@ -221,20 +221,20 @@ public class PowerUpManager : MonoBehaviour
     public void LoadingBeforeStartGame_IdentificationCard()
     {
         identificationCardMatching_PowerUp.LoadingBeforeStartGame();
-        identificationCardMatching_PowerUp.a_OnClick += OnClick;
+        identificationCardMatching_PowerUp.a_OnClick += OnClickIdentificationCardMatching;
         identificationCardMatching_PowerUp.a_pointIsConfirmation += ReportConfirmationIdentificationCard;
         identificationCardMatching_PowerUp.a_pointIsTroubled += ReportTroubledIdentificationCard;
         identificationCardMatching_PowerUp.a_pointIsRedSituation += ReportIsRedSituationIdentificationCard;
     }
     public void LoadingBeforeEndGame_IdentificationCard()
     {
-        identificationCardMatching_PowerUp.a_OnClick -= OnClick;
+        identificationCardMatching_PowerUp.a_OnClick -= OnClickIdentificationCardMatching;
         identificationCardMatching_PowerUp.a_pointIsConfirmation -= ReportConfirmationIdentificationCard;
         identificationCardMatching_PowerUp.a_pointIsTroubled -= ReportTroubledIdentificationCard;
         identificationCardMatching_PowerUp.a_pointIsRedSituation -= ReportIsRedSituationIdentificationCard;
         identificationCardMatching_PowerUp.LoadingBeforeEndGame();
     }
-    public void OnClick()
+    public void OnClickIdentificationCardMatching()
     {
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.IdentityCardMatching.currencyName, 1))
         {
