@@ -42,12 +42,12 @@ public class HudPanel : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        showInformationManager.a_OnClikButton += OnClickButtonInInformation;
+        showInformationManager.a_OnClickButton += OnClickButtonInInformation;
         showInformationManager.a_CheckCondition += CheckCondition;
-        showInformationManager.a_OnClikButtonConfirmation += OnClickButtonConfirmationInInformation;
-        showInformationManager.a_OnClikButtonRedSituation += OnClickButtonRedSituationInInformation;
-        showInformationManager.a_OnClikButtonTruoble += OnClickButtonTroubleInInformation;
-        showInformationManager.a_OnClickInformationCumpter += OnClickShowInformationComputer;
+        showInformationManager.a_OnClickButtonConfirmation += OnClickButtonConfirmationInInformation;
+        showInformationManager.a_OnClickButtonRedSituation += OnClickButtonRedSituationInInformation;
+        showInformationManager.a_OnClickButtonTroubled += OnClickButtonTroubleInInformation;
+        showInformationManager.a_OnClickInformationComputer += OnClickShowInformationComputer;
 
         buttonPause.a_onClick += OnClickButtonPause;
 
@@ -56,11 +56,11 @@ public class HudPanel : MonoBehaviour
 
     private void OnDisable()
     {
-        showInformationManager.a_OnClikButton -= OnClickButtonInInformation;
-        showInformationManager.a_OnClikButtonConfirmation -= OnClickButtonConfirmationInInformation;
-        showInformationManager.a_OnClikButtonRedSituation -= OnClickButtonRedSituationInInformation;
-        showInformationManager.a_OnClikButtonTruoble -= OnClickButtonTroubleInInformation;
-        showInformationManager.a_OnClickInformationCumpter -= OnClickShowInformationComputer;
+        showInformationManager.a_OnClickButton -= OnClickButtonInInformation;
+        showInformationManager.a_OnClickButtonConfirmation -= OnClickButtonConfirmationInInformation;
+        showInformationManager.a_OnClickButtonRedSituation -= OnClickButtonRedSituationInInformation;
+        showInformationManager.a_OnClickButtonTroubled -= OnClickButtonTroubleInInformation;
+        showInformationManager.a_OnClickInformationComputer -= OnClickShowInformationComputer;
         showInformationManager.a_CheckCondition -= CheckCondition;
 
         buttonPause.a_onClick -= OnClickButtonPause;

@@ -20,15 +20,15 @@ public class ShowInformatinManager_Hud : MonoBehaviour
     #endregion Field & Properties
 
     #region Action
-    public event System.Action a_OnClickInformationCumpter;
-    public event System.Action a_OnClikButton;
+    public event System.Action a_OnClickInformationComputer;
+    public event System.Action a_OnClickButton;
     #endregion Action
 
     #region Action <Point, TypeShowInformation, bool>
     public event System.Action<ShowInformation, Unit, Point, bool, bool> a_CheckCondition;
-    public event System.Action<Point, ShowInformation.TypeShowInformation, bool> a_OnClikButtonConfirmation;
-    public event System.Action<Point, ShowInformation.TypeShowInformation, bool> a_OnClikButtonRedSituation;
-    public event System.Action<Point, ShowInformation.TypeShowInformation, bool> a_OnClikButtonTruoble;
+    public event System.Action<Point, ShowInformation.TypeShowInformation, bool> a_OnClickButtonConfirmation;
+    public event System.Action<Point, ShowInformation.TypeShowInformation, bool> a_OnClickButtonRedSituation;
+    public event System.Action<Point, ShowInformation.TypeShowInformation, bool> a_OnClickButtonTroubled;
     #endregion Action <Point, TypeShowInformation, bool>
 
     #region Main Method
@@ -53,15 +53,15 @@ public class ShowInformatinManager_Hud : MonoBehaviour
         showInformtionComputer.LoadingBeforeStartGame();
         showInformtionIconComputer.LoadingBeforeStartGame();
 
-        showInformationCar.a_OnClickBottonConfirmation += OnClickConfirmation;
-        showInformationCar.a_OnClickBottonTrobled += OnClickTroubled;
-        showInformationCar.a_OnClickBottonRedSituation += OnClickRedSituation;
+        showInformationCar.a_OnClickButtonConfirmation += OnClickConfirmation;
+        showInformationCar.a_OnClickButtonTrobled += OnClickTroubled;
+        showInformationCar.a_OnClickButtonRedSituation += OnClickRedSituation;
         showInformationCar.a_checkCondition += CheckCondition;
 
         showInformationPerson.a_checkCondition += CheckCondition;
-        showInformationPerson.a_OnClickBottonConfirmation += OnClickConfirmation;
-        showInformationPerson.a_OnClickBottonTrobled += OnClickTroubled;
-        showInformationPerson.a_OnClickBottonRedSituation += OnClickRedSituation;
+        showInformationPerson.a_OnClickButtonConfirmation += OnClickConfirmation;
+        showInformationPerson.a_OnClickButtonTrobled += OnClickTroubled;
+        showInformationPerson.a_OnClickButtonRedSituation += OnClickRedSituation;
 
         showInformtionComputer.a_Click += OnClickInformationComputer;
     }
@@ -75,15 +75,15 @@ public class ShowInformatinManager_Hud : MonoBehaviour
         showInformtionComputer.LoadingBeforeEndGame();
         showInformtionIconComputer.LoadingBeforeEndGame();
 
-        showInformationCar.a_OnClickBottonConfirmation -= OnClickConfirmation;
-        showInformationCar.a_OnClickBottonTrobled -= OnClickTroubled;
-        showInformationCar.a_OnClickBottonRedSituation -= OnClickRedSituation;
+        showInformationCar.a_OnClickButtonConfirmation -= OnClickConfirmation;
+        showInformationCar.a_OnClickButtonTrobled -= OnClickTroubled;
+        showInformationCar.a_OnClickButtonRedSituation -= OnClickRedSituation;
         showInformationCar.a_checkCondition -= CheckCondition;
 
         showInformationPerson.a_checkCondition -= CheckCondition;
-        showInformationPerson.a_OnClickBottonConfirmation -= OnClickConfirmation;
-        showInformationPerson.a_OnClickBottonTrobled -= OnClickTroubled;
-        showInformationPerson.a_OnClickBottonRedSituation -= OnClickRedSituation;
+        showInformationPerson.a_OnClickButtonConfirmation -= OnClickConfirmation;
+        showInformationPerson.a_OnClickButtonTrobled -= OnClickTroubled;
+        showInformationPerson.a_OnClickButtonRedSituation -= OnClickRedSituation;
 
         showInformtionComputer.a_Click -= OnClickInformationComputer;
     }
@@ -167,8 +167,8 @@ public class ShowInformatinManager_Hud : MonoBehaviour
         SetActiveInformationCar(null, false);
         SetActiveInformationDriver(null, false);
 
-        a_OnClikButtonConfirmation?.Invoke(_point, _typeShowInformation, _playDialog);
-        a_OnClikButton?.Invoke();
+        a_OnClickButtonConfirmation?.Invoke(_point, _typeShowInformation, _playDialog);
+        a_OnClickButton?.Invoke();
     }
 
     public void CheckCondition(ShowInformation _showInformation, Unit _unit, Point _point, bool _reportProblem, bool _reportRed)
@@ -191,8 +191,8 @@ public class ShowInformatinManager_Hud : MonoBehaviour
         SetActiveInformationCar(null, false);
         SetActiveInformationDriver(null, false);
 
-        a_OnClikButtonRedSituation?.Invoke(_point, _typeShowInformation, _playDialog);
-        a_OnClikButton?.Invoke();
+        a_OnClickButtonRedSituation?.Invoke(_point, _typeShowInformation, _playDialog);
+        a_OnClickButton?.Invoke();
     }
 
     public void OnClickTroubled (ShowInformation _showInformation, Point _point, ShowInformation.TypeShowInformation _typeShowInformation, bool _playDialog)
@@ -210,8 +210,8 @@ public class ShowInformatinManager_Hud : MonoBehaviour
         SetActiveInformationCar(null, false);
         SetActiveInformationDriver(null, false);
 
-        a_OnClikButtonTruoble?.Invoke(_point, _typeShowInformation, _playDialog);
-        a_OnClikButton?.Invoke();
+        a_OnClickButtonTroubled?.Invoke(_point, _typeShowInformation, _playDialog);
+        a_OnClickButton?.Invoke();
     }
 
     public void ShowInformationComputer(string _textDescription)
@@ -224,7 +224,7 @@ public class ShowInformatinManager_Hud : MonoBehaviour
     #region Other Method
     public void OnClickInformationComputer()
     {
-        a_OnClickInformationCumpter?.Invoke();
+        a_OnClickInformationComputer?.Invoke();
     }
 
     public event System.Action a_ClosedPageShowInformationComputer;

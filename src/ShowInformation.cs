@@ -48,9 +48,9 @@ public class ShowInformation : MonoBehaviour
     #region Action <ShowInformation, Point>
 
     public event System.Action<ShowInformation, Unit, Point, bool, bool> a_checkCondition;
-    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickBottonConfirmation;
-    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickBottonRedSituation;
-    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickBottonTrobled;
+    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickButtonConfirmation;
+    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickButtonRedSituation;
+    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickButtonTrobled;
     #endregion
 
     #region Main Methods
@@ -121,7 +121,7 @@ public class ShowInformation : MonoBehaviour
 
         point.ReportIsRedSituation(false);
 
-        a_OnClickBottonRedSituation?.Invoke(this, _point, SetType(), true);
+        a_OnClickButtonRedSituation?.Invoke(this, _point, SetType(), true);
         SetActiveAllButtonDeactive(true);
         SetActiveBttnRedSituationDeActive(false);
     }
@@ -143,7 +143,7 @@ public class ShowInformation : MonoBehaviour
         playDialogPoice = Random.Range(0, 2) == 0;
         point.ReportNoProblem(!playDialogPoice);
 
-        a_OnClickBottonConfirmation?.Invoke(this, _point, SetType(), playDialogPoice);
+        a_OnClickButtonConfirmation?.Invoke(this, _point, SetType(), playDialogPoice);
         SetActiveAllButtonDeactive(true);
         SetActiveBttnConfirmationDeActive(false);
     }
@@ -164,7 +164,7 @@ public class ShowInformation : MonoBehaviour
         playDialogPoice = Random.Range(0, 2) == 0;
         point.ReportIsProblem(!playDialogPoice);
 
-        a_OnClickBottonTrobled?.Invoke(this, _point, SetType(), playDialogPoice);
+        a_OnClickButtonTrobled?.Invoke(this, _point, SetType(), playDialogPoice);
         SetActiveAllButtonDeactive(true);
         SetActiveBttnTroubledDeActive(false);
     }
