@@ -34,19 +34,19 @@ public class ClickManager : MonoBehaviour {
       
     }
 
-    public static void AddListClickable(Clickable _clickble)
+    public static void AddListClickable(Clickable _clickable)
     {
-        if (!clickables.Contains(_clickble))
+        if (!clickables.Contains(_clickable))
         {
-            clickables.Add(_clickble);
+            clickables.Add(_clickable);
         }
     }
 
-    public static void RemoveListClickable(Clickable _clickble)
+    public static void RemoveListClickable(Clickable _clickable)
     {
-        if (clickables.Contains(_clickble))
+        if (clickables.Contains(_clickable))
         {
-            clickables.Remove(_clickble);
+            clickables.Remove(_clickable);
         }
     }
 

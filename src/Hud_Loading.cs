@@ -13,11 +13,11 @@ public class Hud_Loading : MonoBehaviour
     
 
     private Point point;
-    private bool runEnentEndLoading;
+    private bool runEventEndLoading;
     private bool isActive;
 
 
-    private bool _checkActivePorigressBar;
+    private bool _checkActiveProgressBar;
     private void Update()
     {
 
@@ -25,16 +25,16 @@ public class Hud_Loading : MonoBehaviour
         {
            if(GameManager.ReturnMoodGame() != GameManager.MoodGame.Playing)
             {
-                _checkActivePorigressBar = true;
+                _checkActiveProgressBar = true;
                 ui_WorldSpace_Progress.SetActiveTimer(false);
             }
         }
         else
         {
-            if (_checkActivePorigressBar && GameManager.ReturnMoodGame() == GameManager.MoodGame.Playing)
+            if (_checkActiveProgressBar && GameManager.ReturnMoodGame() == GameManager.MoodGame.Playing)
             {
                 ui_WorldSpace_Progress.SetActiveTimer(true);
-                _checkActivePorigressBar = false;
+                _checkActiveProgressBar = false;
             }
         }
     }
@@ -53,7 +53,7 @@ public class Hud_Loading : MonoBehaviour
     }
     public void SetActive(bool _bool)
     {
-        runEnentEndLoading = false;
+        runEventEndLoading = false;
         gameObject.SetActive(_bool);
 
         if (!_bool)
@@ -74,7 +74,7 @@ public class Hud_Loading : MonoBehaviour
             a_RunEndLoading();
             a_RunEndLoading = null;
 
-            runEnentEndLoading = true;
+            runEventEndLoading = true;
         }
     }
     public void ChangeTimeEnd(float _value)

@@ -44,14 +44,14 @@ public class Hud_LoadingManager : MonoBehaviour
     {
         objPrefab.SetActive(false);
         pooledObjects = new List<GameObject>();
-        GameObject ob;
+        GameObject pooledObject;
         for (int i = 0; i < lengthPrefab; i++)
         {
-            ob = Instantiate(objPrefab, transform);
-            ob.SetActive(false);
-            pooledObjects.Add(ob);
+            pooledObject = Instantiate(objPrefab, transform);
+            pooledObject.SetActive(false);
+            pooledObjects.Add(pooledObject);
 
-            pooledScripts.Add(ob.GetComponent<Hud_Loading>());
+            pooledScripts.Add(pooledObject.GetComponent<Hud_Loading>());
         }
     }
 

@@ -84,16 +84,16 @@ public class ObvirexRobat_PowerUp : MonoBehaviour {
 
     public void DoCheck() {
         Point point_redSituation;
-        Point point_Corupted;
+        Point point_Corrupted;
 
         if (DoCheckRedSituation(out point_redSituation)) {
             if(a_IsRedSituationUnit != null) {
                 a_IsRedSituationUnit(checkUnit, point_redSituation);
             }
         }
-        else if (DoCheckCorrupted(out point_Corupted)) {
+        else if (DoCheckCorrupted(out point_Corrupted)) {
             if (a_IsCorruptedSituationUnit != null) {
-                a_IsCorruptedSituationUnit(checkUnit, point_Corupted);
+                a_IsCorruptedSituationUnit(checkUnit, point_Corrupted);
             }
         }
         else {

@@ -17,15 +17,15 @@ public class ObvirexShowerManager : MonoBehaviour {
         }
     }
 
-    public void ActiveObvirex(Unit _unit, Action<Obvirex_Shower> _a_WhenActitiveObvirexRobot) {
-        GetObvirexShower(_a_WhenActitiveObvirexRobot).ActiveObvirex(_unit);
+    public void ActiveObvirex(Unit _unit, Action<Obvirex_Shower> _a_WhenActiveObvirexRobot) {
+        GetObvirexShower(_a_WhenActiveObvirexRobot).ActiveObvirex(_unit);
     }
 
-    public Obvirex_Shower GetObvirexShower(Action<Obvirex_Shower> _a_WhenActitiveObvirexRobot) {
+    public Obvirex_Shower GetObvirexShower(Action<Obvirex_Shower> _a_WhenActiveObvirexRobot) {
         for(int i = obvirex_Showers.Length - 1; i >= 0; i--) {
             if (!obvirex_Showers[i].ReturnIsActive()) {
-                if(_a_WhenActitiveObvirexRobot != null) {
-                    _a_WhenActitiveObvirexRobot(obvirex_Showers[i]);
+                if(_a_WhenActiveObvirexRobot != null) {
+                    _a_WhenActiveObvirexRobot(obvirex_Showers[i]);
                 }
                 return obvirex_Showers[i];
             }

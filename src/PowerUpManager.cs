@@ -188,10 +188,10 @@ public class PowerUpManager : MonoBehaviour
             obvirexRobat_PowerUp.DoCheck();
         });
     }
-    public void ReportIsProblemed(Unit _unit, Point _pointIsCruppted)
+    public void ReportIsProblemed(Unit _unit, Point _pointIsCorrupted)
     {
         GameManager.Instance.ReportTroubled(_unit);
-        unitManager.RobatReportIsProblemed(_unit, _pointIsCruppted);
+        unitManager.RobatReportIsProblemed(_unit, _pointIsCorrupted);
     }
     public void ReportConfirmation(Unit _unit)
     {
@@ -346,7 +346,7 @@ public class PowerUpManager : MonoBehaviour
     {
         musician.LoadingBeforeEndGame();
     }
-    public void OnClickUpMusician(float _timePlayMusice)
+    public void OnClickUpMusician(float _timePlayMusic)
     {
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.Musician.currencyName, 1))
         {
@@ -355,8 +355,8 @@ public class PowerUpManager : MonoBehaviour
                 StartCoroutine(musician.Use());
                 UsePowerUp(dataPowerUp.Musician.currencyName.type.ToString());
                 CurrencyManager.Instance.UseCurrency(dataPowerUp.Musician.currencyName, 1);
-                UnitManager.Instance.SetStopAndFullPatienceUnits(_timePlayMusice);
-                musicianPerson.Go(_timePlayMusice);
+                UnitManager.Instance.SetStopAndFullPatienceUnits(_timePlayMusic);
+                musicianPerson.Go(_timePlayMusic);
             }
         }
     }

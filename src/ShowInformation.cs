@@ -32,8 +32,8 @@ public class ShowInformation : MonoBehaviour
     public Sfx sfxAccept;
     public Sfx sfxReject;
 
-    bool _checkActivePorigressBar;
-    bool playDialogPoice;
+    bool _checkActiveProgressBar;
+    bool playDialogPolice;
     #endregion Fields & Properties
 
     #region Types
@@ -64,16 +64,16 @@ public class ShowInformation : MonoBehaviour
         {
             if(GameManager.ReturnMoodGame() != GameManager.MoodGame.Playing)
             {
-                _checkActivePorigressBar = true;
+                _checkActiveProgressBar = true;
                 ui_WorldSpace_Progress.SetActiveTimer(false);
             }
         }
         else
         {
-            if(_checkActivePorigressBar && GameManager.ReturnMoodGame() == GameManager.MoodGame.Playing)
+            if(_checkActiveProgressBar && GameManager.ReturnMoodGame() == GameManager.MoodGame.Playing)
             {
                 ui_WorldSpace_Progress.SetActiveTimer(true);
-                _checkActivePorigressBar = false;
+                _checkActiveProgressBar = false;
             }    
         }
     }
@@ -140,10 +140,10 @@ public class ShowInformation : MonoBehaviour
             return;
         }
 
-        playDialogPoice = Random.Range(0, 2) == 0;
-        point.ReportNoProblem(!playDialogPoice);
+        playDialogPolice = Random.Range(0, 2) == 0;
+        point.ReportNoProblem(!playDialogPolice);
 
-        a_OnClickButtonConfirmation?.Invoke(this, _point, SetType(), playDialogPoice);
+        a_OnClickButtonConfirmation?.Invoke(this, _point, SetType(), playDialogPolice);
         SetActiveAllButtonDeactive(true);
         SetActiveBttnConfirmationDeActive(false);
     }
@@ -161,10 +161,10 @@ public class ShowInformation : MonoBehaviour
         {
             return;
         }
-        playDialogPoice = Random.Range(0, 2) == 0;
-        point.ReportIsProblem(!playDialogPoice);
+        playDialogPolice = Random.Range(0, 2) == 0;
+        point.ReportIsProblem(!playDialogPolice);
 
-        a_OnClickButtonTrobled?.Invoke(this, _point, SetType(), playDialogPoice);
+        a_OnClickButtonTrobled?.Invoke(this, _point, SetType(), playDialogPolice);
         SetActiveAllButtonDeactive(true);
         SetActiveBttnTroubledDeActive(false);
     }

@@ -11,11 +11,11 @@ public class TestObstacle : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        float objWight =  boxCollider2.size.x;
-        float objHight =  boxCollider2.size.y;
+        float objWidth =  boxCollider2.size.x;
+        float objHeight =  boxCollider2.size.y;
 
-        objTarget.transform.position = new Vector3(objObstacle.transform.position.x + objWight/2 + 2 , 
-                                                    objObstacle.transform.position.y - objHight/2 , 
+        objTarget.transform.position = new Vector3(objObstacle.transform.position.x + objWidth/2 + 2 , 
+                                                    objObstacle.transform.position.y - objHeight/2 , 
                                                     objObstacle.transform.position.z);
     }
 
