@@ -132,9 +132,9 @@ public class BoosterManager : MonoBehaviour
     {
         specialInspection.LoadingBeforeEndGame();
     }
-    public void SetInformation_SpecialInspection(DataBoosters.DataBooster _dataSpecialEnspection)
+    public void SetInformation_SpecialInspection(DataBoosters.DataBooster _dataSpecialInspection)
     {
-        specialInspection.SetInformation(_dataSpecialEnspection);
+        specialInspection.SetInformation(_dataSpecialInspection);
     }
 
     public void OnClickSpecialInspection_Booster()

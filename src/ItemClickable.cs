@@ -45,7 +45,7 @@ public class ItemClickable : MonoBehaviour
         this.gameObject.SetActive(true);
     }
 
-    public void DeAcive()
+    public void DeActive()
     {
         this.gameObject.SetActive(false);
     }
@@ -57,7 +57,7 @@ public class ItemClickable : MonoBehaviour
             Active();
         }
         else
-            DeAcive();
+            DeActive();
 
     }
 }
