@@ -24,7 +24,7 @@ public class BoosterManager : MonoBehaviour
         keepingGateSoldierAwake.a_OnClick += OnClickKeepingGateSoldierAwake;
         closedRoad.a_OnClick += OnClickAutoPoliceCar_Booster;
         giveMoreCoins.a_OnClick += OnClickGiveMoreCoin_Booster;
-        specialInspection.a_OnClick += OnClickSpecialInpection_Booster;
+        specialInspection.a_OnClick += OnClickSpecialInspection_Booster;
     }
 
     private void OnDisable()
@@ -32,7 +32,7 @@ public class BoosterManager : MonoBehaviour
         giveMoreCoins.a_OnClick -= OnClickGiveMoreCoin_Booster;
         keepingGateSoldierAwake.a_OnClick -= OnClickKeepingGateSoldierAwake;
         closedRoad.a_OnClick -= OnClickAutoPoliceCar_Booster;
-        specialInspection.a_OnClick -= OnClickSpecialInpection_Booster;
+        specialInspection.a_OnClick -= OnClickSpecialInspection_Booster;
     }
     public void LoadingBeforeStartGame()
     {
@@ -48,7 +48,7 @@ public class BoosterManager : MonoBehaviour
         LoadingBeforeEndGame_KeepingGateSoldierAwake();
         LoadingBeforeEndGame_ClosedRoad();
         LoadingBeforeEndGame_GiveMoreCoin();
-        LoadingBeForeEndGame_SpecialInspection();
+        LoadingBeforeEndGame_SpecialInspection();
     }
 
     public void LoadingAfterSelectedLevel(MetaLevels.SectionLevels.Level _dataLevel, PowerUpsAndBoosters.DataActiveBooster[] _dataActiveBoosters)
@@ -128,29 +128,29 @@ public class BoosterManager : MonoBehaviour
         specialInspection.LoadingBeforeStartGame();
         SetInformation_SpecialInspection(dataBoosters.SpecialInspection);
     }
-    public void LoadingBeForeEndGame_SpecialInspection()
+    public void LoadingBeforeEndGame_SpecialInspection()
     {
         specialInspection.LoadingBeforeEndGame();
     }
-    public void SetInformation_SpecialInspection(DataBoosters.DataBooster _dataSpecialEnspection)
+    public void SetInformation_SpecialInspection(DataBoosters.DataBooster _dataSpecialInspection)
     {
-        specialInspection.SetInformation(_dataSpecialEnspection);
+        specialInspection.SetInformation(_dataSpecialInspection);
     }
 
-    public void OnClickSpecialInpection_Booster()
+    public void OnClickSpecialInspection_Booster()
     {
         if (CurrencyManager.Instance.ChekCount(dataBoosters.SpecialInspection.currencyName, 1))
         {
             UseBooster();
             CurrencyManager.Instance.UseCurrency(dataBoosters.SpecialInspection.currencyName, 1);
             policeManager.SetActiveIsSpecialInspection();
-            EventManager.Instance.ActiveSpecialInpection();
+            EventManager.Instance.ActiveSpecialInspection();
         }
     }
-    public void OnClickSpecialInpection_Menu()
+    public void OnClickSpecialInspection_Menu()
     {
         policeManager.SetActiveIsSpecialInspection();
-        EventManager.Instance.ActiveSpecialInpection();
+        EventManager.Instance.ActiveSpecialInspection();
     }
     #endregion
 
@@ -232,7 +232,7 @@ public class BoosterManager : MonoBehaviour
             }
             else if (_boostersActived[i].ReturnTypeBooster() == TypeBooster.SpecialInspection)
             {
-                OnClickSpecialInpection_Menu();
+                OnClickSpecialInspection_Menu();
             }
             else if (_boostersActived[i].ReturnTypeBooster() == TypeBooster.MoreCoin)
             {

@@ -45,7 +45,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
     {
         keepingGateSoldierAwake.a_OnClick += OnClickKeepingGateSoldierAwake;
         closedRoad.a_OnClick += OnClickAutoPoliceCar_Booster;
-        specialInspection.a_OnClick += OnClickSpecialInpection_Booster;
+        specialInspection.a_OnClick += OnClickSpecialInspection_Booster;
         giveMoreCoins.a_OnClick += OnClickGiveMoreCoin_Booster;
     }
 
@@ -53,7 +53,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
     {
         keepingGateSoldierAwake.a_OnClick -= OnClickKeepingGateSoldierAwake;
         closedRoad.a_OnClick -= OnClickAutoPoliceCar_Booster;
-        specialInspection.a_OnClick -= OnClickSpecialInpection_Booster;
+        specialInspection.a_OnClick -= OnClickSpecialInspection_Booster;
         giveMoreCoins.a_OnClick -= OnClickGiveMoreCoin_Booster;
     }
 
@@ -78,7 +78,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
         LoadingBeforeEndGame_KeepingGateSoldierAwake();
         LoadingBeforeEndGame_ClosedRoad();
         LoadingBeforeEndGame_GiveMoreCoin();
-        LoadingBeForeEndGame_SpecialInspection();
+        LoadingBeforeEndGame_SpecialInspection();
 
     }
 
@@ -177,11 +177,11 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
         specialInspection.LoadingBeforeStartGame();
         SetInformationSpecialInspection(dataBoosters.SpecialInspection);
     }
-    public void LoadingBeForeEndGame_SpecialInspection()
+    public void LoadingBeforeEndGame_SpecialInspection()
     {
         specialInspection.LoadingBeforeEndGame();
     }
-    public void OnClickSpecialInpection_Booster()
+    public void OnClickSpecialInspection_Booster()
     {
         if (!clickedSpecialInspection)
         {

@@ -28,30 +28,30 @@ public class ClickManager : MonoBehaviour {
     {
         if (Input.GetMouseButtonDown(0) || Input.GetMouseButtonUp(0))
         {
-            Clickable();
+            HandleClick();
         }
 
       
     }
 
-    public static void AddListClickable(Clickable _clickble)
+    public static void AddListClickable(Clickable _clickable)
     {
-        if (!clickables.Contains(_clickble))
+        if (!clickables.Contains(_clickable))
         {
-            clickables.Add(_clickble);
+            clickables.Add(_clickable);
         }
     }
 
-    public static void RemoveListClickable(Clickable _clickble)
+    public static void RemoveListClickable(Clickable _clickable)
     {
-        if (clickables.Contains(_clickble))
+        if (clickables.Contains(_clickable))
         {
-            clickables.Remove(_clickble);
+            clickables.Remove(_clickable);
         }
     }
 
     Clickable click;
-    public void Clickable()
+    public void HandleClick()
     {
         if (Input.GetMouseButtonDown(0))
         {

@@ -42,12 +42,12 @@ public class HudPanel : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        showInformationManager.a_OnClikButton += OnClickButtonInInformation;
+        showInformationManager.a_OnClickButton += OnClickButtonInInformation;
         showInformationManager.a_CheckCondition += CheckCondition;
-        showInformationManager.a_OnClikButtonConfirmation += OnClickButtonConfirmationInInformation;
-        showInformationManager.a_OnClikButtonRedSituation += OnClickButtonRedSituationInInformation;
-        showInformationManager.a_OnClikButtonTruoble += OnClickButtonTroubleInInformation;
-        showInformationManager.a_OnClickInformationCumpter += OnClickShowInformationComputer;
+        showInformationManager.a_OnClickButtonConfirmation += OnClickButtonConfirmationInInformation;
+        showInformationManager.a_OnClickButtonRedSituation += OnClickButtonRedSituationInInformation;
+        showInformationManager.a_OnClickButtonTroubled += OnClickButtonTroubleInInformation;
+        showInformationManager.a_OnClickInformationComputer += OnClickShowInformationComputer;
 
         buttonPause.a_onClick += OnClickButtonPause;
 
@@ -56,11 +56,11 @@ public class HudPanel : MonoBehaviour
 
     private void OnDisable()
     {
-        showInformationManager.a_OnClikButton -= OnClickButtonInInformation;
-        showInformationManager.a_OnClikButtonConfirmation -= OnClickButtonConfirmationInInformation;
-        showInformationManager.a_OnClikButtonRedSituation -= OnClickButtonRedSituationInInformation;
-        showInformationManager.a_OnClikButtonTruoble -= OnClickButtonTroubleInInformation;
-        showInformationManager.a_OnClickInformationCumpter -= OnClickShowInformationComputer;
+        showInformationManager.a_OnClickButton -= OnClickButtonInInformation;
+        showInformationManager.a_OnClickButtonConfirmation -= OnClickButtonConfirmationInInformation;
+        showInformationManager.a_OnClickButtonRedSituation -= OnClickButtonRedSituationInInformation;
+        showInformationManager.a_OnClickButtonTroubled -= OnClickButtonTroubleInInformation;
+        showInformationManager.a_OnClickInformationComputer -= OnClickShowInformationComputer;
         showInformationManager.a_CheckCondition -= CheckCondition;
 
         buttonPause.a_onClick -= OnClickButtonPause;
@@ -215,7 +215,7 @@ public class HudPanel : MonoBehaviour
     /// </summary>
     public void ActiveComputer(string _text)
     {
-        showInformationManager.ShowInfornmationComputer(_text);
+        showInformationManager.ShowInformationComputer(_text);
     }
     public void OnClickShowInformationComputer()
     {
@@ -259,7 +259,7 @@ public class HudPanel : MonoBehaviour
     /// </summary>
     public void OnClickButtonIdentificationCardMaching()
     {
-        showInformationManager.OnClickButtonIdentificationMachinh();
+        showInformationManager.OnClickButtonIdentificationMatching();
     }
     public void ConfirmationIdentificationCardUnit()
     {
@@ -267,7 +267,7 @@ public class HudPanel : MonoBehaviour
     }
     public void TroubledIdentificationCardUnit()
     {
-        showInformationManager.TroubledIdentificationCardMachingUnit();
+        showInformationManager.TroubledIdentificationCardMatchingUnit();
     }
     public void RedSituationIdentificationCardUnit()
     {

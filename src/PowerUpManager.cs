@@ -50,7 +50,7 @@ public class PowerUpManager : MonoBehaviour
         obvirexRobat_PowerUp.a_IsCorruptedSituationUnit += ReportIsProblemed;
         obvirexRobat_PowerUp.a_IsRedSituationUnit += ReportRedSituation;
 
-        carCardMatching_PowerUp.a_OnClick += OnClickCarCardMatchig;
+        carCardMatching_PowerUp.a_OnClick += OnClickCarCardMatching;
         carCardMatching_PowerUp.a_pointIsConfirmation += ReportConfirmationCarCard;
         carCardMatching_PowerUp.a_pointIsTroubled += ReportTroubledCarCard;
         carCardMatching_PowerUp.a_pointIsRedSituation += ReportIsRedSituationCarCard;
@@ -74,7 +74,7 @@ public class PowerUpManager : MonoBehaviour
         carCardMatching_PowerUp.a_pointIsConfirmation -= ReportConfirmationCarCard;
         carCardMatching_PowerUp.a_pointIsTroubled -= ReportTroubledCarCard;
         carCardMatching_PowerUp.a_pointIsRedSituation -= ReportIsRedSituationCarCard;
-        carCardMatching_PowerUp.a_OnClick -= OnClickCarCardMatchig;
+        carCardMatching_PowerUp.a_OnClick -= OnClickCarCardMatching;
 
         seller.a_OnClickUp -= OnClickUpSeller;
 
@@ -106,7 +106,7 @@ public class PowerUpManager : MonoBehaviour
         LoadingBeforeEndGame_IdentificationCard();
         LoadingBeforeEndGame_CarCard();
         LoadingBeforeEndGame_Seller();
-        LoadingBeforeEndGame_musician();
+        LoadingBeforeEndGame_Musician();
         LoadingBeforeEndGame_ExtraTime();
         LoadingBeforeEndGame_ExtraUnit();
         LoadingBeforeEndGame_Again();
@@ -188,10 +188,10 @@ public class PowerUpManager : MonoBehaviour
             obvirexRobat_PowerUp.DoCheck();
         });
     }
-    public void ReportIsProblemed(Unit _unit, Point _pointIsCruppted)
+    public void ReportIsProblemed(Unit _unit, Point _pointIsCorrupted)
     {
         GameManager.Instance.ReportTroubled(_unit);
-        unitManager.RobatReportIsProblemed(_unit, _pointIsCruppted);
+        unitManager.RobatReportIsProblemed(_unit, _pointIsCorrupted);
     }
     public void ReportConfirmation(Unit _unit)
     {
@@ -221,20 +221,20 @@ public class PowerUpManager : MonoBehaviour
     public void LoadingBeforeStartGame_IdentificationCard()
     {
         identificationCardMatching_PowerUp.LoadingBeforeStartGame();
-        identificationCardMatching_PowerUp.a_OnClick += OnClick;
+        identificationCardMatching_PowerUp.a_OnClick += OnClickIdentificationCardMatching;
         identificationCardMatching_PowerUp.a_pointIsConfirmation += ReportConfirmationIdentificationCard;
         identificationCardMatching_PowerUp.a_pointIsTroubled += ReportTroubledIdentificationCard;
         identificationCardMatching_PowerUp.a_pointIsRedSituation += ReportIsRedSituationIdentificationCard;
     }
     public void LoadingBeforeEndGame_IdentificationCard()
     {
-        identificationCardMatching_PowerUp.a_OnClick -= OnClick;
+        identificationCardMatching_PowerUp.a_OnClick -= OnClickIdentificationCardMatching;
         identificationCardMatching_PowerUp.a_pointIsConfirmation -= ReportConfirmationIdentificationCard;
         identificationCardMatching_PowerUp.a_pointIsTroubled -= ReportTroubledIdentificationCard;
         identificationCardMatching_PowerUp.a_pointIsRedSituation -= ReportIsRedSituationIdentificationCard;
         identificationCardMatching_PowerUp.LoadingBeforeEndGame();
     }
-    public void OnClick()
+    public void OnClickIdentificationCardMatching()
     {
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.IdentityCardMatching.currencyName, 1))
         {
@@ -274,13 +274,13 @@ public class PowerUpManager : MonoBehaviour
     {
         carCardMatching_PowerUp.LoadingBeforeEndGame();
     }
-    public void OnClickCarCardMatchig()
+    public void OnClickCarCardMatching()
     {
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.CarCardMatching.currencyName, 1))
         {
             UsePowerUp(dataPowerUp.CarCardMatching.currencyName.type.ToString());
             CurrencyManager.Instance.UseCurrency(dataPowerUp.CarCardMatching.currencyName, 1);
-            carCardMatching_PowerUp.DoStudyCheCkPoint();
+            carCardMatching_PowerUp.DoStudyCheckPoint();
 
             return;
         }
@@ -342,11 +342,11 @@ public class PowerUpManager : MonoBehaviour
         musician.LoadingBeforeStartGame();
         musician.SetInformation(dataPowerUp.Musician.value);
     }
-    public void LoadingBeforeEndGame_musician()
+    public void LoadingBeforeEndGame_Musician()
     {
         musician.LoadingBeforeEndGame();
     }
-    public void OnClickUpMusician(float _timePlayMusice)
+    public void OnClickUpMusician(float _timePlayMusic)
     {
         if (CurrencyManager.Instance.ChekCount(dataPowerUp.Musician.currencyName, 1))
         {
@@ -355,8 +355,8 @@ public class PowerUpManager : MonoBehaviour
                 StartCoroutine(musician.Use());
                 UsePowerUp(dataPowerUp.Musician.currencyName.type.ToString());
                 CurrencyManager.Instance.UseCurrency(dataPowerUp.Musician.currencyName, 1);
-                UnitManager.Instance.SetStopAndFullPatienceUnits(_timePlayMusice);
-                musicianPerson.Go(_timePlayMusice);
+                UnitManager.Instance.SetStopAndFullPatienceUnits(_timePlayMusic);
+                musicianPerson.Go(_timePlayMusic);
             }
         }
     }

@@ -32,8 +32,8 @@ public class ShowInformation : MonoBehaviour
     public Sfx sfxAccept;
     public Sfx sfxReject;
 
-    bool _checkActivePorigressBar;
-    bool playDialogPoice;
+    bool _checkActiveProgressBar;
+    bool playDialogPolice;
     #endregion Fields & Properties
 
     #region Types
@@ -48,9 +48,9 @@ public class ShowInformation : MonoBehaviour
     #region Action <ShowInformation, Point>
 
     public event System.Action<ShowInformation, Unit, Point, bool, bool> a_checkCondition;
-    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickBottonConfirmation;
-    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickBottonRedSituation;
-    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickBottonTrobled;
+    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickButtonConfirmation;
+    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickButtonRedSituation;
+    public event System.Action<ShowInformation, Point, TypeShowInformation, bool> a_OnClickButtonTrobled;
     #endregion
 
     #region Main Methods
@@ -64,16 +64,16 @@ public class ShowInformation : MonoBehaviour
         {
             if(GameManager.ReturnMoodGame() != GameManager.MoodGame.Playing)
             {
-                _checkActivePorigressBar = true;
+                _checkActiveProgressBar = true;
                 ui_WorldSpace_Progress.SetActiveTimer(false);
             }
         }
         else
         {
-            if(_checkActivePorigressBar && GameManager.ReturnMoodGame() == GameManager.MoodGame.Playing)
+            if(_checkActiveProgressBar && GameManager.ReturnMoodGame() == GameManager.MoodGame.Playing)
             {
                 ui_WorldSpace_Progress.SetActiveTimer(true);
-                _checkActivePorigressBar = false;
+                _checkActiveProgressBar = false;
             }    
         }
     }
@@ -121,7 +121,7 @@ public class ShowInformation : MonoBehaviour
 
         point.ReportIsRedSituation(false);
 
-        a_OnClickBottonRedSituation?.Invoke(this, _point, SetType(), true);
+        a_OnClickButtonRedSituation?.Invoke(this, _point, SetType(), true);
         SetActiveAllButtonDeactive(true);
         SetActiveBttnRedSituationDeActive(false);
     }
@@ -140,10 +140,10 @@ public class ShowInformation : MonoBehaviour
             return;
         }
 
-        playDialogPoice = Random.Range(0, 2) == 0;
-        point.ReportNoProblem(!playDialogPoice);
+        playDialogPolice = Random.Range(0, 2) == 0;
+        point.ReportNoProblem(!playDialogPolice);
 
-        a_OnClickBottonConfirmation?.Invoke(this, _point, SetType(), playDialogPoice);
+        a_OnClickButtonConfirmation?.Invoke(this, _point, SetType(), playDialogPolice);
         SetActiveAllButtonDeactive(true);
         SetActiveBttnConfirmationDeActive(false);
     }
@@ -161,10 +161,10 @@ public class ShowInformation : MonoBehaviour
         {
             return;
         }
-        playDialogPoice = Random.Range(0, 2) == 0;
-        point.ReportIsProblem(!playDialogPoice);
+        playDialogPolice = Random.Range(0, 2) == 0;
+        point.ReportIsProblem(!playDialogPolice);
 
-        a_OnClickBottonTrobled?.Invoke(this, _point, SetType(), playDialogPoice);
+        a_OnClickButtonTrobled?.Invoke(this, _point, SetType(), playDialogPolice);
         SetActiveAllButtonDeactive(true);
         SetActiveBttnTroubledDeActive(false);
     }
