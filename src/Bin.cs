@@ -88,7 +88,7 @@ public class Bin : MonoBehaviour
     {
         if(CurrencyManager.Instance!=null)
         {
-            if (CurrencyManager.Instance.ChekCount(binData.infoBins.keys))
+            if (CurrencyManager.Instance.CheckCount(binData.infoBins.keys))
             {
                 ActiveAnFull();
             }

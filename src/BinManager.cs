@@ -54,7 +54,7 @@ public class BinManager : MonoBehaviour
 
     public void OnClickBin(BinData _binData,Transform _trActive,System.Action _a_OpenBin)
     {
-        if (CurrencyManager.Instance.ChekCount(_binData.infoBins.keys    ))
+        if (CurrencyManager.Instance.CheckCount(_binData.infoBins.keys    ))
         {
             if(_a_OpenBin!=null)
             {

@@ -75,7 +75,7 @@ public class BoosterManager : MonoBehaviour
 
     public void OnClickKeepingGateSoldierAwake()
     {
-        if (CurrencyManager.Instance.ChekCount(dataBoosters.KeepingGateSoldierAwake.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataBoosters.KeepingGateSoldierAwake.currencyName, 1))
         {
             UseBooster();
             CurrencyManager.Instance.UseCurrency(dataBoosters.KeepingGateSoldierAwake.currencyName, 1);
@@ -108,7 +108,7 @@ public class BoosterManager : MonoBehaviour
 
     public void OnClickAutoPoliceCar_Booster()
     {
-        if (CurrencyManager.Instance.ChekCount(dataBoosters.ClosedRoad.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataBoosters.ClosedRoad.currencyName, 1))
         {
             UseBooster();
             CurrencyManager.Instance.UseCurrency(dataBoosters.ClosedRoad.currencyName, 1);
@@ -139,7 +139,7 @@ public class BoosterManager : MonoBehaviour
 
     public void OnClickSpecialInpection_Booster()
     {
-        if (CurrencyManager.Instance.ChekCount(dataBoosters.SpecialInspection.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataBoosters.SpecialInspection.currencyName, 1))
         {
             UseBooster();
             CurrencyManager.Instance.UseCurrency(dataBoosters.SpecialInspection.currencyName, 1);
@@ -174,7 +174,7 @@ public class BoosterManager : MonoBehaviour
 
     public void OnClickGiveMoreCoin_Booster()
     {
-        if (CurrencyManager.Instance.ChekCount(dataBoosters.MoreCoin.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataBoosters.MoreCoin.currencyName, 1))
         {
             UseBooster();
             CurrencyManager.Instance.UseCurrency(dataBoosters.MoreCoin.currencyName, 1);

@@ -105,7 +105,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
     {
         if (!clickedKeepingGateSoldierBooster)
         {
-            if (CurrencyManager.Instance.ChekCount(dataBoosters.KeepingGateSoldierAwake.currencyName, 1) == true)
+            if (CurrencyManager.Instance.CheckCount(dataBoosters.KeepingGateSoldierAwake.currencyName, 1) == true)
             {
                 clickedKeepingGateSoldierBooster = true;
              
@@ -146,7 +146,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
     {
         if (!clickedClosedRoad)
         {
-            if (CurrencyManager.Instance.ChekCount(dataBoosters.ClosedRoad.currencyName, 1) == true)
+            if (CurrencyManager.Instance.CheckCount(dataBoosters.ClosedRoad.currencyName, 1) == true)
             {
                 clickedClosedRoad = true;
                 UseBooster(dataBoosters.ClosedRoad.currencyName.type.ToString());
@@ -185,7 +185,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
     {
         if (!clickedSpecialInspection)
         {
-            if (CurrencyManager.Instance.ChekCount(dataBoosters.SpecialInspection.currencyName, 1) == true)
+            if (CurrencyManager.Instance.CheckCount(dataBoosters.SpecialInspection.currencyName, 1) == true)
             {
                 clickedSpecialInspection = true;
                 
@@ -232,7 +232,7 @@ public class BoosterManager_Ui_Menu : MonoBehaviour
     {
         if (!clickedGiveMoreCoin)
         {
-            if (CurrencyManager.Instance.ChekCount(dataBoosters.MoreCoin.currencyName, 1) == true)
+            if (CurrencyManager.Instance.CheckCount(dataBoosters.MoreCoin.currencyName, 1) == true)
             {
                 clickedGiveMoreCoin = true;
                 

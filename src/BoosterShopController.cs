@@ -77,7 +77,7 @@ public class BoosterShopController : MonoBehaviour
     public void OnClickBuy()
     {
 
-        if (CurrencyManager.Instance.ChekCount(info.pay, true))
+        if (CurrencyManager.Instance.CheckCount(info.pay, true))
         {
             Dalsaza.Client.Sound.SoundController.Instance.Play((int)sfxBuy);
             CurrencyManager.Instance.UseCurrency(info.pay);

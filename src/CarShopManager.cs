@@ -60,7 +60,7 @@ public class CarShopManager : MonoBehaviour
         // later direct CanBuy calls.
         a_Buy = _a_buy;
 
-        if (CurrencyManager.Instance.ChekCount(_dataVehicle.currencyNeed, true))
+        if (CurrencyManager.Instance.CheckCount(_dataVehicle.currencyNeed, true))
         {
             _dataVehicle.isBuy = true;
             CurrencyManager.Instance.UseCurrency(_dataVehicle.currencyNeed);
@@ -96,7 +96,7 @@ public class CarShopManager : MonoBehaviour
     /// </summary>
     public void OnClickPriceInShower(System.Action<DataTypeVehicle.VipVehicle, bool> _a_canBuy ,DataTypeVehicle.VipVehicle _dataCar) 
     {
-        if (CurrencyManager.Instance.ChekCount(_dataCar.currencyNeed, true))
+        if (CurrencyManager.Instance.CheckCount(_dataCar.currencyNeed, true))
         {
             CurrencyManager.Instance.UseCurrency(_dataCar.currencyNeed);
             _dataCar.isBuy = true;

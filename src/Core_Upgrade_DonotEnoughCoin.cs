@@ -98,7 +98,7 @@ public class Core_Upgrade_DonotEnoughCoin : MonoBehaviour
         print(currencyNeededs[0].count);
         currencyNeededs[1] = currencyNeededs_gem;
         print(currencyNeededs[1].count);
-        if (CurrencyManager.Instance.ChekCount(currencyNeededs))
+        if (CurrencyManager.Instance.CheckCount(currencyNeededs))
         {
             // The popup hides and the callback runs before the currencies are deducted on the next
             // line.

@@ -20,7 +20,7 @@ public class CurrencyConvertorController : MonoBehaviour
 
     public void Convert()
     {
-        if (CurrencyManager.Instance.ChekCount(currencyNeeded))
+        if (CurrencyManager.Instance.CheckCount(currencyNeeded))
         {
             CurrencyManager.Instance.UseCurrency(currencyNeeded);
             CurrencyManager.Instance.AddCurrency(currencyReward);

@@ -69,7 +69,7 @@ public class CurrencyManager : MonoBehaviour
         public void ShowBuy()
         {
         }
-        public bool ChekCount(int _count, bool _callNoCureency = true)
+        public bool CheckCount(int _count, bool _callNoCureency = true)
         {
             if (nowCount >= _count)
             {
@@ -153,13 +153,13 @@ public class CurrencyManager : MonoBehaviour
     {
         public LantaLin.SpecialData.NameCurrency type;
         public int count;
-        public bool Chek(bool _callNoEvent = true)
+        public bool Check(bool _callNoEvent = true)
         {
-            return CurrencyManager.Instance.data.Currencyies[(int)type].ChekCount(count, _callNoEvent);
+            return CurrencyManager.Instance.data.Currencyies[(int)type].CheckCount(count, _callNoEvent);
         }
         public bool Use(LantaLin.SpecialData.Reason _reson)
         {
-            if (Chek())
+            if (Check())
             {
                 CurrencyManager.Instance.data.Currencyies[(int)type].UseCurrency(count, _reson);
                 return true;
@@ -181,23 +181,23 @@ public class CurrencyManager : MonoBehaviour
 
 
 
-    public bool ChekCount(string _name, int _count)
+    public bool CheckCount(string _name, int _count)
     {
         for (int i = 0; i < length; i++)
         {
             if (data.Currencyies[i].name == _name)
             {
-                return data.Currencyies[i].ChekCount(_count);
+                return data.Currencyies[i].CheckCount(_count);
             }
         }
         return false;
     }
 
-    public bool ChekCount(int _index, int _count)
+    public bool CheckCount(int _index, int _count)
     {
         if (_index < length)
         {
-            return data.Currencyies[_index].ChekCount(_count);
+            return data.Currencyies[_index].CheckCount(_count);
         }
         else
         {
@@ -207,11 +207,11 @@ public class CurrencyManager : MonoBehaviour
 
 
 
-    public bool ChekCount(CurrencyName _index, int _count)
+    public bool CheckCount(CurrencyName _index, int _count)
     {
         if ((int)_index.type < length)
         {
-            return data.Currencyies[(int)_index.type].ChekCount(_count);
+            return data.Currencyies[(int)_index.type].CheckCount(_count);
         }
         else
         {
@@ -220,22 +220,22 @@ public class CurrencyManager : MonoBehaviour
     }
 
 
-    public bool ChekCount(int _index, int _count, bool _showNoCurrency)
+    public bool CheckCount(int _index, int _count, bool _showNoCurrency)
     {
         if (_index < length)
         {
-            return data.Currencyies[_index].ChekCount(_count, _showNoCurrency);
+            return data.Currencyies[_index].CheckCount(_count, _showNoCurrency);
         }
         else
         {
             return false;
         }
     }
-    public bool ChekCount(CurrencyNeeded _needed, bool _callNoCurrency = true)
+    public bool CheckCount(CurrencyNeeded _needed, bool _callNoCurrency = true)
     {
         if ((int)_needed.type < length)
         {
-            return data.Currencyies[(int)_needed.type].ChekCount(_needed.count, _callNoCurrency);
+            return data.Currencyies[(int)_needed.type].CheckCount(_needed.count, _callNoCurrency);
         }
         else
         {
@@ -243,11 +243,11 @@ public class CurrencyManager : MonoBehaviour
         }
     }
 
-    public bool ChekCount(CurrencyNeeded[] _needed)
+    public bool CheckCount(CurrencyNeeded[] _needed)
     {
         for (int i = _needed.Length - 1; i >= 0; i--)
         {
-            if (!ChekCount(_needed[i], false))
+            if (!CheckCount(_needed[i], false))
             {
                 return false;
             }

@@ -224,7 +224,7 @@ public class DailyTaskManager : MonoBehaviour
         }
         else
         {
-            if (CurrencyManager.Instance.ChekCount(dataDailyTasks.change[dataDailyTasks.intdexChange], true))
+            if (CurrencyManager.Instance.CheckCount(dataDailyTasks.change[dataDailyTasks.intdexChange], true))
             {
                 CurrencyManager.Instance.UseCurrency(dataDailyTasks.change[dataDailyTasks.intdexChange]);
                 SuccessfulChange(_a_isSuccedRefresh, _info);

@@ -25,7 +25,7 @@ public class DataPowerUps : ScriptableObject {
 
         #region Core
         public void BuyInShop() {
-            if(CurrencyManager.Instance.ChekCount(pricesBuyInShop)) {
+            if(CurrencyManager.Instance.CheckCount(pricesBuyInShop)) {
 
                 for(int i = pricesBuyInShop.Length - 1; i >= 0; i--) {
                     CurrencyManager.Instance.UseCurrency(pricesBuyInShop[i]);

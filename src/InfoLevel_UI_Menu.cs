@@ -196,7 +196,7 @@ public class InfoLevel_UI_Menu : MonoBehaviour
         if (CheckEnergy)
         {
 
-            if (CurrencyManager.Instance.ChekCount(currencyNeededForStartGame, true))
+            if (CurrencyManager.Instance.CheckCount(currencyNeededForStartGame, true))
             {
                 // The && chain short-circuits, so MustPlayVideo always runs first and updates the
                 // video icon on every energy-checked click, even when no ad is loaded.
@@ -335,7 +335,7 @@ public class InfoLevel_UI_Menu : MonoBehaviour
     public bool MustPlayVideo()
     {
 
-        if (CurrencyManager.Instance.ChekCount(videoCurrency, true))
+        if (CurrencyManager.Instance.CheckCount(videoCurrency, true))
         {
             SetActiveObjIconVedio(false);
             return false;

@@ -150,7 +150,7 @@ public class Menu_PowerUp_WaterBottle : MonoBehaviour
 
     public void OnClickUpGrade()
     {
-        if (CurrencyManager.Instance.ChekCount(dataWaterBottle.dataCapacities[dataWaterBottle.indexDataCapecity].currencyNeeded, true))
+        if (CurrencyManager.Instance.CheckCount(dataWaterBottle.dataCapacities[dataWaterBottle.indexDataCapecity].currencyNeeded, true))
         {
             CurrencyManager.Instance.UseCurrency(dataWaterBottle.dataCapacities[dataWaterBottle.indexDataCapecity].currencyNeeded);
             dataWaterBottle.indexDataCapecity++;
@@ -184,7 +184,7 @@ public class Menu_PowerUp_WaterBottle : MonoBehaviour
 
     public void OnClickSkipGemInSkipPanel()
     {
-        if (CurrencyManager.Instance.ChekCount(dataWaterBottle.dataSkips.currencyName, dataWaterBottle.dataSkips.countCurrency))
+        if (CurrencyManager.Instance.CheckCount(dataWaterBottle.dataSkips.currencyName, dataWaterBottle.dataSkips.countCurrency))
         {
             CurrencyManager.Instance.UseCurrency(dataWaterBottle.dataSkips.currencyName, dataWaterBottle.dataSkips.countCurrency);
             dataWaterBottle.indexDataSkip++;

@@ -149,7 +149,7 @@ public class PowerUpManager : MonoBehaviour
         {
             return;
         }
-        if (!CurrencyManager.Instance.ChekCount(dataPowerUp.ObvirexRobot.currencyName, 1))
+        if (!CurrencyManager.Instance.CheckCount(dataPowerUp.ObvirexRobot.currencyName, 1))
         {
             return;
         }
@@ -236,7 +236,7 @@ public class PowerUpManager : MonoBehaviour
     }
     public void OnClick()
     {
-        if (CurrencyManager.Instance.ChekCount(dataPowerUp.IdentityCardMatching.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataPowerUp.IdentityCardMatching.currencyName, 1))
         {
             UsePowerUp(dataPowerUp.IdentityCardMatching.currencyName.type.ToString());
             CurrencyManager.Instance.UseCurrency(dataPowerUp.IdentityCardMatching.currencyName, 1);
@@ -276,7 +276,7 @@ public class PowerUpManager : MonoBehaviour
     }
     public void OnClickCarCardMatchig()
     {
-        if (CurrencyManager.Instance.ChekCount(dataPowerUp.CarCardMatching.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataPowerUp.CarCardMatching.currencyName, 1))
         {
             UsePowerUp(dataPowerUp.CarCardMatching.currencyName.type.ToString());
             CurrencyManager.Instance.UseCurrency(dataPowerUp.CarCardMatching.currencyName, 1);
@@ -319,7 +319,7 @@ public class PowerUpManager : MonoBehaviour
         {
             return;
         }
-        if (CurrencyManager.Instance.ChekCount(dataPowerUp.Seller.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataPowerUp.Seller.currencyName, 1))
         {
             UnitManager _unitManager = UnitManager.Instance;
             if (_unitManager.IsExistFindImpatienceVehicle())
@@ -348,7 +348,7 @@ public class PowerUpManager : MonoBehaviour
     }
     public void OnClickUpMusician(float _timePlayMusice)
     {
-        if (CurrencyManager.Instance.ChekCount(dataPowerUp.Musician.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataPowerUp.Musician.currencyName, 1))
         {
             if (UnitManager.Instance.IsExistUnitInRoad())
             {
@@ -376,7 +376,7 @@ public class PowerUpManager : MonoBehaviour
     }
     public void OnClickExtraTime()
     {
-        if (CurrencyManager.Instance.ChekCount(dataPowerUp.ExtraTime.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataPowerUp.ExtraTime.currencyName, 1))
         {
             UsePowerUp(dataPowerUp.ExtraTime.currencyName.type.ToString());
             LevelInfo.Instance.ExtraWin_PowerUp(Dataset_Level.WinType.Time, (int)dataPowerUp.ExtraTime.value);
@@ -388,7 +388,7 @@ public class PowerUpManager : MonoBehaviour
     }
     public bool IsExistCountExtraTime()
     {
-        if (CurrencyManager.Instance.ChekCount(dataPowerUp.ExtraTime.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataPowerUp.ExtraTime.currencyName, 1))
         {
             return true;
         }
@@ -416,7 +416,7 @@ public class PowerUpManager : MonoBehaviour
     }
     public void OnClickExtraUnit()
     {
-        if (CurrencyManager.Instance.ChekCount(dataPowerUp.ExtraUnit.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataPowerUp.ExtraUnit.currencyName, 1))
         {
             UsePowerUp(dataPowerUp.ExtraUnit.currencyName.type.ToString());
             LevelInfo.Instance.ExtraWin_PowerUp(Dataset_Level.WinType.UnitPass, (int)dataPowerUp.ExtraUnit.value);
@@ -428,7 +428,7 @@ public class PowerUpManager : MonoBehaviour
     }
     public bool IsExistCountExtraUnit()
     {
-        if (CurrencyManager.Instance.ChekCount(dataPowerUp.ExtraUnit.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataPowerUp.ExtraUnit.currencyName, 1))
         {
             return true;
         }
@@ -457,7 +457,7 @@ public class PowerUpManager : MonoBehaviour
     }
     public void OnClickAgain()
     {
-        if (CurrencyManager.Instance.ChekCount(dataPowerUp.again.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataPowerUp.again.currencyName, 1))
         {
             UsePowerUp(dataPowerUp.again.currencyName.type.ToString());
             againPowerUp.UsePowerUp();
@@ -469,7 +469,7 @@ public class PowerUpManager : MonoBehaviour
     }
     public bool IsExistCountAgainPowerUp()
     {
-        if (CurrencyManager.Instance.ChekCount(dataPowerUp.again.currencyName, 1))
+        if (CurrencyManager.Instance.CheckCount(dataPowerUp.again.currencyName, 1))
         {
             return true;
         }
@@ -547,7 +547,7 @@ public class PowerUpManager : MonoBehaviour
     }
     public void OnClickPayCurrencyInPanelBuyPowerUp(DataPowerUps.DataPowerUp _dataPowerUp)
     {
-        if (CurrencyManager.Instance.ChekCount(_dataPowerUp.pricesBuyInLevel, true))
+        if (CurrencyManager.Instance.CheckCount(_dataPowerUp.pricesBuyInLevel, true))
         {
             CurrencyManager.Instance.AddCurrency(_dataPowerUp.currencyName, _dataPowerUp.NumberPurchaseInLevel);
             CurrencyManager.Instance.UseCurrency(_dataPowerUp.pricesBuyInLevel);

@@ -56,7 +56,7 @@ public class ShowerInfoBuyEnergy : MonoBehaviour
     {
         // The currency is deducted and the popup hidden before a_buyEnergy fires, so the
         // listener's follow-up runs after payment.
-        if (CurrencyManager.Instance.ChekCount(currencyNeed, true) == true)
+        if (CurrencyManager.Instance.CheckCount(currencyNeed, true) == true)
         {
             CurrencyManager.Instance.UseCurrency(currencyNeed);
             SoundController.Instance.Play((int)sfxBuy);

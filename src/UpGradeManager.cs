@@ -516,11 +516,11 @@ public class UpGradeManager : MonoBehaviour
             if (_buy)
             {
                 // Walks the cost list for level _index from its last entry to its first, until an
-                // entry is short. Each entry is a CurrencyNeeded that ChekCount tests; nothing is
+                // entry is short. Each entry is a CurrencyNeeded that CheckCount tests; nothing is
                 // deducted here.
                 for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
+                    if (!CurrencyManager.Instance.CheckCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         // For an entry the player cannot cover, the level raise is moved into the
                         // callback handed to a_DonotEnoughCoin subscribers, which charge for it. That
@@ -602,7 +602,7 @@ public class UpGradeManager : MonoBehaviour
             {
                 for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
+                    if (!CurrencyManager.Instance.CheckCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         // The deferred raise for a short currency advances indexCheckTrunk and
                         // then refreshes, just like the branch at 463.
@@ -669,7 +669,7 @@ public class UpGradeManager : MonoBehaviour
             {
                 for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
+                    if (!CurrencyManager.Instance.CheckCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {
@@ -730,7 +730,7 @@ public class UpGradeManager : MonoBehaviour
             {
                 for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
+                    if (!CurrencyManager.Instance.CheckCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {
@@ -793,7 +793,7 @@ public class UpGradeManager : MonoBehaviour
             {
                 for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
+                    if (!CurrencyManager.Instance.CheckCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         // The callback is built for the first short entry only, and it raises
                         // indexPenalty by one step when run.
@@ -858,7 +858,7 @@ public class UpGradeManager : MonoBehaviour
             {
                 for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
+                    if (!CurrencyManager.Instance.CheckCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {
@@ -922,7 +922,7 @@ public class UpGradeManager : MonoBehaviour
                 // together below, once all of them are covered.
                 for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
+                    if (!CurrencyManager.Instance.CheckCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {
@@ -984,7 +984,7 @@ public class UpGradeManager : MonoBehaviour
             {
                 for (int i = _dataUpGrade.Infos[_index].currencies.Count - 1; i >= 0 && _buy; i--)
                 {
-                    if (!CurrencyManager.Instance.ChekCount(_dataUpGrade.Infos[_index].currencies[i], true))
+                    if (!CurrencyManager.Instance.CheckCount(_dataUpGrade.Infos[_index].currencies[i], true))
                     {
                         DonotEnoughCoin(_dataUpGrade.Infos[_index].currencies[i], () =>
                         {

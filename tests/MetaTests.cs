@@ -305,7 +305,7 @@ public class MetaTests
         int before = coin.CountCurrency();
         coin.AddCurrency(25, SpecialData.Reason.Ads);
         Assert.True(new CurrencyManager.CurrencyNeeded { type = SpecialData.NameCurrency.Coin, count = before + 25 }.Use(SpecialData.Reason.Ads));
-        Assert.False(new CurrencyManager.CurrencyNeeded { type = SpecialData.NameCurrency.Coin, count = 1 }.Chek(false));
+        Assert.False(new CurrencyManager.CurrencyNeeded { type = SpecialData.NameCurrency.Coin, count = 1 }.Check(false));
         coin.AddCurrency(7, SpecialData.Reason.Ads);
         Assert.Equal(7, PlayerPrefs.GetInt("currencyCount_" + coin.name));
         Run(1);
