@@ -69,7 +69,7 @@ public class CurrencyManager : MonoBehaviour
         public void ShowBuy()
         {
         }
-        public bool CheckCount(int _count, bool _callNoCureency = true)
+        public bool CheckCount(int _count, bool _callNoCurrency = true)
         {
             if (nowCount >= _count)
             {
@@ -157,19 +157,19 @@ public class CurrencyManager : MonoBehaviour
         {
             return CurrencyManager.Instance.data.Currencyies[(int)type].CheckCount(count, _callNoEvent);
         }
-        public bool Use(LantaLin.SpecialData.Reason _reson)
+        public bool Use(LantaLin.SpecialData.Reason _reason)
         {
             if (Check())
             {
-                CurrencyManager.Instance.data.Currencyies[(int)type].UseCurrency(count, _reson);
+                CurrencyManager.Instance.data.Currencyies[(int)type].UseCurrency(count, _reason);
                 return true;
             }
             return false;
         }
 
-        public void Add(LantaLin.SpecialData.Reason _reson)
+        public void Add(LantaLin.SpecialData.Reason _reason)
         {
-            CurrencyManager.Instance.data.Currencyies[(int)type].AddCurrency(count, _reson);
+            CurrencyManager.Instance.data.Currencyies[(int)type].AddCurrency(count, _reason);
         }
     }
 
@@ -277,19 +277,19 @@ public class CurrencyManager : MonoBehaviour
             }
         }
     }
-    public void UseCurrency(CurrencyNeeded _neded, LantaLin.SpecialData.Reason _reason)
+    public void UseCurrency(CurrencyNeeded _needed, LantaLin.SpecialData.Reason _reason)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            data.Currencyies[(int)_neded.type].UseCurrency(_neded.count, _reason);
+            data.Currencyies[(int)_needed.type].UseCurrency(_needed.count, _reason);
         }
     }
 
-    public void UseCurrency(CurrencyNeeded _neded)
+    public void UseCurrency(CurrencyNeeded _needed)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            data.Currencyies[(int)_neded.type].UseCurrency(_neded.count);
+            data.Currencyies[(int)_needed.type].UseCurrency(_needed.count);
         }
     }
     public void UseCurrency(CurrencyNeeded[] _needed)
@@ -302,19 +302,19 @@ public class CurrencyManager : MonoBehaviour
             }
         }
     }
-    public void UseCurrency(CurrencyNeeded _neded, int _value)
+    public void UseCurrency(CurrencyNeeded _needed, int _value)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            data.Currencyies[(int)_neded.type].UseCurrency(_value);
+            data.Currencyies[(int)_needed.type].UseCurrency(_value);
         }
     }
 
-    public void UseCurrency(CurrencyNeeded _neded, string _reason)
+    public void UseCurrency(CurrencyNeeded _needed, string _reason)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            data.Currencyies[(int)_neded.type].UseCurrency(_neded.count, _reason);
+            data.Currencyies[(int)_needed.type].UseCurrency(_needed.count, _reason);
 
         }
     }
@@ -364,9 +364,9 @@ public class CurrencyManager : MonoBehaviour
         Debug.LogError("not Found");
     }
 
-    public void AddCurrency(int _name, int _count)
+    public void AddCurrency(int _index, int _count)
     {
-        data.Currencyies[_name].AddCurrency(_count);
+        data.Currencyies[_index].AddCurrency(_count);
     }
 
     public event Action<LantaLin.SpecialData.NameCurrency, int> a_AddCurrency;
@@ -468,22 +468,22 @@ public class CurrencyManager : MonoBehaviour
         return 0;
     }
 
-    public int CountCurrency(CurrencyNeeded _neded)
+    public int CountCurrency(CurrencyNeeded _needed)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            return data.Currencyies[(int)_neded.type].CountCurrency();
+            return data.Currencyies[(int)_needed.type].CountCurrency();
         }
         else
         {
             return 0;
         }
     }
-    public int CountCurrency(CurrencyName _neded)
+    public int CountCurrency(CurrencyName _needed)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            return data.Currencyies[(int)_neded.type].CountCurrency();
+            return data.Currencyies[(int)_needed.type].CountCurrency();
         }
         else
         {
@@ -520,11 +520,11 @@ public class CurrencyManager : MonoBehaviour
     }
 
 
-    public Currency GetCurrency(CurrencyNeeded _neded, bool _activeShowCoin = false, bool _activeShowerGem = false)
+    public Currency GetCurrency(CurrencyNeeded _needed, bool _activeShowCoin = false, bool _activeShowerGem = false)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            return data.Currencyies[(int)_neded.type];
+            return data.Currencyies[(int)_needed.type];
         }
         else
         {
@@ -533,11 +533,11 @@ public class CurrencyManager : MonoBehaviour
     }
 
 
-    public Currency GetCurrency(CurrencyName _neded)
+    public Currency GetCurrency(CurrencyName _needed)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            return data.Currencyies[(int)_neded.type];
+            return data.Currencyies[(int)_needed.type];
         }
         else
         {
@@ -545,11 +545,11 @@ public class CurrencyManager : MonoBehaviour
         }
     }
 
-    public void ShowNoCurrencyEvent(LantaLin.SpecialData.NameCurrency _neded)
+    public void ShowNoCurrencyEvent(LantaLin.SpecialData.NameCurrency _needed)
     {
-        if ((int)_neded < length)
+        if ((int)_needed < length)
         {
-            data.Currencyies[(int)_neded].ShowBuy();
+            data.Currencyies[(int)_needed].ShowBuy();
         }
     }
     public Currency GetCurrency(int _index)
