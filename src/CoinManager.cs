@@ -151,8 +151,7 @@ public class CoinManager : MonoBehaviour
     {
         AddedCoin += _amount;
         AddMainCoin(_amount);
-        float _Ratio = AmountRatio;
-        addedCoin_Ratio = Mathf.FloorToInt(AddedCoin + (AddedCoin * _Ratio));
+        addedCoin_Ratio = Mathf.FloorToInt(AddedCoin + (AddedCoin * AmountRatio));
         StartCoroutine(ActiveVitualCoins(SetStartPos(_start), numberVirtualCoins, () =>
         {
             SetCheckShowCoin(true);

@@ -327,8 +327,7 @@ public class CurrencyManager : MonoBehaviour
     }
     public void UseCurrency(CurrencyName _index, int _count)
     {
-        string name = _index.type.ToString();
-        GameAnalytics.NewResourceEvent(GAResourceFlowType.Sink, name, _count, "Currency", this.ReturnItemId(_index.type));
+        GameAnalytics.NewResourceEvent(GAResourceFlowType.Sink, _index.type.ToString(), _count, "Currency", this.ReturnItemId(_index.type));
         data.Currencyies[(int)_index.type].UseCurrency(_count);
     }
 
@@ -372,8 +371,7 @@ public class CurrencyManager : MonoBehaviour
     public event Action<LantaLin.SpecialData.NameCurrency, int> a_AddCurrency;
     public void AddCurrency(CurrencyName _name, int _value)
     {
-        string name = _name.type.ToString();
-        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, name, _value, "Currency", this.ReturnItemId(_name.type));
+        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, _name.type.ToString(), _value, "Currency", this.ReturnItemId(_name.type));
         data.Currencyies[(int)_name.type].AddCurrency(_value);
         if (a_AddCurrency != null)
         {
@@ -386,8 +384,7 @@ public class CurrencyManager : MonoBehaviour
     public void AddCurrency(CurrencyNeeded _name, bool _activeShowCoin = false, bool _activeShowerGem = false, Transform _trPosActive = null, Transform _trParent = null, bool _isUiPosStart = false)
     {
 
-        string name = _name.type.ToString();
-        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, name, _name.count, "Currency", this.ReturnItemId(_name.type));
+        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, _name.type.ToString(), _name.count, "Currency", this.ReturnItemId(_name.type));
         data.Currencyies[(int)_name.type].AddCurrency(_name.count);
         if (a_AddCurrency != null)
         {
@@ -405,8 +402,7 @@ public class CurrencyManager : MonoBehaviour
 
     public void AddCurrency(LantaLin.SpecialData.NameCurrency _type, int _count)
     {
-        string name = _type.ToString();
-        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, name, _count, "Currency", this.ReturnItemId(_type));
+        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, _type.ToString(), _count, "Currency", this.ReturnItemId(_type));
         data.Currencyies[(int)_type].AddCurrency(_count);
         if (a_AddCurrency != null)
         {
@@ -558,8 +554,7 @@ public class CurrencyManager : MonoBehaviour
     }
     public void SetEvent(CurrencyNeeded _index, UnityAction<int> _event)
     {
-        Currency currency = data.Currencyies[(int)_index.type];
-        currency.changeValueEvents += _event;
+        data.Currencyies[(int)_index.type].changeValueEvents += _event;
     }
 
 

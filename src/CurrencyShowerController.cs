@@ -68,8 +68,7 @@ public class CurrencyShowerController : MonoBehaviour
             return;
         }
         CurrencyManager.CurrencyName curr = currency;
-        CurrencyManager.Currency currentcy = CurrencyManager.Instance.data.Currencyies[(int)curr.type];
-        currentcy.changeValueEvents += UpdateValue;
+        CurrencyManager.Instance.data.Currencyies[(int)curr.type].changeValueEvents += UpdateValue;
         CurrencyManager.Instance.data.Currencyies[(int)curr.type].trShowers.Add(this.transform);
         if (this.dataTr.bagManager != null)
         {
@@ -85,8 +84,7 @@ public class CurrencyShowerController : MonoBehaviour
             return;
         }
         CurrencyManager.CurrencyName curr = currency;
-        CurrencyManager.Currency currentcy = CurrencyManager.Instance.data.Currencyies[(int)curr.type];
-        currentcy.changeValueEvents -= UpdateValue;
+        CurrencyManager.Instance.data.Currencyies[(int)curr.type].changeValueEvents -= UpdateValue;
         CurrencyManager.Instance.data.Currencyies[(int)curr.type].trShowers.Remove(this.transform);
         if (this.dataTr.bagManager != null)
         {
