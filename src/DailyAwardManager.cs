@@ -30,7 +30,7 @@ public class DailyAwardManager : MonoBehaviour
     {
         timer.SetInformationPeriodDay(dataDailyReward.timeRefresh_Day);
         timer.SetInformationPeriodSecond(dataDailyReward.timeRefresh_second);
-        timer.InitDay(RunEndTime, ShowerTimeCatch, null);
+        timer.InitDay(RunEndTime, ShowerTimeCache, null);
     }
     public void LoadingBeforeEndGame()
     {
@@ -47,14 +47,14 @@ public class DailyAwardManager : MonoBehaviour
             a_EndTimer(_countRun);
         }
     }
-    public void ShowerTimeCatch(string _timeCache)
+    public void ShowerTimeCache(string _timeCache)
     {
         if (a_ReturnTimeCache != null)
         {
             a_ReturnTimeCache(_timeCache);
         }
     }
-    public int ReturnDiffrenceDay()
+    public int ReturnDifferenceDay()
     {
         return timer.ReturnDiffrenceNowAndOldDay();
     }
@@ -68,7 +68,7 @@ public class DailyAwardManager : MonoBehaviour
         }
         timer.Save();
     }
-    public void OnClickClaimByVidieo(Transform _trStartShowReward, Transform _trParentShowReward)
+    public void OnClickClaimByVideo(Transform _trStartShowReward, Transform _trParentShowReward)
     {
         VidioManager.Instance.PlayVideo((bool r) =>
         {

@@ -84,7 +84,7 @@ public class DailyTaskManager : MonoBehaviour
     }
     public void LoadingBeforeStartGame()
     {
-        LoadListInfoDataFromJeson(true);
+        LoadListInfoDataFromJson(true);
         for (int i = itemDailyTasks.Count - 1; i >= 0; i--)
         {
 
@@ -120,11 +120,11 @@ public class DailyTaskManager : MonoBehaviour
         currencyNeeeded = dataDailyTasks.GetReward();
         for (int i = 0; i < numberDailyTasks; i++)
         {
-            dataDailyTasks.intdexChange = 0;
+            dataDailyTasks.indexChange = 0;
             selectedDailyTask.Add(GetInfoDailyTask());
         }
         SaveDataDailyTask(selectedDailyTask);
-        LoadListInfoDataFromJeson(true);
+        LoadListInfoDataFromJson(true);
         for (int i = itemDailyTasks.Count - 1; i >= 0; i--)
         {
 
@@ -141,7 +141,7 @@ public class DailyTaskManager : MonoBehaviour
         PlayerPrefs.SetString("InfoDailyTask", jsonDate);
     }
 
-    public List<DataDailyTasks.InfoDailyTask>  ReturnlISTDataDailyTask(bool _checkAllInfo)
+    public List<DataDailyTasks.InfoDailyTask>  ReturnListDataDailyTask(bool _checkAllInfo)
     {
 
 
@@ -182,10 +182,10 @@ public class DailyTaskManager : MonoBehaviour
         return selectedDailyTask;
     }
     public List<DataDailyTasks.InfoDailyTask> loadListInfoDailyTask;
-    public void LoadListInfoDataFromJeson(bool _checkAllInfo)
+    public void LoadListInfoDataFromJson(bool _checkAllInfo)
     {
         loadListInfoDailyTask = new List<DataDailyTasks.InfoDailyTask>();
-        loadListInfoDailyTask.AddRange(ReturnlISTDataDailyTask(_checkAllInfo));
+        loadListInfoDailyTask.AddRange(ReturnListDataDailyTask(_checkAllInfo));
     }
     public DataDailyTasks.InfoDailyTask GetInfoDailyTask()
     {
@@ -206,7 +206,7 @@ public class DailyTaskManager : MonoBehaviour
 
     public void ChangeDailyTask(System.Action<bool> _a_isSuccedRefresh, DataDailyTasks.InfoDailyTask _info)
     {
-        if (dataDailyTasks.intdexChange == 0)
+        if (dataDailyTasks.indexChange == 0)
         {
             a_IsSucceedRefresh = _a_isSuccedRefresh;
             VidioManager.Instance.PlayVideo((r) => {
@@ -224,9 +224,9 @@ public class DailyTaskManager : MonoBehaviour
         }
         else
         {
-            if (CurrencyManager.Instance.CheckCount(dataDailyTasks.change[dataDailyTasks.intdexChange], true))
+            if (CurrencyManager.Instance.CheckCount(dataDailyTasks.change[dataDailyTasks.indexChange], true))
             {
-                CurrencyManager.Instance.UseCurrency(dataDailyTasks.change[dataDailyTasks.intdexChange]);
+                CurrencyManager.Instance.UseCurrency(dataDailyTasks.change[dataDailyTasks.indexChange]);
                 SuccessfulChange(_a_isSuccedRefresh, _info);
             }
             else
@@ -238,11 +238,11 @@ public class DailyTaskManager : MonoBehaviour
     }
     public void SuccessfulChange(System.Action<bool> _a_isSuccedRefresh, DataDailyTasks.InfoDailyTask _info)
     {
-        dataDailyTasks.intdexChange++;
+        dataDailyTasks.indexChange++;
 
-        if (dataDailyTasks.intdexChange >= dataDailyTasks.change.Count)
+        if (dataDailyTasks.indexChange >= dataDailyTasks.change.Count)
         {
-            dataDailyTasks.intdexChange = dataDailyTasks.change.Count - 1;
+            dataDailyTasks.indexChange = dataDailyTasks.change.Count - 1;
         }
         if (AllDailyTasks.Count <= 0)
         {
@@ -270,7 +270,7 @@ public class DailyTaskManager : MonoBehaviour
             }
         }
         SaveDataDailyTask(selectedDailyTask);
-        LoadListInfoDataFromJeson(false);
+        LoadListInfoDataFromJson(false);
         for (int i = itemDailyTasks.Count - 1; i >= 0; i--)
         {
             if (itemDailyTasks[i].ReturnInfo() == _oldInfo)
@@ -356,7 +356,7 @@ public class DailyTaskManager : MonoBehaviour
         }
     }
 
-    public void DoAllTasks(Transform _trReward, Transform _trPrentShowReward)
+    public void DoAllTasks(Transform _trReward, Transform _trParentShowReward)
     {
 
         if (indexUseBigReward == 0)
@@ -368,7 +368,7 @@ public class DailyTaskManager : MonoBehaviour
                 currencyNeeeded = dataDailyTasks.GetReward();
             }
 
-            CurrencyManager.Instance.AddCurrency(currencyNeeeded, true, true, _trReward, _trPrentShowReward, true);
+            CurrencyManager.Instance.AddCurrency(currencyNeeeded, true, true, _trReward, _trParentShowReward, true);
 
         }
     }
@@ -393,7 +393,7 @@ public class DailyTaskManager : MonoBehaviour
     {
         if (_bool)
         {
-            dataDailyTasks.intdexChange++;
+            dataDailyTasks.indexChange++;
         }
         if(a_IsSucceedRefresh!= null)
         {

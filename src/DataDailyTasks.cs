@@ -34,7 +34,7 @@ public class DataDailyTasks : ScriptableObject
             return _refrence;
         }
     }
-    public int intdexChange
+    public int indexChange
     {
         get { return PlayerPrefs.GetInt("IndexXhangeDailyTask", 0); }
         set { PlayerPrefs.SetInt("IndexXhangeDailyTask", value); }

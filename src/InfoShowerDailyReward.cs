@@ -29,7 +29,7 @@ public class InfoShowerDailyReward : MonoBehaviour
     private void OnEnable()
     {
         buttons.a_onClickClaim += OnClickClaim;
-        buttons.a_onClickClaimWithVideo += OnClickClaimVieo;
+        buttons.a_onClickClaimWithVideo += OnClickClaimVideo;
         buttons.a_onClickOk += OnClickButtonOk;
         clickable_Ui_Exit.a_onClick += OnClickButtonOk;
     }
@@ -39,7 +39,7 @@ public class InfoShowerDailyReward : MonoBehaviour
     {
         buttons.a_onClickClaim -= OnClickClaim;
         buttons.a_onClickOk -= OnClickButtonOk;
-        buttons.a_onClickClaimWithVideo -= OnClickClaimVieo;
+        buttons.a_onClickClaimWithVideo -= OnClickClaimVideo;
         clickable_Ui_Exit.a_onClick -= OnClickButtonOk;
 
     }
@@ -79,12 +79,12 @@ public class InfoShowerDailyReward : MonoBehaviour
 
     public void SetInfoTime(string _timeCache)
     {
-        SetTimeCatche(_timeCache);
+        SetTimeCache(_timeCache);
     }
 
-    public void SetTimeCatche(string _timeCatch)
+    public void SetTimeCache(string _timeCache)
     {
-        SetValueTxtTimer(_timeCatch);
+        SetValueTxtTimer(_timeCache);
     }
 
     public void SetActiveObjTimer(bool _bool)
@@ -135,7 +135,7 @@ public class InfoShowerDailyReward : MonoBehaviour
             WhenGetRewardDay(dataDailyReward.indexPassDay);
         }
     }
-    public void OnClickClaimVieo()
+    public void OnClickClaimVideo()
     {
         SoundController.Instance.Play((int)sfx);
 
@@ -174,7 +174,7 @@ public class InfoShowerDailyReward : MonoBehaviour
         }
     }
 
-    public void DeActiverAllGetDays()
+    public void DeActiveAllGetDays()
     {
         for (int i = days.Length - 1; i >= 0; i--)
         {
@@ -184,7 +184,7 @@ public class InfoShowerDailyReward : MonoBehaviour
     }
     public void ActiveGetInDays(int _index)
     {
-        DeActiverAllGetDays();
+        DeActiveAllGetDays();
 
         for (int i = 0; i < _index; i++)
         {

@@ -36,7 +36,7 @@ public class ShowerDailyRewardManager : MonoBehaviour
     {
         if (dailyAwardManager != null)
         {
-            dailyAwardManager.a_ReturnTimeCache += ShowerTimeCatch;
+            dailyAwardManager.a_ReturnTimeCache += ShowerTimeCache;
             dailyAwardManager.a_EndTimer += RunEndTime;
         }
 
@@ -50,7 +50,7 @@ public class ShowerDailyRewardManager : MonoBehaviour
     {
         if (dailyAwardManager != null)
         {
-            dailyAwardManager.a_ReturnTimeCache -= ShowerTimeCatch;
+            dailyAwardManager.a_ReturnTimeCache -= ShowerTimeCache;
             dailyAwardManager.a_EndTimer -= RunEndTime;
 
         }
@@ -90,7 +90,7 @@ public class ShowerDailyRewardManager : MonoBehaviour
         }
     }
 
-    public void ShowerTimeCatch(string _timeCache)
+    public void ShowerTimeCache(string _timeCache)
     {
         info.SetInfoTime(_timeCache);
     }
@@ -115,7 +115,7 @@ public class ShowerDailyRewardManager : MonoBehaviour
         }
         else
         {
-            if (dailyAwardManager.ReturnDiffrenceDay() == 1)
+            if (dailyAwardManager.ReturnDifferenceDay() == 1)
             {
                 ActiveAutoInfoPage();
             }
@@ -143,7 +143,7 @@ public class ShowerDailyRewardManager : MonoBehaviour
     }
     public void OnClickClaimVideo()
     {
-        dailyAwardManager.OnClickClaimByVidieo(trStartShowReward, trParentShowReward);
+        dailyAwardManager.OnClickClaimByVideo(trStartShowReward, trParentShowReward);
         info.SetActiveObjTimer(true);
         StartCoroutine(DeActivePanelInfoByDelay(0));
     }

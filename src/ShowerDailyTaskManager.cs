@@ -33,7 +33,7 @@ public class ShowerDailyTaskManager : MonoBehaviour
             tasks.d_existReward += InfoManager.CheckFullTasks;
             InfoManager.a_ChangeAllItems += ChangeAllItems;
         }
-        CheckActiveReadyColectDailyTask(SetInfoForCheckActiveCollect());
+        CheckActiveReadyCollectDailyTask(SetInfoForCheckActiveCollect());
         tasks.RefreshReward();
     }
     private void OnDisable()
@@ -54,7 +54,7 @@ public class ShowerDailyTaskManager : MonoBehaviour
     {
         for (int a = showItemDailyTasks.Count - 1; a >= 0; a--)
         {
-            showItemDailyTasks[a].a_OnClickRefresh += OnClickReresh;
+            showItemDailyTasks[a].a_OnClickRefresh += OnClickRefresh;
             showItemDailyTasks[a].a_OnClickCollect += OnClickCollect;
 
             showItemDailyTasks[a].LoadingBeforeStartMenu();
@@ -73,7 +73,7 @@ public class ShowerDailyTaskManager : MonoBehaviour
     {
         for (int a = showItemDailyTasks.Count - 1; a >= 0; a--)
         {
-            showItemDailyTasks[a].a_OnClickRefresh -= OnClickReresh;
+            showItemDailyTasks[a].a_OnClickRefresh -= OnClickRefresh;
             showItemDailyTasks[a].a_OnClickCollect -= OnClickCollect;
 
             showItemDailyTasks[a].LoadingBeforeEndGame();
@@ -108,7 +108,7 @@ public class ShowerDailyTaskManager : MonoBehaviour
             showItemDailyTasks[a].SetInformation(_dataDailyTask, _itemDailyTasks[a]);
         }
     }
-    public void OnClickReresh(DataDailyTasks.InfoDailyTask _info)
+    public void OnClickRefresh(DataDailyTasks.InfoDailyTask _info)
     {
         InfoManager.OnClickRefresh(IsSucceedRefresh, _info);
     }
@@ -152,7 +152,7 @@ public class ShowerDailyTaskManager : MonoBehaviour
 
         SetInformation(InfoManager.ReturnDataDailytask(), InfoManager.ReturnItemsDailyTask());
 
-        CheckActiveReadyColectDailyTask(SetInfoForCheckActiveCollect());
+        CheckActiveReadyCollectDailyTask(SetInfoForCheckActiveCollect());
 
         SetActive(true);
     }
@@ -164,18 +164,18 @@ public class ShowerDailyTaskManager : MonoBehaviour
         }
 
         SetInformation(InfoManager.ReturnDataDailytask(), InfoManager.ReturnItemsDailyTask());
-        bool a = false;
+        bool activeCollect = false;
         for (int b = showItemDailyTasks.Count - 1; b >= 0; b--)
         {
             if (showItemDailyTasks[b].ReturnIsActiveCollect())
             {
-                a = true;
+                activeCollect = true;
                 break;
             }
         }
-        return a;
+        return activeCollect;
     }
-    public void CheckActiveReadyColectDailyTask(bool _bool)
+    public void CheckActiveReadyCollectDailyTask(bool _bool)
     {
         SetActiveAlamatTajob(_bool);
     }

@@ -39,7 +39,7 @@ public class ShowerDailyTask_Tasks : MonoBehaviour
     }
     public Transform ReturnTrReward()
     {
-        return reward.ReturnTrReawrd();
+        return reward.ReturnTrReward();
     }
 
     public void OnClickReward(Action _a_GetReward)

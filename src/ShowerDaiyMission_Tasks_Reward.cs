@@ -94,7 +94,7 @@ public class ShowerDaiyMission_Tasks_Reward : MonoBehaviour
             reciveReward = false;
         }
     }
-    public Transform ReturnTrReawrd()
+    public Transform ReturnTrReward()
     {
         return tr;
     }

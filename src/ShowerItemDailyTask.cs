@@ -63,9 +63,9 @@ public class ShowerItemDailyTask : MonoBehaviour
             txt_typeDailyTask.text = PersianLang.Instance.GetLines(info.description + " " + info.targetValue.ToString());
         }
         
-        if(dataDailyTasks.intdexChange != -1)
+        if(dataDailyTasks.indexChange != -1)
         {
-            txt_valueChange.text = dataDailyTasks.change[dataDailyTasks.intdexChange].count.ToString();
+            txt_valueChange.text = dataDailyTasks.change[dataDailyTasks.indexChange].count.ToString();
         }
 
         
@@ -74,19 +74,19 @@ public class ShowerItemDailyTask : MonoBehaviour
         {
             if(info.targetValue > 0)
             {
-                float percentation = info.nowValue * (1f) / (info.targetValue*1f);
-                if(percentation > 1)
-                    percentation = 1;
+                float percentage = info.nowValue * (1f) / (info.targetValue*1f);
+                if(percentage > 1)
+                    percentage = 1;
 
-                SetInfoProgressBar(percentation , percentation);
+                SetInfoProgressBar(percentage , percentage);
                 SetTextProgressBar(info.nowValue , info.targetValue);
             }
             
             
         }
         
-        if(_dataDailyTask.intdexChange != -1)
-            refresh.SetInfo(_dataDailyTask.change[_dataDailyTask.intdexChange]);
+        if(_dataDailyTask.indexChange != -1)
+            refresh.SetInfo(_dataDailyTask.change[_dataDailyTask.indexChange]);
        
         SetInfoReward(CurrencyManager.Instance.GetCurrency(_dataDailyTask.reward, false, false).sprite ,_dataDailyTask.reward.count );
 
