@@ -18,7 +18,7 @@ public class BagManager : MonoBehaviour
         iconBag.LoadingBeforeEndGame();
     }
 
-    public Vector3 RetunPos()
+    public Vector3 ReturnPos()
     {
         return iconBag.ReturnPos();      
     }
@@ -31,7 +31,7 @@ public class BagManager : MonoBehaviour
     {
         iconBag.AnDeActive();
     }
-    public Transform REturnTrIconBag()
+    public Transform ReturnTrIconBag()
     {
         return iconBag.ReturnTransform();
     }

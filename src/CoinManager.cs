@@ -118,7 +118,7 @@ public class CoinManager : MonoBehaviour
                     int index = i;
                     if (_Nowlength == _length)
                     {
-                        VitualCoin[i].SetInfomation(_start, targetVitualCoin.position, timeArriveVitualCoin, () =>
+                        VitualCoin[i].SetInformation(_start, targetVitualCoin.position, timeArriveVitualCoin, () =>
                         {
                             _action();
                             objPoolVitualAddCoin[index].SetActive(false);
@@ -126,7 +126,7 @@ public class CoinManager : MonoBehaviour
                     }
                     else
                     {
-                        VitualCoin[i].SetInfomation(_start, targetVitualCoin.position, timeArriveVitualCoin, () =>
+                        VitualCoin[i].SetInformation(_start, targetVitualCoin.position, timeArriveVitualCoin, () =>
                         {
                             objPoolVitualAddCoin[index].SetActive(false);
                         });

@@ -5,11 +5,11 @@ public class Core_Gem : MonoBehaviour
     [SerializeField] private Core_MassageDoNotHaveGem massageDonothaveGem;
     public void LoadingBeforeStartGame()
     {
-        massageDonothaveGem.LoadingBeforestartGame();
+        massageDonothaveGem.LoadingBeforeStartGame();
     }
     public void LoadingBeforeEndGame()
     {
-        massageDonothaveGem.LoadingBeforeendGame();
+        massageDonothaveGem.LoadingBeforeEndGame();
     }
     public void SetActiveMassageDonotHaveGem(bool _bool)
     {

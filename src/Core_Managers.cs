@@ -29,7 +29,7 @@ public class Core_Managers : MonoBehaviour
         dailyTaskManager.LoadingBeforeEndGame();
 
 
-        shopManager.LoadingbeforeEndGame();
+        shopManager.LoadingBeforeEndGame();
 
         dailyAwardManager.LoadingBeforeEndGame();
         

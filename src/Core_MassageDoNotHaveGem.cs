@@ -47,7 +47,7 @@ public class Core_MassageDoNotHaveGem : MonoBehaviour {
     /// <summary>
     /// Passes start-up loading on to buy, then starts the popup hidden; hiding it runs OnDisable.
     /// </summary>
-    public void LoadingBeforestartGame() {
+    public void LoadingBeforeStartGame() {
 
         if (buy != null) 
         {
@@ -57,7 +57,7 @@ public class Core_MassageDoNotHaveGem : MonoBehaviour {
         SetActive(false);
     }
 
-    public void LoadingBeforeendGame()
+    public void LoadingBeforeEndGame()
     {
 
         if (buy != null)

@@ -23,11 +23,11 @@ public class CurrencyShowerController : MonoBehaviour
         public Transform Call()
         {
             Transform tr = this.tr;
-            this.bagManager.REturnTrIconBag();
+            this.bagManager.ReturnTrIconBag();
             if (this.bagManager != null)
             {
 
-                tr = this.bagManager.REturnTrIconBag();
+                tr = this.bagManager.ReturnTrIconBag();
             }
             Use();
             return tr;

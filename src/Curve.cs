@@ -53,10 +53,10 @@ public class Curve : MonoBehaviour
         timeActiveAction = minTimeActiveAction;
         timeMove = minTimeMove;
     }
-    public void ReceiveInformation(Vector3 _startPos, Vector3 _targetPOs, float _time, Action _action)
+    public void ReceiveInformation(Vector3 _startPos, Vector3 _targetPos, float _time, Action _action)
     {
         this.startPos = _startPos;
-        this.TargetPos = _targetPOs;
+        this.TargetPos = _targetPos;
         this.timeMove = _time;
         this.action = _action;
         tr.position = startPos;

@@ -37,12 +37,12 @@ public class EnergyManager : MonoBehaviour
     private void OnEnable()
     {
         unLimitEnergy.a_EndTimer += EndTimerUnLimitEnergy;
-        unLimitEnergy.a_showTimer += ShowTimerUnLimitEnrgy;
+        unLimitEnergy.a_showTimer += ShowTimerUnLimitEnergy;
     }
     private void OnDisable()
     {
         unLimitEnergy.a_EndTimer -= EndTimerUnLimitEnergy;
-        unLimitEnergy.a_showTimer -= ShowTimerUnLimitEnrgy;
+        unLimitEnergy.a_showTimer -= ShowTimerUnLimitEnergy;
     }
 
 
@@ -112,7 +112,7 @@ public class EnergyManager : MonoBehaviour
             a_EndTimerUnLimitEnergy(_NumberRun);
         }
     }
-    public void ShowTimerUnLimitEnrgy(string _s_Showtimer)
+    public void ShowTimerUnLimitEnergy(string _s_Showtimer)
     {
         if (a_ShowTimerUnlimitEnergy != null)
         {

@@ -21,7 +21,7 @@ public class ExitButtonAfterReciveGoad : MonoBehaviour
         clickable_Ui.a_onClick -= OnClick;
     }
 
-    public void LoadingBeforetatGame()
+    public void LoadingBeforeStartGame()
     {
         SetActive(false,null);
     }

@@ -75,7 +75,7 @@ public class HudPanel : MonoBehaviour
     {
         hud_LoadingManager.LoadingBeforeStartGame();
         showInformationManager.LoadingBeforeStartGame();
-        exitButtonAfterReciveGoad.LoadingBeforetatGame();
+        exitButtonAfterReciveGoad.LoadingBeforeStartGame();
 
         SetActive(false);
     }

@@ -125,14 +125,14 @@ public class PowerUpManager : MonoBehaviour
         obvirexRobat_PowerUp.LoadingBeforeStartGame();
         obvirexShowerManager.LoadingBeforeStartGame();
         showMasagePowerupRobbot.LoadingBeforeStartGame();
-        MassageDoNotHaveGem.LoadingBeforestartGame();
+        MassageDoNotHaveGem.LoadingBeforeStartGame();
     }
     public void LoadingBeforeEndGame_ObvirexRobat()
     {
         obvirexRobat_PowerUp.LoadingBeforeEndGame();
         obvirexShowerManager.LoadingBeforeEndGame();
         showMasagePowerupRobbot.LoadingBeforeEndGame();
-        MassageDoNotHaveGem.LoadingBeforeendGame();
+        MassageDoNotHaveGem.LoadingBeforeEndGame();
     }
     public void OnClickDownObvirexRobat()
     {

@@ -28,7 +28,7 @@ public class ShopManager : MonoBehaviour
         showerShopManager.LoadingBeforeStartGame();
     }
 
-    public void LoadingbeforeEndGame()
+    public void LoadingBeforeEndGame()
     {
         carShopManager.LoadingBeforeEndGame();
         showerShopManager.LoadingBeforeEndGame();

@@ -30,16 +30,16 @@ public class ShowerAchivment_Stars : MonoBehaviour
         }
         else
         {
-            SetActiveOFFStas(sectionAchivment.indexInfoAchivment);
-            SetActiveOnStas(sectionAchivment.indexInfoAchivment);
+            SetActiveOffStars(sectionAchivment.indexInfoAchivment);
+            SetActiveOnStars(sectionAchivment.indexInfoAchivment);
         }
     }
     public void FullAchivment()
     {
         DeActiveAllOffStars();
-        SetActiveOnStas(sectionAchivment.infoAchivment.Count);
+        SetActiveOnStars(sectionAchivment.infoAchivment.Count);
     }
-    public void SetActiveOFFStas(int _index)
+    public void SetActiveOffStars(int _index)
     {
         DeActiveAllOffStars();
         if (_index < 0)
@@ -59,7 +59,7 @@ public class ShowerAchivment_Stars : MonoBehaviour
         }
     }
 
-    public void SetActiveOnStas(int _index)
+    public void SetActiveOnStars(int _index)
     {
         DeActiveAllOnStars();
         for (int i = 0; i < _index; i++)

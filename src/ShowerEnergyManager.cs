@@ -19,7 +19,7 @@ public class ShowerEnergyManager : MonoBehaviour
         if(energyManager != null)
         {
             energyManager.a_ShowTimerUnlimitEnergy += ShowTimerUnLimitEnergy;
-            energyManager.a_EndTimerUnLimitEnergy += EndTimerUnLimitEnegy;
+            energyManager.a_EndTimerUnLimitEnergy += EndTimerUnLimitEnergy;
             energyManager.a_ActiveUnLimitEnergy += ActiveUnLimitEnergy;
         }
     }
@@ -29,7 +29,7 @@ public class ShowerEnergyManager : MonoBehaviour
         if (energyManager != null)
         {
             energyManager.a_ShowTimerUnlimitEnergy -= ShowTimerUnLimitEnergy;
-            energyManager.a_EndTimerUnLimitEnergy -= EndTimerUnLimitEnegy;
+            energyManager.a_EndTimerUnLimitEnergy -= EndTimerUnLimitEnergy;
             energyManager.a_ActiveUnLimitEnergy -= ActiveUnLimitEnergy;
         }
     }
@@ -56,7 +56,7 @@ public class ShowerEnergyManager : MonoBehaviour
 
     public void ActiveUnLimitEnergy()
     {
-        SetActiveNormalEnrgy(false);
+        SetActiveNormalEnergy(false);
         SetActiveUnLimitEnergy(true);
 
         ShowInfoSectionLevel.Instance.SetCheckEnergy(false);
@@ -65,7 +65,7 @@ public class ShowerEnergyManager : MonoBehaviour
 
     public void ActiveNormalEnergy()
     {
-        SetActiveNormalEnrgy(true);
+        SetActiveNormalEnergy(true);
         SetActiveUnLimitEnergy(false);
 
         ShowInfoSectionLevel.Instance.SetCheckEnergy(true);
@@ -73,7 +73,7 @@ public class ShowerEnergyManager : MonoBehaviour
 
 
     #region Normal_Energy
-    public void SetActiveNormalEnrgy(bool _bool)
+    public void SetActiveNormalEnergy(bool _bool)
     {
         showerEnergy.SetActive(_bool);
     }
@@ -97,7 +97,7 @@ public class ShowerEnergyManager : MonoBehaviour
     }
     public void LoadingBeforeStartGame_UnLimitEnergy()
     {
-        showerUnLimitEnergy.LoadinBeforeStartGame();
+        showerUnLimitEnergy.LoadingBeforeStartGame();
     }
 
     public void LoadingBeforeEndGame_UnLimitEnergy()
@@ -111,7 +111,7 @@ public class ShowerEnergyManager : MonoBehaviour
         showerUnLimitEnergy.ShowTimer(_s_Timer);
     }
 
-    public void EndTimerUnLimitEnegy(int _numberRun)
+    public void EndTimerUnLimitEnergy(int _numberRun)
     {
         ActiveNormalEnergy();
     }

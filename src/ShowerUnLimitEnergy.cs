@@ -9,7 +9,7 @@ public class ShowerUnLimitEnergy : MonoBehaviour
 {
     [SerializeField] private Text txt_Timer;
 
-    public void LoadinBeforeStartGame()
+    public void LoadingBeforeStartGame()
     {
     }
 

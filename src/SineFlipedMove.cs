@@ -5,8 +5,8 @@ public class SineFlipedMove : MonoBehaviour
     public float moveSpeed = 5f;
     public float frequency = 20f;
     public float magnitude = 0.5f;
-    bool factingRight = true;
-    bool factingUp = true;
+    bool facingRight = true;
+    bool facingUp = true;
     Vector3 pos, localScale;
 
     public Transform trStart, trTarget;
@@ -60,14 +60,14 @@ public class SineFlipedMove : MonoBehaviour
     {
         if (pos.x < -7)
         {
-            factingRight = true;
+            facingRight = true;
         }
         else if (pos.x > 7)
         {
-            factingRight = false;
+            facingRight = false;
         }
 
-        if ((factingRight && localScale.x < 0) || (!factingRight && localScale.x > 0))
+        if ((facingRight && localScale.x < 0) || (!facingRight && localScale.x > 0))
             localScale.x *= -1;
 
         transform.localScale = localScale;
@@ -77,15 +77,15 @@ public class SineFlipedMove : MonoBehaviour
     {
         if (pos.y < -4)
         {
-            factingUp = true;
+            facingUp = true;
         }
         else if (f >= 1)
         {
             DeActive();
-            factingUp = false;
+            facingUp = false;
         }
 
-        if ((factingUp && localScale.y < 0) || (!factingUp && localScale.y > 0))
+        if ((facingUp && localScale.y < 0) || (!facingUp && localScale.y > 0))
             localScale.y *= -1;
 
         transform.localScale = localScale;

@@ -13,7 +13,7 @@ public class VisualCoin : MonoBehaviour
             return CurveManager.instance;
         }
     }
-    public void SetInfomation(Vector3 _start, Vector3 _target, float _timeArrive, System.Action _action)
+    public void SetInformation(Vector3 _start, Vector3 _target, float _timeArrive, System.Action _action)
     {
         curveMove.SetInformation(_start, _target ,()=> 
         {

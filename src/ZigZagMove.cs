@@ -15,7 +15,7 @@ public class ZigZagMove : MonoBehaviour
     private Vector3 trStart;
     private float t, f;
     private bool isActive;
-    private bool factingUp = true;
+    private bool facingUp = true;
 
     private Vector3 pos;
     private Vector3 localScale;
@@ -53,7 +53,7 @@ public class ZigZagMove : MonoBehaviour
         sr.sprite = _sprite;
         sr.preserveAspect = true;
         t = f = 0;
-        factingUp = true;
+        facingUp = true;
         isActive = true;
     }
 
@@ -68,10 +68,10 @@ public class ZigZagMove : MonoBehaviour
         if (f >= 1)
         {
             DeActive();
-            factingUp = false;
+            facingUp = false;
         }
 
-        if (factingUp && localScale.y < 0f || !factingUp && localScale.y > 0f)
+        if (facingUp && localScale.y < 0f || !facingUp && localScale.y > 0f)
         {
             localScale.y *= -1f;
         }
