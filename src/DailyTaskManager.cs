@@ -204,20 +204,20 @@ public class DailyTaskManager : MonoBehaviour
     //::::::::::::::::::::::::::::::::::::::::
     public event System.Action<bool> a_IsSucceedRefresh;
 
-    public void ChangeDailyTask(System.Action<bool> _a_isSuccedRefresh, DataDailyTasks.InfoDailyTask _info)
+    public void ChangeDailyTask(System.Action<bool> _a_isSucceedRefresh, DataDailyTasks.InfoDailyTask _info)
     {
         if (dataDailyTasks.indexChange == 0)
         {
-            a_IsSucceedRefresh = _a_isSuccedRefresh;
+            a_IsSucceedRefresh = _a_isSucceedRefresh;
             VidioManager.Instance.PlayVideo((r) => {
                 if (r)
                 {
                    
-                    SuccessfulChange(_a_isSuccedRefresh, _info);
+                    SuccessfulChange(_a_isSucceedRefresh, _info);
                 }
                 else
                 {
-                    _a_isSuccedRefresh(false);
+                    _a_isSucceedRefresh(false);
                 }
 
             });
@@ -227,16 +227,16 @@ public class DailyTaskManager : MonoBehaviour
             if (CurrencyManager.Instance.CheckCount(dataDailyTasks.change[dataDailyTasks.indexChange], true))
             {
                 CurrencyManager.Instance.UseCurrency(dataDailyTasks.change[dataDailyTasks.indexChange]);
-                SuccessfulChange(_a_isSuccedRefresh, _info);
+                SuccessfulChange(_a_isSucceedRefresh, _info);
             }
             else
             {
                 Core.Instance.SetActiveMassageDonotHaveGem(true);
-                _a_isSuccedRefresh(false);
+                _a_isSucceedRefresh(false);
             }
         }
     }
-    public void SuccessfulChange(System.Action<bool> _a_isSuccedRefresh, DataDailyTasks.InfoDailyTask _info)
+    public void SuccessfulChange(System.Action<bool> _a_isSucceedRefresh, DataDailyTasks.InfoDailyTask _info)
     {
         dataDailyTasks.indexChange++;
 
@@ -257,7 +257,7 @@ public class DailyTaskManager : MonoBehaviour
                 break;
             }
         }
-        _a_isSuccedRefresh(true);
+        _a_isSucceedRefresh(true);
     }
     public void ChangeInfoDailyTaskInSelectedList(DataDailyTasks.InfoDailyTask _oldInfo, DataDailyTasks.InfoDailyTask _newInfo)
     {

@@ -60,12 +60,12 @@ public class ManagerVitualGetRewards : MonoBehaviour
     {
         for (int a = 0; a < lengthPool; a++)
         {
-            var _instTrParent = Instantiate(objPrefab, trParentPools);
-            _instTrParent.SetActive(false);
+            var _objPool = Instantiate(objPrefab, trParentPools);
+            _objPool.SetActive(false);
 
 
-            objPools.Add(_instTrParent);
-            scriptPools.Add(_instTrParent.GetComponent<VitualGetReward>());
+            objPools.Add(_objPool);
+            scriptPools.Add(_objPool.GetComponent<VitualGetReward>());
         }
     }
 
