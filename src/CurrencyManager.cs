@@ -69,7 +69,7 @@ public class CurrencyManager : MonoBehaviour
         public void ShowBuy()
         {
         }
-        public bool ChekCount(int _count, bool _callNoCureency = true)
+        public bool CheckCount(int _count, bool _callNoCurrency = true)
         {
             if (nowCount >= _count)
             {
@@ -153,23 +153,23 @@ public class CurrencyManager : MonoBehaviour
     {
         public LantaLin.SpecialData.NameCurrency type;
         public int count;
-        public bool Chek(bool _callNoEvent = true)
+        public bool Check(bool _callNoEvent = true)
         {
-            return CurrencyManager.Instance.data.Currencyies[(int)type].ChekCount(count, _callNoEvent);
+            return CurrencyManager.Instance.data.Currencyies[(int)type].CheckCount(count, _callNoEvent);
         }
-        public bool Use(LantaLin.SpecialData.Reason _reson)
+        public bool Use(LantaLin.SpecialData.Reason _reason)
         {
-            if (Chek())
+            if (Check())
             {
-                CurrencyManager.Instance.data.Currencyies[(int)type].UseCurrency(count, _reson);
+                CurrencyManager.Instance.data.Currencyies[(int)type].UseCurrency(count, _reason);
                 return true;
             }
             return false;
         }
 
-        public void Add(LantaLin.SpecialData.Reason _reson)
+        public void Add(LantaLin.SpecialData.Reason _reason)
         {
-            CurrencyManager.Instance.data.Currencyies[(int)type].AddCurrency(count, _reson);
+            CurrencyManager.Instance.data.Currencyies[(int)type].AddCurrency(count, _reason);
         }
     }
 
@@ -181,23 +181,23 @@ public class CurrencyManager : MonoBehaviour
 
 
 
-    public bool ChekCount(string _name, int _count)
+    public bool CheckCount(string _name, int _count)
     {
         for (int i = 0; i < length; i++)
         {
             if (data.Currencyies[i].name == _name)
             {
-                return data.Currencyies[i].ChekCount(_count);
+                return data.Currencyies[i].CheckCount(_count);
             }
         }
         return false;
     }
 
-    public bool ChekCount(int _index, int _count)
+    public bool CheckCount(int _index, int _count)
     {
         if (_index < length)
         {
-            return data.Currencyies[_index].ChekCount(_count);
+            return data.Currencyies[_index].CheckCount(_count);
         }
         else
         {
@@ -207,11 +207,11 @@ public class CurrencyManager : MonoBehaviour
 
 
 
-    public bool ChekCount(CurrencyName _index, int _count)
+    public bool CheckCount(CurrencyName _index, int _count)
     {
         if ((int)_index.type < length)
         {
-            return data.Currencyies[(int)_index.type].ChekCount(_count);
+            return data.Currencyies[(int)_index.type].CheckCount(_count);
         }
         else
         {
@@ -220,22 +220,22 @@ public class CurrencyManager : MonoBehaviour
     }
 
 
-    public bool ChekCount(int _index, int _count, bool _showNoCurrency)
+    public bool CheckCount(int _index, int _count, bool _showNoCurrency)
     {
         if (_index < length)
         {
-            return data.Currencyies[_index].ChekCount(_count, _showNoCurrency);
+            return data.Currencyies[_index].CheckCount(_count, _showNoCurrency);
         }
         else
         {
             return false;
         }
     }
-    public bool ChekCount(CurrencyNeeded _needed, bool _callNoCurrency = true)
+    public bool CheckCount(CurrencyNeeded _needed, bool _callNoCurrency = true)
     {
         if ((int)_needed.type < length)
         {
-            return data.Currencyies[(int)_needed.type].ChekCount(_needed.count, _callNoCurrency);
+            return data.Currencyies[(int)_needed.type].CheckCount(_needed.count, _callNoCurrency);
         }
         else
         {
@@ -243,11 +243,11 @@ public class CurrencyManager : MonoBehaviour
         }
     }
 
-    public bool ChekCount(CurrencyNeeded[] _needed)
+    public bool CheckCount(CurrencyNeeded[] _needed)
     {
         for (int i = _needed.Length - 1; i >= 0; i--)
         {
-            if (!ChekCount(_needed[i], false))
+            if (!CheckCount(_needed[i], false))
             {
                 return false;
             }
@@ -277,19 +277,19 @@ public class CurrencyManager : MonoBehaviour
             }
         }
     }
-    public void UseCurrency(CurrencyNeeded _neded, LantaLin.SpecialData.Reason _reason)
+    public void UseCurrency(CurrencyNeeded _needed, LantaLin.SpecialData.Reason _reason)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            data.Currencyies[(int)_neded.type].UseCurrency(_neded.count, _reason);
+            data.Currencyies[(int)_needed.type].UseCurrency(_needed.count, _reason);
         }
     }
 
-    public void UseCurrency(CurrencyNeeded _neded)
+    public void UseCurrency(CurrencyNeeded _needed)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            data.Currencyies[(int)_neded.type].UseCurrency(_neded.count);
+            data.Currencyies[(int)_needed.type].UseCurrency(_needed.count);
         }
     }
     public void UseCurrency(CurrencyNeeded[] _needed)
@@ -302,19 +302,19 @@ public class CurrencyManager : MonoBehaviour
             }
         }
     }
-    public void UseCurrency(CurrencyNeeded _neded, int _value)
+    public void UseCurrency(CurrencyNeeded _needed, int _value)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            data.Currencyies[(int)_neded.type].UseCurrency(_value);
+            data.Currencyies[(int)_needed.type].UseCurrency(_value);
         }
     }
 
-    public void UseCurrency(CurrencyNeeded _neded, string _reason)
+    public void UseCurrency(CurrencyNeeded _needed, string _reason)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            data.Currencyies[(int)_neded.type].UseCurrency(_neded.count, _reason);
+            data.Currencyies[(int)_needed.type].UseCurrency(_needed.count, _reason);
 
         }
     }
@@ -327,8 +327,7 @@ public class CurrencyManager : MonoBehaviour
     }
     public void UseCurrency(CurrencyName _index, int _count)
     {
-        string name = _index.type.ToString();
-        GameAnalytics.NewResourceEvent(GAResourceFlowType.Sink, name, _count, "Currency", this.ReturnItemId(_index.type));
+        GameAnalytics.NewResourceEvent(GAResourceFlowType.Sink, _index.type.ToString(), _count, "Currency", this.ReturnItemId(_index.type));
         data.Currencyies[(int)_index.type].UseCurrency(_count);
     }
 
@@ -364,16 +363,15 @@ public class CurrencyManager : MonoBehaviour
         Debug.LogError("not Found");
     }
 
-    public void AddCurrency(int _name, int _count)
+    public void AddCurrency(int _index, int _count)
     {
-        data.Currencyies[_name].AddCurrency(_count);
+        data.Currencyies[_index].AddCurrency(_count);
     }
 
     public event Action<LantaLin.SpecialData.NameCurrency, int> a_AddCurrency;
     public void AddCurrency(CurrencyName _name, int _value)
     {
-        string name = _name.type.ToString();
-        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, name, _value, "Currency", this.ReturnItemId(_name.type));
+        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, _name.type.ToString(), _value, "Currency", this.ReturnItemId(_name.type));
         data.Currencyies[(int)_name.type].AddCurrency(_value);
         if (a_AddCurrency != null)
         {
@@ -386,8 +384,7 @@ public class CurrencyManager : MonoBehaviour
     public void AddCurrency(CurrencyNeeded _name, bool _activeShowCoin = false, bool _activeShowerGem = false, Transform _trPosActive = null, Transform _trParent = null, bool _isUiPosStart = false)
     {
 
-        string name = _name.type.ToString();
-        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, name, _name.count, "Currency", this.ReturnItemId(_name.type));
+        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, _name.type.ToString(), _name.count, "Currency", this.ReturnItemId(_name.type));
         data.Currencyies[(int)_name.type].AddCurrency(_name.count);
         if (a_AddCurrency != null)
         {
@@ -405,8 +402,7 @@ public class CurrencyManager : MonoBehaviour
 
     public void AddCurrency(LantaLin.SpecialData.NameCurrency _type, int _count)
     {
-        string name = _type.ToString();
-        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, name, _count, "Currency", this.ReturnItemId(_type));
+        GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, _type.ToString(), _count, "Currency", this.ReturnItemId(_type));
         data.Currencyies[(int)_type].AddCurrency(_count);
         if (a_AddCurrency != null)
         {
@@ -468,22 +464,22 @@ public class CurrencyManager : MonoBehaviour
         return 0;
     }
 
-    public int CountCurrency(CurrencyNeeded _neded)
+    public int CountCurrency(CurrencyNeeded _needed)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            return data.Currencyies[(int)_neded.type].CountCurrency();
+            return data.Currencyies[(int)_needed.type].CountCurrency();
         }
         else
         {
             return 0;
         }
     }
-    public int CountCurrency(CurrencyName _neded)
+    public int CountCurrency(CurrencyName _needed)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            return data.Currencyies[(int)_neded.type].CountCurrency();
+            return data.Currencyies[(int)_needed.type].CountCurrency();
         }
         else
         {
@@ -520,11 +516,11 @@ public class CurrencyManager : MonoBehaviour
     }
 
 
-    public Currency GetCurrency(CurrencyNeeded _neded, bool _activeShowCoin = false, bool _activeShowerGem = false)
+    public Currency GetCurrency(CurrencyNeeded _needed, bool _activeShowCoin = false, bool _activeShowerGem = false)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            return data.Currencyies[(int)_neded.type];
+            return data.Currencyies[(int)_needed.type];
         }
         else
         {
@@ -533,11 +529,11 @@ public class CurrencyManager : MonoBehaviour
     }
 
 
-    public Currency GetCurrency(CurrencyName _neded)
+    public Currency GetCurrency(CurrencyName _needed)
     {
-        if ((int)_neded.type < length)
+        if ((int)_needed.type < length)
         {
-            return data.Currencyies[(int)_neded.type];
+            return data.Currencyies[(int)_needed.type];
         }
         else
         {
@@ -545,11 +541,11 @@ public class CurrencyManager : MonoBehaviour
         }
     }
 
-    public void ShowNoCurrencyEvent(LantaLin.SpecialData.NameCurrency _neded)
+    public void ShowNoCurrencyEvent(LantaLin.SpecialData.NameCurrency _needed)
     {
-        if ((int)_neded < length)
+        if ((int)_needed < length)
         {
-            data.Currencyies[(int)_neded].ShowBuy();
+            data.Currencyies[(int)_needed].ShowBuy();
         }
     }
     public Currency GetCurrency(int _index)
@@ -558,8 +554,7 @@ public class CurrencyManager : MonoBehaviour
     }
     public void SetEvent(CurrencyNeeded _index, UnityAction<int> _event)
     {
-        Currency currency = data.Currencyies[(int)_index.type];
-        currency.changeValueEvents += _event;
+        data.Currencyies[(int)_index.type].changeValueEvents += _event;
     }
 
 

@@ -84,7 +84,7 @@ public class DailyTaskManager : MonoBehaviour
     }
     public void LoadingBeforeStartGame()
     {
-        LoadListInfoDataFromJeson(true);
+        LoadListInfoDataFromJson(true);
         for (int i = itemDailyTasks.Count - 1; i >= 0; i--)
         {
 
@@ -120,11 +120,11 @@ public class DailyTaskManager : MonoBehaviour
         currencyNeeeded = dataDailyTasks.GetReward();
         for (int i = 0; i < numberDailyTasks; i++)
         {
-            dataDailyTasks.intdexChange = 0;
+            dataDailyTasks.indexChange = 0;
             selectedDailyTask.Add(GetInfoDailyTask());
         }
         SaveDataDailyTask(selectedDailyTask);
-        LoadListInfoDataFromJeson(true);
+        LoadListInfoDataFromJson(true);
         for (int i = itemDailyTasks.Count - 1; i >= 0; i--)
         {
 
@@ -141,7 +141,7 @@ public class DailyTaskManager : MonoBehaviour
         PlayerPrefs.SetString("InfoDailyTask", jsonDate);
     }
 
-    public List<DataDailyTasks.InfoDailyTask>  ReturnlISTDataDailyTask(bool _checkAllInfo)
+    public List<DataDailyTasks.InfoDailyTask>  ReturnListDataDailyTask(bool _checkAllInfo)
     {
 
 
@@ -182,10 +182,10 @@ public class DailyTaskManager : MonoBehaviour
         return selectedDailyTask;
     }
     public List<DataDailyTasks.InfoDailyTask> loadListInfoDailyTask;
-    public void LoadListInfoDataFromJeson(bool _checkAllInfo)
+    public void LoadListInfoDataFromJson(bool _checkAllInfo)
     {
         loadListInfoDailyTask = new List<DataDailyTasks.InfoDailyTask>();
-        loadListInfoDailyTask.AddRange(ReturnlISTDataDailyTask(_checkAllInfo));
+        loadListInfoDailyTask.AddRange(ReturnListDataDailyTask(_checkAllInfo));
     }
     public DataDailyTasks.InfoDailyTask GetInfoDailyTask()
     {
@@ -204,45 +204,45 @@ public class DailyTaskManager : MonoBehaviour
     //::::::::::::::::::::::::::::::::::::::::
     public event System.Action<bool> a_IsSucceedRefresh;
 
-    public void ChangeDailyTask(System.Action<bool> _a_isSuccedRefresh, DataDailyTasks.InfoDailyTask _info)
+    public void ChangeDailyTask(System.Action<bool> _a_isSucceedRefresh, DataDailyTasks.InfoDailyTask _info)
     {
-        if (dataDailyTasks.intdexChange == 0)
+        if (dataDailyTasks.indexChange == 0)
         {
-            a_IsSucceedRefresh = _a_isSuccedRefresh;
+            a_IsSucceedRefresh = _a_isSucceedRefresh;
             VidioManager.Instance.PlayVideo((r) => {
                 if (r)
                 {
                    
-                    SuccessfulChange(_a_isSuccedRefresh, _info);
+                    SuccessfulChange(_a_isSucceedRefresh, _info);
                 }
                 else
                 {
-                    _a_isSuccedRefresh(false);
+                    _a_isSucceedRefresh(false);
                 }
 
             });
         }
         else
         {
-            if (CurrencyManager.Instance.ChekCount(dataDailyTasks.change[dataDailyTasks.intdexChange], true))
+            if (CurrencyManager.Instance.CheckCount(dataDailyTasks.change[dataDailyTasks.indexChange], true))
             {
-                CurrencyManager.Instance.UseCurrency(dataDailyTasks.change[dataDailyTasks.intdexChange]);
-                SuccessfulChange(_a_isSuccedRefresh, _info);
+                CurrencyManager.Instance.UseCurrency(dataDailyTasks.change[dataDailyTasks.indexChange]);
+                SuccessfulChange(_a_isSucceedRefresh, _info);
             }
             else
             {
                 Core.Instance.SetActiveMassageDonotHaveGem(true);
-                _a_isSuccedRefresh(false);
+                _a_isSucceedRefresh(false);
             }
         }
     }
-    public void SuccessfulChange(System.Action<bool> _a_isSuccedRefresh, DataDailyTasks.InfoDailyTask _info)
+    public void SuccessfulChange(System.Action<bool> _a_isSucceedRefresh, DataDailyTasks.InfoDailyTask _info)
     {
-        dataDailyTasks.intdexChange++;
+        dataDailyTasks.indexChange++;
 
-        if (dataDailyTasks.intdexChange >= dataDailyTasks.change.Count)
+        if (dataDailyTasks.indexChange >= dataDailyTasks.change.Count)
         {
-            dataDailyTasks.intdexChange = dataDailyTasks.change.Count - 1;
+            dataDailyTasks.indexChange = dataDailyTasks.change.Count - 1;
         }
         if (AllDailyTasks.Count <= 0)
         {
@@ -257,7 +257,7 @@ public class DailyTaskManager : MonoBehaviour
                 break;
             }
         }
-        _a_isSuccedRefresh(true);
+        _a_isSucceedRefresh(true);
     }
     public void ChangeInfoDailyTaskInSelectedList(DataDailyTasks.InfoDailyTask _oldInfo, DataDailyTasks.InfoDailyTask _newInfo)
     {
@@ -270,7 +270,7 @@ public class DailyTaskManager : MonoBehaviour
             }
         }
         SaveDataDailyTask(selectedDailyTask);
-        LoadListInfoDataFromJeson(false);
+        LoadListInfoDataFromJson(false);
         for (int i = itemDailyTasks.Count - 1; i >= 0; i--)
         {
             if (itemDailyTasks[i].ReturnInfo() == _oldInfo)
@@ -356,7 +356,7 @@ public class DailyTaskManager : MonoBehaviour
         }
     }
 
-    public void DoAllTasks(Transform _trReward, Transform _trPrentShowReward)
+    public void DoAllTasks(Transform _trReward, Transform _trParentShowReward)
     {
 
         if (indexUseBigReward == 0)
@@ -368,7 +368,7 @@ public class DailyTaskManager : MonoBehaviour
                 currencyNeeeded = dataDailyTasks.GetReward();
             }
 
-            CurrencyManager.Instance.AddCurrency(currencyNeeeded, true, true, _trReward, _trPrentShowReward, true);
+            CurrencyManager.Instance.AddCurrency(currencyNeeeded, true, true, _trReward, _trParentShowReward, true);
 
         }
     }
@@ -393,7 +393,7 @@ public class DailyTaskManager : MonoBehaviour
     {
         if (_bool)
         {
-            dataDailyTasks.intdexChange++;
+            dataDailyTasks.indexChange++;
         }
         if(a_IsSucceedRefresh!= null)
         {
