@@ -262,18 +262,18 @@ public class Core : SceneController
             tutorialManager.ActiveUnitPool();
         }
     }
-    public void ActiveSpecialGaurd()
+    public void ActiveSpecialGuard()
     {
         if (checkTutorial)
         {
-            tutorialManager.ActiveSpecialGaurd();
+            tutorialManager.ActiveSpecialGuard();
         }
     }
     public void EndTaskSpecialGuard()
     {
         if (checkTutorial)
         {
-            tutorialManager.EndTaskSpecialGaurd();
+            tutorialManager.EndTaskSpecialGuard();
         }
     }
     public void AddMainCoin(int _value)

@@ -737,11 +737,11 @@ public class GameManager : SceneController
     {
         Core.Instance.ActiveVitualGetReward_GamePlay(_trStart, ui.ReturnTrGoal(), _goalType, _count, false, true);
     }
-    public void ActiveSpecialGaurd()
+    public void ActiveSpecialGuard()
     {
-        Core.Instance.ActiveSpecialGaurd();
+        Core.Instance.ActiveSpecialGuard();
     }
-    public void EndTaskSpecialGaurd()
+    public void EndTaskSpecialGuard()
     {
         Core.Instance.EndTaskSpecialGuard();
     }

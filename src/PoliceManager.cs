@@ -387,12 +387,12 @@ public class PoliceManager : MonoBehaviour
     #region SpecialGuard
     public void ActiveSpecialGuard()
     {
-        GameManager.Instance.ActiveSpecialGaurd();
+        GameManager.Instance.ActiveSpecialGuard();
     }
 
     public void EndTaskSpecialGuard()
     {
-        GameManager.Instance.EndTaskSpecialGaurd();
+        GameManager.Instance.EndTaskSpecialGuard();
     }
     #endregion
 

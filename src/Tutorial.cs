@@ -337,10 +337,10 @@ public class Tutorial : MonoBehaviour
         showInTurn = false;
         endedTutorial = false;
     }
-    public virtual void ActiveSpecialGaurd()
+    public virtual void ActiveSpecialGuard()
     {
     }
-    public virtual void EndTaskSpecialGaurd()
+    public virtual void EndTaskSpecialGuard()
     {
     }
 }

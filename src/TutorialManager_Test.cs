@@ -546,31 +546,31 @@ public class TutorialManager_Test : MonoBehaviour
         }
     }
 
-    public void ActiveSpecialGaurd()
+    public void ActiveSpecialGuard()
     {
         if (indexTutorial <= tutorials.Count - 1)
         {
             if (changedIndexTutorial)
             {
-                tutorials[indexTutorialBeChanged].ActiveSpecialGaurd();
+                tutorials[indexTutorialBeChanged].ActiveSpecialGuard();
             }
             else
             {
-                tutorials[indexTutorial].ActiveSpecialGaurd();
+                tutorials[indexTutorial].ActiveSpecialGuard();
             }
         }
     }
-    public void EndTaskSpecialGaurd()
+    public void EndTaskSpecialGuard()
     {
         if (indexTutorial <= tutorials.Count - 1)
         {
             if (changedIndexTutorial)
             {
-                tutorials[indexTutorialBeChanged].EndTaskSpecialGaurd();
+                tutorials[indexTutorialBeChanged].EndTaskSpecialGuard();
             }
             else
             {
-                tutorials[indexTutorial].EndTaskSpecialGaurd();
+                tutorials[indexTutorial].EndTaskSpecialGuard();
             }
         }
     }

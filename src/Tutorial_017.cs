@@ -93,18 +93,18 @@ public class Tutorial_017 : Tutorial
             }
         }
     }
-    public override void ActiveSpecialGaurd()
+    public override void ActiveSpecialGuard()
     {
         if (isActiveTutorial)
         {
-            base.ActiveSpecialGaurd();
+            base.ActiveSpecialGuard();
         }
     }
-    public override void EndTaskSpecialGaurd()
+    public override void EndTaskSpecialGuard()
     {
         if (isActiveTutorial)
         {
-            base.EndTaskSpecialGaurd();
+            base.EndTaskSpecialGuard();
             OnClick();
         }
     }
