@@ -5,11 +5,6 @@ public class Again_PowerUp : ExtraTime_PowerUp
 {
     public event Action a_UsePowerUp;
 
-    public void LoadingBeforeEndGame()
-    {
-        LoaingBeforeEndGame();
-    }
-
     public void UsePowerUp()
     {
         if (a_UsePowerUp != null)

@@ -36,7 +36,7 @@ public class ExtraTime_PowerUp : MonoBehaviour {
         showerInfo.LoadingBeforeStartGame();
     }
 
-    public void LoaingBeforeEndGame() {
+    public void LoadingBeforeEndGame() {
         showerInfo.LoadingBeforeEndGame();
     }
 

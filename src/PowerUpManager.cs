@@ -368,7 +368,7 @@ public class PowerUpManager : MonoBehaviour
     }
     public void LoadingBeforeEndGame_ExtraTime()
     {
-        extraTime.LoaingBeforeEndGame();
+        extraTime.LoadingBeforeEndGame();
     }
     public void SetDataExtraTime(float _value)
     {
