@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 public class CameraController : MonoBehaviour
 {
     public Clickable click;
-    static public CameraController insance;
+    static public CameraController instance;
     public static List<Clickable> clickables = new List<Clickable>();
     
     [SerializeField] Camera myCamera;
@@ -74,7 +74,7 @@ public class CameraController : MonoBehaviour
     
 
     private void Awake() {
-        insance = this;
+        instance = this;
     }
     // Start is called before the first frame update
     void Start()

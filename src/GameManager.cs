@@ -58,7 +58,7 @@ public class GameManager : SceneController
     {
         get
         {
-            return CameraController.insance;
+            return CameraController.instance;
         }
     }
     private PlaceManager placeManager

@@ -200,11 +200,11 @@ public class Unit : MonoBehaviour
     #endregion
 
     #region Points
-    public void SetEvetOnClickDown_Points(bool _add, Action a_Plaque, Action a_Driver, Action a_BackSeat, Action a_Trunk, Action a_Inquire, Action a_dog)
+    public void SetEventOnClickDown_Points(bool _add, Action a_Plaque, Action a_Driver, Action a_BackSeat, Action a_Trunk, Action a_Inquire, Action a_dog)
     {
         pointsManager.SetEventOnClickDown_Points(_add, a_Plaque, a_Driver, a_BackSeat, a_Trunk, a_Inquire, a_dog);
     }
-    public void SetEvetOnClickUp_Points(bool _add, Action<Point> a_Plaque, Action<Point> a_Driver, Action<Point> a_BackSeat, Action<Point> a_Trunk, Action<Point> a_Inquire, Action<Point> a_dog)
+    public void SetEventOnClickUp_Points(bool _add, Action<Point> a_Plaque, Action<Point> a_Driver, Action<Point> a_BackSeat, Action<Point> a_Trunk, Action<Point> a_Inquire, Action<Point> a_dog)
     {
         pointsManager.SetEventOnClickUp_Points(_add, a_Plaque, a_Driver, a_BackSeat, a_Trunk, a_Inquire, a_dog);
     }

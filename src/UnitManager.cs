@@ -1015,7 +1015,7 @@ public class UnitManager : MonoBehaviour
     {
         for (int i = 0; i < m_lengthPool; i++)
         {
-            units[i].SetEvetOnClickDown_Points(_add, a_Plaque, a_Driver, a_BackSeat, a_Trunk, a_Inquire, a_dog);
+            units[i].SetEventOnClickDown_Points(_add, a_Plaque, a_Driver, a_BackSeat, a_Trunk, a_Inquire, a_dog);
         }
     }
 
@@ -1023,7 +1023,7 @@ public class UnitManager : MonoBehaviour
     {
         for (int i = 0; i < m_lengthPool; i++)
         {
-            units[i].SetEvetOnClickUp_Points(_add, a_Plaque, a_Driver, a_BackSeat, a_Trunk, a_Inquire, a_dog);
+            units[i].SetEventOnClickUp_Points(_add, a_Plaque, a_Driver, a_BackSeat, a_Trunk, a_Inquire, a_dog);
         }
     }
 
