@@ -7,16 +7,16 @@ public class DailyTaskManager : MonoBehaviour
     //::::::::::::::::::::::::::::::::::::::::
     //======================================== Reffrence
     //::::::::::::::::::::::::::::::::::::::::
-    private static DailyTaskManager _refrece;
+    private static DailyTaskManager _refrence;
     public static DailyTaskManager Instance
     {
         get
         {
-            if (_refrece == null)
+            if (_refrence == null)
             {
-                _refrece = FindObjectOfType<DailyTaskManager>();
+                _refrence = FindObjectOfType<DailyTaskManager>();
             }
-            return _refrece;
+            return _refrence;
         }
     }
     //::::::::::::::::::::::::::::::::::::::::
@@ -76,7 +76,7 @@ public class DailyTaskManager : MonoBehaviour
     //::::::::::::::::::::::::::::::::::::::::
     private void Awake()
     {
-        _refrece = this;
+        _refrence = this;
     }
     void Start()
     {
